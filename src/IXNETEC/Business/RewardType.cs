@@ -1,0 +1,11 @@
+namespace IXNETEC.Business {
+    /// <summary>
+    /// Reward kinds as strings.
+    /// </summary>
+    public class RewardType {
+        public const string Coin = "Coin";
+        public const string Gem = "Gem";
+        public const string Learning = "Learning";
+        public const string Trader = "Trader";
+    }
+}

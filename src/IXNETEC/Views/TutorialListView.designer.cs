@@ -1,0 +1,6 @@
+namespace IXNETEC.Views {
+    
+    
+    public partial class TutorialListView : BaseView {
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static class MethodExtensionForMonoBehaviourTransform
+{
+    /// <summary>
+    /// Returns the existing component of type T, adding one to the GameObject only when none is
+    /// found.
+    /// </summary>
+    public static T GetOrAddComponent<T>(this Component child) where T : Component
+    {
+        T result = child.GetComponent<T>();
+        if (result == null)
+        {
+            result = child.gameObject.AddComponent<T>();
+            return result;
+        }
+        return result;
+    }
+}

@@ -1,6 +1,5 @@
 using Melsatra;
 using UnityEngine;
-using UnityEngine.Purchasing;
 
 public class Common {
   public const string GameCode = "ixnetec";

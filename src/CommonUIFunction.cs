@@ -1,6 +1,5 @@
 using System;
 using Melsatra;
-using IXNETEC.ConfigModel;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using Melsatra;
 using IXNETEC.Business;
-using IXNETEC.Configs;
-using IXNETEC.ConfigModel;
 using IXNETEC.Managers;
 using IXNETEC.Views;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Melsatra;
 using IXNETEC.Business;
-using IXNETEC.ConfigModel;
 using IXNETEC.Managers;
 using IXNETEC.Views;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 
 /// <summary>
 /// Requires a Camera for the viewport rect and a Rigidbody, since all movement goes through physics

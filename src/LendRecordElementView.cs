@@ -1,7 +1,6 @@
 using System;
 using IXNETEC.Views;
 using IXNETEC.Business;
-using IXNETEC.Configurations;
 using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;

@@ -1,4 +1,3 @@
-using IXNETEC.Configurations;
 using IXNETEC.Views;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using IXNETEC.Business;
 using IXNETEC.Views;
 using UnityEngine.UI;
 using Melsatra;
-using IXNETEC.Init;
 using System;
 using Element = IXNETEC.Business.Element;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Melsatra;
-using IXNETEC.UI;
 using IXNETEC.Views;
 using IXNETEC.Business;
 using System.Linq.Expressions;

@@ -5,7 +5,6 @@ using SQLite4Unity3d;
 using Melsatra.Data;
 using IXNETEC.Managers;
 using IXNETEC.Models;
-using Melsatra.Json.Linq;
 using IXNETEC.Services;
 using Melsatra;
 using Melsatra.iCloudService;

@@ -6,11 +6,9 @@ using System.Linq;
 using System.Reflection;
 using SQLite4Unity3d;
 using IXNETEC.Business;
-using IXNETEC.Data.EventList;
 using IXNETEC.Managers;
 using IXNETEC.Models;
 using UnityEngine;
-using UnityEngine.Purchasing;
 
 
 namespace IXNETEC

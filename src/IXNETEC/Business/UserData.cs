@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using IXNETEC.Common;
 using UnityEngine;
 
 namespace IXNETEC.Business

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using IXNETEC.EventAndQuest;
 
 namespace IXNETEC.Business
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DragonU3DSDK;
 using Melsatra;
-using Melsatra.BaseObjects;
 using Melsatra.EventService;
-using Melsatra.Log;
 using IXNETEC.Services;
 using IXNETEC.Views;
 using UnityEngine;

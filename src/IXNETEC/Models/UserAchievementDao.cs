@@ -3,7 +3,6 @@ namespace IXNETEC.Models
   using System.Collections.Generic;
   using System.Linq;
   using Melsatra.Data;
-  using MelsatraGame;
 
   /// <summary>
   /// Maps saved achievements and keeps each loaded row object in a cache keyed by id, so Save and

@@ -3,7 +3,6 @@ namespace IXNETEC.Models
   using System.Collections.Generic;
   using System.Linq;
   using Melsatra.Data;
-  using MelsatraGame;
 
   /// <summary>
   /// Maps saved buffs and caches each loaded row object by id so updates reuse the same instance.

@@ -3,7 +3,6 @@ namespace IXNETEC.Models
   using System.Collections.Generic;
   using System.Linq;
   using Melsatra.Data;
-  using MelsatraGame;
 
   /// <summary>
   /// Maps owned decorations, caching each loaded row object by decoration id.

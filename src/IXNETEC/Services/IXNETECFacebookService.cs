@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Data;
-using Doozy.Engine;
-using Doozy.Engine.UI;
-using I2.Loc;
 using Melsatra;
 using Melsatra.Data;
 using Melsatra.MailService;
 using Melsatra.SocialPlatformService;
 using IXNETEC.Business;
 using DG.Tweening;
-using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.Purchasing;
-using UnityEngine.SocialPlatforms;
 
 namespace IXNETEC.Services
 {

@@ -1,6 +1,5 @@
 using Melsatra;
 using Melsatra.MailService;
-using IXNETEC.ScriptableObjects;
 using UnityEngine;
 
 namespace IXNETEC.Services

@@ -5,12 +5,8 @@ using IXNETEC.Business;
 using DG.Tweening;
 using UnityEngine;
 using Melsatra;
-using IXNETEC.Business.Config;
-using IXNETEC.Business.Event;
-using IXNETEC.Business.Store;
-using IXNETEC.Business.Translation;
+using static IXNETEC.Business.Translation;
 using IXNETEC.Models;
-using IXNETEC.Util;
 using Random = System.Random;
 
 namespace IXNETEC.Services

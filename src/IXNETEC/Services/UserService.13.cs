@@ -1,11 +1,4 @@
-using Assets.Melsatra.Commons.Business.CMS;
-using Ids;
 using Melsatra;
-using Sfs2X.Entities.Data;
-using Stores;
-using SFS;
-using Sfs2X;
-using Stores.Payout;
 using System;
 using System.Linq;
 using IXNETEC.Business;

@@ -8,7 +8,6 @@ using Melsatra;
 using Melsatra.AdsService;
 using IXNETEC.Models;
 using IXNETEC.Business;
-using IXNETEC.ViewControllers;
 
 #pragma warning disable 0067
 

@@ -6,8 +6,6 @@ namespace IXNETEC.Services {
     using System.Linq;
     using Business;
     using Models;
-    using Models.QueryData;
-    using Networks.QueryData;
     using UnityEngine;
 
     public partial class UserService {

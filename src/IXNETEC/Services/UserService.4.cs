@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Melsatra;
 using TraderInvestment = IXNETEC.Business.UserTraderInvestment;
-using UnityEngine.Purchasing;
 
 namespace IXNETEC.Services
 {

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IXNETEC.Business;
 using IXNETEC.Models;
-using Stores;
-using IXNETEC.Controllers;
-using IXNETEC.Net;
-using IXNETEC.SDK;
 using UnityEngine;
 
 namespace IXNETEC.Services

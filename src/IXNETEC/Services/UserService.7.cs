@@ -4,14 +4,8 @@ using UnityEngine;
 using System;
 using IXNETEC.Business;
 using IXNETEC.Models;
-using IXNETEC.Cache;
 using IXNETEC.Managers;
-using IXNETEC.Util;
-using IXNETEC.Controllers;
-using IXNETEC.Controllers.Dialog;
-using IXNETEC.Controllers.Panel;
 using DG.Tweening;
-using DG.Tweening.Core.Easing;
 
 namespace IXNETEC.Services
 {

@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CodeStage.AntiCheat.ObscuredTypes;
-using DragonBones;
-using Facebook.Unity;
-using I2.Loc;
-using Newtonsoft.Json;
 using IXNETEC.Business;
-using IXNETEC.Command;
 using IXNETEC.Models;
-using IXNETEC.UI;
-using Unity.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 

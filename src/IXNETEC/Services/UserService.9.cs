@@ -5,7 +5,6 @@ namespace IXNETEC.Services
     using IXNETEC.Business;
     using IXNETEC.Models;
     using UnityEngine;
-    using UnityEngine.Purchasing;
 
     public partial class UserService
     {

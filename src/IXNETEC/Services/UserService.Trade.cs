@@ -3,8 +3,6 @@ namespace IXNETEC.Services
 	using UnityEngine;
 	using System.Linq;
 	using System.Collections.Generic;
-	using IXNETEC.Utilities;
-	using IXNETEC.Enums;
 	using IXNETEC.Models;
 	using IXNETEC.Business;
 	using Random = UnityEngine.Random;

@@ -8,17 +8,11 @@ using Melsatra.Data;
 using SQLite4Unity3d;
 using System.Reflection;
 using IXNETEC.Business;
-using IXNETEC.Entities;
 using IXNETEC.Models;
-using IXNETEC.Converters;
-using Melsatra.SpreadsheetServices;
-using IXNETEC.Controllers;
 using Melsatra.AdsService;
 using DG.Tweening;
-using Fabric;
 using UnityEngine.UI;
 using System.Collections.ObjectModel;
-using IXNETEC.Utilities;
 using IXNETEC.Managers;
 
 namespace IXNETEC.Services

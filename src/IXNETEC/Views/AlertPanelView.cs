@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Melsatra;
 using IXNETEC.Models;
 using IXNETEC.Services;
-using IXNETEC.Business.GameObjectStates;
 using IXNETEC.Business;
 using IXNETEC.Views;
 

@@ -1,11 +1,7 @@
-using OBROFEN.Server;
 using UnityEngine;
 using UnityEngine.UI;
-using IXNETEC.Providers;
 using System;
-using Facebook.Unity;
 using IXNETEC.Business;
-using IXNETEC.Widget.Providers;
 
 namespace IXNETEC.Views
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXNETEC.Business;
-using IXNETEC.Shared;
 using IXNETEC.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -5,7 +5,6 @@ using System.Linq;
 using DG.Tweening;
 using Melsatra;
 using IXNETEC.Business;
-using IXNETEC.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,7 @@
 using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 using Melsatra;
-using IXNETEC.BannedWordsManager;
-using IXNETEC.EmojiFont;
-using IXNETEC.Tapjoy;
 using DG.Tweening;
 using Melsatra.AdsService;
 

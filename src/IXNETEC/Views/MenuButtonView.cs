@@ -1,14 +1,8 @@
 using Melsatra;
 using DG.Tweening;
-using IXNETEC.Analytic;
 using IXNETEC.Business;
-using IXNETEC.Service;
-using IXNETEC.Spine;
-using IXNETEC.Tapjoy;
 using UnityEngine;
 using UnityEngine.UI;
-using IXNETEC.Comparers;
-using IXNETEC.EmojiFont;
 using Melsatra.AdsService;
 
 namespace IXNETEC.Views

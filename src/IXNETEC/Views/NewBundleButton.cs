@@ -3,8 +3,6 @@ using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using IXNETEC.Spine;
-using IXNETEC.Achievement;
 
 namespace IXNETEC.Views
 {

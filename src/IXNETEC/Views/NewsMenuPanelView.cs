@@ -1,20 +1,10 @@
 using Melsatra;
-using IXNETEC.Analytic;
 using IXNETEC.Business;
-using IXNETEC.EmojiFont;
-using IXNETEC.Service;
-using IXNETEC.Tapjoy;
-using IXNETEC.Tutorial;
-using IXNETEC.Spine;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using IXNETEC.Comparers;
-using IXNETEC.BannedWordsManager;
 using Melsatra.AdsService;
-using IXNETEC.Castle;
-using DarkTonic.MasterAudio;
 
 namespace IXNETEC.Views
 {

@@ -4,10 +4,8 @@ using System.Linq.Expressions;
 using DG.Tweening;
 using Melsatra;
 using IXNETEC.Business;
-using IXNETEC.Controllers;
 using IXNETEC.Managers;
 using IXNETEC.Models;
-using IXNETEC.Shared;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

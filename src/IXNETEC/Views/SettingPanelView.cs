@@ -5,7 +5,6 @@ using IXNETEC.Business;
 using IXNETEC.Models;
 using IXNETEC.Services;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using ProductType = IXNETEC.Business.ProductType;
 
 namespace IXNETEC.Views

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;
 using IXNETEC.Business;
-using RALVEBEX.Util;
 
 namespace IXNETEC.Views
 {

@@ -4,7 +4,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;
-using RALVEBEX.Util;
 
 using IXNETEC.Business;
 using IXNETEC.Services;

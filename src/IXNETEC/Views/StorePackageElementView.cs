@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;
-using RALVEBEX.Util;
 
 using IXNETEC.Business;
 using IXNETEC.Services;

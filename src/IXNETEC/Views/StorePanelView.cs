@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;
-using RALVEBEX.Util;
 using IXNETEC.Business;
 
 namespace IXNETEC.Views

@@ -3,7 +3,6 @@ using System;
 using Melsatra;
 using System.Linq.Expressions;
 using System.Linq;
-using IXNETEC.State;
 using IXNETEC.Business;
 using DG.Tweening;
 using IXNETEC.Managers;

@@ -1,8 +1,6 @@
 using Melsatra;
 using System.Linq.Expressions;
 using UnityEngine;
-using Assets.SimpleLocalization;
-using IXNETEC.State;
 using IXNETEC.Business;
 using DG.Tweening;
 using UnityEngine.UI;

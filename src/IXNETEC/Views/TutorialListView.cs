@@ -4,8 +4,6 @@ using Melsatra;
 using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
-using UnityEngine.UI.Extensions.TableView;
 
 namespace IXNETEC.Views {
     public partial class TutorialListView : BaseView {

@@ -2,7 +2,6 @@ using DG.Tweening;
 using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
-using Melsatra.Tapjoy;
 
 namespace IXNETEC.Views
 {

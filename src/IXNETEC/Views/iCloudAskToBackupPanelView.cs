@@ -1,9 +1,7 @@
 using System;
-using DarkTonic.MasterAudio;
 using DG.Tweening;
 using IXNETEC.Business;
-using IXNETEC.Business.Services;
-using IXNETEC.Business.Translation;
+using static IXNETEC.Business.Translation;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using IXNETEC.Business.Translation;
+using static IXNETEC.Business.Translation;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using Melsatra.Data;
 using SQLite4Unity3d;
-using IXNETEC.Requests;
-using IXNETEC.ServerTimeSystem;
 
 namespace IXNETEC.Models.DB
 {

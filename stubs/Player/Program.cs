@@ -1,0 +1,176 @@
+// The Unity player stand-in: installs the build's StreamingAssets, loads the scene, runs frames and
+// takes typed commands that stand for taps (see README.md).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+            Start();
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                if (!Run(line) || Engine.QuitRequested) break;
+            }
+            Quit();
+            return 0;
+        }
+
+        /// <summary>Installs, then loads the scene and runs its first frame.</summary>
+        public static void Start()
+        {
+            Install.Run();
+            Engine.Reset();
+            Scene.Load();
+            Engine.Step();
+        }
+
+        /// <summary>The end of the app: OnApplicationQuit, then PlayerPrefs saved.</summary>
+        public static void Quit()
+        {
+            Engine.Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
+        /// <summary>Runs one command; false on quit.</summary>
+        public static bool Run(string line)
+        {
+            var words = Split(line);
+            if (words.Count == 0 || words[0].StartsWith("#")) return true;
+            try
+            {
+                switch (words[0])
+                {
+                    case "wait":
+                        Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        break;
+                    case "call":
+                        Call(words[1], words[2], words.Skip(3).ToArray());
+                        break;
+                    case "show":
+                        Console.Write(Show(words.Count > 1 ? words[1] : null));
+                        break;
+                    case "key":
+                        Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        Engine.Step();
+                        break;
+                    case "tap":
+                        Input.Tap();
+                        Engine.Step();
+                        break;
+                    case "type":
+                        GUI.Type(line.Trim().Substring(4).Trim());
+                        Engine.Step();
+                        Engine.Step();
+                        break;
+                    case "quit":
+                        return false;
+                    default:
+                        Console.WriteLine("unknown command: " + words[0]);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+            }
+            return true;
+        }
+
+        private static List<string> Split(string line)
+        {
+            var words = new List<string>();
+            var sb = new StringBuilder();
+            bool quoted = false, any = false;
+            foreach (var ch in line.Trim())
+            {
+                if (ch == '"') { quoted = !quoted; any = true; continue; }
+                if (char.IsWhiteSpace(ch) && !quoted)
+                {
+                    if (any) words.Add(sb.ToString());
+                    sb.Clear();
+                    any = false;
+                    continue;
+                }
+                sb.Append(ch);
+                any = true;
+            }
+            if (any) words.Add(sb.ToString());
+            return words;
+        }
+
+        /// <summary>A tap on a button wired to METHOD: calls it on the component of the object at PATH that has it.</summary>
+        public static object Call(string path, string method, params string[] args)
+        {
+            var go = GameObject.Find(path);
+            if (go == null) throw new ArgumentException("no active object at " + path);
+            foreach (var c in go.GetComponents<MonoBehaviour>())
+            {
+                var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
+                if (m == null) continue;
+                var parameters = m.GetParameters();
+                var values = new object[parameters.Length];
+                for (int i = 0; i < parameters.Length; i++)
+                {
+                    values[i] = i < args.Length ? Convert(args[i], parameters[i].ParameterType) : parameters[i].DefaultValue;
+                }
+                return m.Invoke(c, values);
+            }
+            throw new ArgumentException("no component of " + path + " has a public method " + method + " taking " + args.Length + " arguments");
+        }
+
+        private static object Convert(string value, Type type)
+        {
+            if (type.IsEnum) return Enum.Parse(type, value, true);
+            if (value == "null" && !type.IsValueType) return null;
+            return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(value);
+        }
+
+        /// <summary>The active subtree below PATH (all roots when none): names, texts, buttons, sprites, IMGUI labels.</summary>
+        public static string Show(string path)
+        {
+            var sb = new StringBuilder();
+            if (path == null)
+            {
+                foreach (var r in Engine.Roots().Where(r => r.activeInHierarchy)) Show(r.transform, 0, sb);
+                return sb.ToString();
+            }
+            var go = GameObject.Find(path);
+            if (go == null) return "no active object at " + path + Environment.NewLine;
+            Show(go.transform, 0, sb);
+            return sb.ToString();
+        }
+
+        private static void Show(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            sb.Append(' ', depth * 2).Append(t.gameObject.name);
+            foreach (var c in t.GetComponents<UnityEngine.Component>())
+            {
+                var text = c as Text;
+                if (text != null) sb.Append("  text=\"").Append(text.text).Append('"');
+                var button = c as Button;
+                if (button != null) sb.Append("  button").Append(button.interactable ? "" : "(not interactable)");
+                var image = c as Image;
+                if (image != null && image.sprite != null) sb.Append("  sprite=").Append(image.sprite.name);
+                var mb = c as MonoBehaviour;
+                if (mb != null) foreach (var label in GUI.LabelsOf(mb)) sb.Append("  label=\"").Append(label).Append('"');
+            }
+            sb.AppendLine();
+            foreach (Transform child in t) Show(child, depth + 1, sb);
+        }
+    }
+}

@@ -19,7 +19,7 @@ public class AnimatedLoadingScreen : BaseView
 
 	private int _loadAnimationFrame;
 	
-	public void Show(bool isShow)
+	public void Show(bool isShow = true)
 	{
         // The head image is hidden on both show and hide.
         HeadImage.gameObject.SetActive(false);

@@ -115,10 +115,10 @@ public class ConfirmDebtPanelView : BasePanelView {
 
         // Currency is spent only when affordable; otherwise the store opens for the shortfall and
         // the loan stays unresolved.
-        if (UserService.CanSpendCurrency((CharacterCurrencyValue.Enum)idc.RecoverCurrency, idc.RecoverAmount))
+        if (UserService.CanSpendCurrency(idc.RecoverCurrency, idc.RecoverAmount))
         {
             ViewManager.LendResultPanelView.Show(true);
-            UserService.SpendCurrency((CharacterCurrencyValue.Enum)idc.RecoverCurrency, idc.RecoverAmount);
+            UserService.SpendCurrency(idc.RecoverCurrency, idc.RecoverAmount);
             // Random.Range with floats can return 1, so an Amount of 1 still fails in that rare
             // case.
             float rand = Random.Range(0f, 1f);
@@ -139,7 +139,7 @@ public class ConfirmDebtPanelView : BasePanelView {
         else
         {
             ViewManager.CurrencyStorePanelView.Show(true);
-            ViewManager.CurrencyStorePanelView.Init((CharacterCurrencyValue.Enum)idc.RecoverCurrency, idc.RecoverAmount);
+            ViewManager.CurrencyStorePanelView.Init(idc.RecoverCurrency, idc.RecoverAmount);
         }
     }
 

@@ -64,7 +64,7 @@ public class ConfirmLendPanelView : BasePanelView {
         // Borrow, interest and lend all use the lend currency icon.
         ImageBorrowCurrency.sprite = ImageInterestCurrency.sprite = ImageLendCurrency.sprite = lendSprite;
         TextBorrow.text = TextLend.text = Converters.ShortenNumberText(_userLendRecord.LendAmount);
-        TextPeriod.text = Converters.UnitTimerText(_userLendRecord.TotalPeriod, showUnit: true, roundMode: 2);
+        TextPeriod.text = Converters.UnitTimerText(_userLendRecord.TotalPeriod, true, 2);
 
         // Green marks a period shortened by a reduce rate.
         if (_userLendRecord.ReturnPeriodReduceRate > 0)
@@ -81,13 +81,13 @@ public class ConfirmLendPanelView : BasePanelView {
         {
 			TextInterest.text = string.Format("<color=#00ff00>{0}</color>/{1}", 
 				Converters.ShortenNumberText(_userLendRecord.Interest), 
-            	Converters.UnitTimerText(_userLendRecord.RealInterestReturnPeriod, showUnit: true, roundMode: 1));
+            	Converters.UnitTimerText(_userLendRecord.RealInterestReturnPeriod, true, 1));
         }
         else
         {
 			TextInterest.text = string.Format("{0}/{1}", 
 				Converters.ShortenNumberText(_userLendRecord.Interest), 
-            	Converters.UnitTimerText(_userLendRecord.RealInterestReturnPeriod, showUnit: true, roundMode: 1));
+            	Converters.UnitTimerText(_userLendRecord.RealInterestReturnPeriod, true, 1));
         }
 
         // DefaultRate is a 0 to 1 probability; e.g. 0.125 gives 87 after truncation.

@@ -6,7 +6,7 @@ public static class Converters
 	public const long Trillion =1000000000000L;
 	public const long Billion = 1000000000L;
 	
-	public static string UnitTimerText(int value, bool showSecond=false, int unitCount=1)
+	public static string UnitTimerText(this int value, bool showSecond=false, int unitCount=1)
 	{	
 		// Seconds become days, hours and minutes, and at most unitCount of them are written. Once
 		// one is written, a zero next unit ends the text, so 3600 gives "1h" and 90061 with
@@ -73,7 +73,7 @@ public static class Converters
 		return string.Format("{0:00}:{1:00}", timepsan.Minutes, timepsan.Seconds);
 	}
 
-	public static string FloatText(float value)
+	public static string FloatText(this float value)
 	{
         // decimal.Round rounds halves to even, so 2.25 gives 2.2, and 2.96 becomes 3.0 and prints
         // as "3".
@@ -88,7 +88,12 @@ public static class Converters
     /// Integer division cuts to two decimals without rounding, so 1234567 gives "1.23M" and 5000000
     /// gives "5M". Negative values are returned unchanged.
     /// </summary>
-    public static string ShortenNumberText(long value)
+    public static string ShortenNumberText(this int value)
+    {
+        return ShortenNumberText((long)value);
+    }
+
+    public static string ShortenNumberText(this long value)
     {
         if(value >= Trillion)
         {
@@ -129,7 +134,7 @@ public static class Converters
 	/// Keeps the aspect ratio, and the longer side takes its max. A 200x100 sprite with max 80x80
 	/// gives 80x40.
 	/// </summary>
-	public static Vector2 GetSpriteResize(Sprite sprite, float maxWidth, float maxHeight)
+	public static Vector2 GetSpriteResize(this Sprite sprite, float maxWidth, float maxHeight)
     {
         if (sprite == null)
         {

@@ -267,7 +267,7 @@ public class LendRecordElementView : BaseElementView
         string desc = UserService.GetTranslatedNewMessage(NextArriveString);
         // [SECOND] becomes a yellow rich-text countdown. The int cast drops any fractional part of
         // CoolDown.
-        TextNextArriveTime.text = desc.Replace("[SECOND]", "<color=#fff131>" + Converters.UnitTimerText((int)_userLendRecord.CoolDown, isCountDown: true) + "</color>");
+        TextNextArriveTime.text = desc.Replace("[SECOND]", "<color=#fff131>" + Converters.UnitTimerText((int)_userLendRecord.CoolDown, true) + "</color>");
     }
 
     private void OnLeaveWaitForNextLender()
@@ -312,7 +312,7 @@ public class LendRecordElementView : BaseElementView
         TextTitleUpper.text = UserService.GetTranslatedNewMessage("UI_Lend_Period");
         TextTitleLower.text = UserService.GetTranslatedNewMessage("UI_Lend_Borrow");
 
-        TextNextPaymentTime.text = Converters.UnitTimerText(_userLendRecord.TotalPeriod, isCountDown: true);
+        TextNextPaymentTime.text = Converters.UnitTimerText(_userLendRecord.TotalPeriod, true);
 
         // Green marks a return period shortened by ReturnPeriodReduceRate.
         if (_userLendRecord.ReturnPeriodReduceRate > 0)
@@ -394,7 +394,7 @@ public class LendRecordElementView : BaseElementView
             TextCollectAmount.text = string.Format("{0}/{1}", Converters.ShortenNumberText(_userLendRecord.CollectedAmount), Converters.ShortenNumberText(_userLendRecord.TotalReturn));
         }
 
-        TextNextPaymentTime.text = Converters.UnitTimerText((int)_userLendRecord.NextCollectTime, isCountDown: true);
+        TextNextPaymentTime.text = Converters.UnitTimerText((int)_userLendRecord.NextCollectTime, true);
         // Uses the DefaultRate stored on the record when the offer was accepted, not a newly
         // fetched rate.
         TextDefaultRate.text = ((int)(100f - _userLendRecord.DefaultRate * 100f)).ToString() + "%";

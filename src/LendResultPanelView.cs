@@ -1,3 +1,4 @@
+using IXNETEC.Business;
 using IXNETEC.Views;
 using UnityEngine;
 using UnityEngine.UI;

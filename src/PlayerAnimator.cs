@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+namespace IXNETEC.Views;
+
 /// <summary>
 /// Drives head, body, accessory and background sprites from the frames of named AnimationInfo
 /// entries, one coroutine at a time.

@@ -4,7 +4,6 @@ using IXNETEC.Views;
 using UnityEngine.UI;
 using Melsatra;
 using System;
-using Element = IXNETEC.Business.Element;
 
 /// <summary>
 /// Two tap-progress bars, gems and tokens, whose widths grow from MIN_WIDTH to MAX_WIDTH as taps

@@ -1,5 +1,3 @@
-using Melsatra;
-
 using UnityEngine;
 
 public class UpdateTraderImage : MonoBehaviour

@@ -1,5 +1,3 @@
-using Melsatra;
-
 using UnityEngine;
 
 [ExecuteInEditMode]

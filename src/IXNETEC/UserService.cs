@@ -215,7 +215,7 @@ namespace IXNETEC
                 return UserAchievementList.FirstOrDefault(x => x.AchievementType == achievementType);
             }
 
-            public void UpdateAchievementAmount(string achievementType, long amount)
+            public void UpdateAchievementAmount(string achievementType, long amount = 1)
             {
                 lock (_achievementLock)
                 {
@@ -851,11 +851,11 @@ namespace IXNETEC
 
                         switch (storeProduct.ProductType)
                         {
-                            case StoreProductType.CoinHold:
+                            case ProductType.CoinHold:
                                 userBuff.BuffType = BuffType.CoinHold;
                                 break;
 
-                            case StoreProductType.Overpowered:
+                            case ProductType.Overpowered:
                                 userBuff.BuffType = BuffType.Overpowered;
                                 break;
                         }

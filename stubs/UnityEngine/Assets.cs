@@ -65,6 +65,8 @@ namespace UnityEngine
 
         public void Apply() { }
 
+        public void Apply(bool updateMipmaps) { }
+
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 
         public byte[] EncodeToPNG() { return new byte[0]; }
@@ -364,6 +366,20 @@ namespace UnityEngine
         public Canvas rootCanvas { get { return this; } }
 
         public static void ForceUpdateCanvases() { }
+    }
+
+    /// <summary>Keeps the alpha and colour a UI element is drawn with.</summary>
+    public sealed class CanvasRenderer : Component
+    {
+        private float _alpha = 1f;
+        private Color _color = Color.white;
+
+        public bool cull { get; set; }
+
+        public float GetAlpha() { return _alpha; }
+        public void SetAlpha(float alpha) { _alpha = alpha; }
+        public Color GetColor() { return _color; }
+        public void SetColor(Color color) { _color = color; }
     }
 
     public sealed class CanvasGroup : Behaviour

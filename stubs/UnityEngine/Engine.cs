@@ -152,8 +152,12 @@ namespace UnityEngine
                 _timedDestroy.Remove(entry);
                 DestroyNow(entry.Value);
             }
-            foreach (var o in _pendingDestroy.ToList()) DestroyNow(o);
-            _pendingDestroy.Clear();
+            while (_pendingDestroy.Count > 0)
+            {
+                var batch = _pendingDestroy.ToList();
+                _pendingDestroy.Clear();
+                foreach (var o in batch) DestroyNow(o);
+            }
             _objects.RemoveAll(o => o.destroyed);
 
             Input.EndFrame();

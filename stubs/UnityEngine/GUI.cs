@@ -31,6 +31,9 @@ namespace UnityEngine
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState();
+        public RectOffset padding = new RectOffset();
+        public float fixedWidth;
+        public float fixedHeight;
         public int fontSize;
         public FontStyle fontStyle;
         public TextAnchor alignment;

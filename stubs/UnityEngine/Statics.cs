@@ -58,6 +58,7 @@ namespace UnityEngine
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
         public int tapCount { get; set; }
+        public float pressure { get; set; }
     }
 
     public static class Input
@@ -86,7 +87,7 @@ namespace UnityEngine
             var pos = new Vector2(Screen.width / 2f, Screen.height / 2f);
             mousePosition = pos;
             _touches.Clear();
-            _touches.Add(new Touch { fingerId = 0, position = pos, phase = TouchPhase.Began, tapCount = 1 });
+            _touches.Add(new Touch { fingerId = 0, position = pos, phase = TouchPhase.Began, tapCount = 1, pressure = 1f });
             PressKey(KeyCode.Mouse0);
             _touchEndsNext = true;
         }

@@ -54,6 +54,12 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour
     {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
@@ -90,9 +96,11 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get; private set; }
         public bool sendNavigationEvents { get; set; } = true;
 
-        protected void OnEnable() { current = this; }
+        protected override void OnEnable() { current = this; }
 
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+
+        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) { currentSelectedGameObject = selected; }
 
         public bool IsPointerOverGameObject() { return false; }
 
@@ -150,6 +158,7 @@ namespace UnityEngine.UI
         public Material material;
 
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
+        public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
         public virtual void SetNativeSize() { }
@@ -402,6 +411,8 @@ namespace UnityEngine.UI
 
         public RectTransform content;
         public RectTransform viewport;
+        public Scrollbar horizontalScrollbar;
+        public Scrollbar verticalScrollbar;
         public bool horizontal = true;
         public bool vertical = true;
         public bool inertia = true;
@@ -443,6 +454,12 @@ namespace UnityEngine.UI
         public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 
+    public class Scrollbar : Selectable
+    {
+        public float value;
+        public float size;
+    }
+
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic = true;
@@ -457,21 +474,6 @@ namespace UnityEngine.UI
     }
 
     public class Outline : Shadow { }
-
-    [Serializable]
-    public class RectOffset
-    {
-        public int left;
-        public int right;
-        public int top;
-        public int bottom;
-
-        public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-
-        public int horizontal { get { return left + right; } }
-        public int vertical { get { return top + bottom; } }
-    }
 
     public abstract class LayoutGroup : UIBehaviour
     {
@@ -562,6 +564,21 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
+    [Serializable]
+    public class RectOffset
+    {
+        public int left;
+        public int right;
+        public int top;
+        public int bottom;
+
+        public RectOffset() { }
+        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+
+        public int horizontal { get { return left + right; } }
+        public int vertical { get { return top + bottom; } }
+    }
+
     public enum TextAnchor
     {
         UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight

@@ -8,6 +8,12 @@ namespace IXNETEC.Business {
 	    public const string Token = "Token";
 	    public const string Key = "Key";
 	    /// <summary>
+	    /// Item kinds that event draws hand out beside the currencies.
+	    /// </summary>
+	    public const string Trader = "Trader";
+	    public const string Decoration = "Decoration";
+	    public const string PlayerCustom = "PlayerCustom";
+	    /// <summary>
 	    /// Maps a currency to its display-text key, for example Gem to "UI_Common_Gem". Unknown
 	    /// values and null give an empty string.
 	    /// </summary>

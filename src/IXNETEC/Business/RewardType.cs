@@ -7,5 +7,6 @@ namespace IXNETEC.Business {
         public const string Gem = "Gem";
         public const string Learning = "Learning";
         public const string Trader = "Trader";
+        public const string MajorTrade = "MajorTrade";
     }
 }

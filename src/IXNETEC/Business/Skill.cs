@@ -5,6 +5,20 @@ namespace IXNETEC.Business
     /// </summary>
     public class Skill
     {
+        public enum Type
+        {
+            LendReturnPeriodReduce = 119
+        }
+
+        /// <summary>
+        /// Skill groups by the world map whose skills they are; the loans' return skills are
+        /// map 5's.
+        /// </summary>
+        public enum Category
+        {
+            Return = 5
+        }
+
         public int SkillId
         {
             get;set;

@@ -649,7 +649,7 @@ namespace IXNETEC.Managers
 		/// Key pop flying to the world map button. The button is looked up once and cached. While
 		/// it cannot be found, nothing is spawned and the callback is never called.
 		/// </summary>
-		public void PopKeyEffect(Vector3 uiPosition, long amount, Callback callback = null)
+		public void PopKeyEffect(Vector3 uiPosition, long amount = 1, Callback callback = null)
 		{
 			if (_worldBtn == null)
 			{

@@ -14,8 +14,8 @@ namespace IXNETEC.Models
     #region CSV Method
 
     /// <summary>
-    /// Copies fields one to one. PaymentCount is the key used by DefaultPeriodContainer, so rows
-    /// sharing it overwrite each other there.
+    /// Copies fields one to one. DefaultPeriodContainer groups the rows by TotalPaymentCount and
+    /// weights its pick by Chance.
     /// </summary>
     private static DefaultPeriodCount Map(DB.DefaultPeriodCount defaultPeriodCount)
     {

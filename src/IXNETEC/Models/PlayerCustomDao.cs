@@ -15,22 +15,18 @@ namespace IXNETEC.Models
 			return table.Select(playerCustom => Map(playerCustom));
 		}
 
-		/// <summary>
-		/// Integer columns are cast straight to enums with no range check, so an unknown code
-		/// becomes an undefined enum value instead of failing.
-		/// </summary>
 		private static Business.PlayerCustom Map(PlayerCustom playerCustom)
 		{
 			return new Business.PlayerCustom()
 			{
 				PlayerCustomId = playerCustom.PlayerCustomId,
 				Sequence = playerCustom.Sequence,
-				Gender = (Business.Gender)playerCustom.Gender,
-				Type = (Business.PlayerCustomType)playerCustom.Type,
+				Gender = playerCustom.Gender,
+				Type = playerCustom.Type,
 				SkillId = playerCustom.SkillId,
 				SkillAmount = playerCustom.SkillAmount,
 				SkillRank = playerCustom.SkillRank,
-				UnlockType = (Business.PlayerCustomUnlockType)playerCustom.UnlockType,
+				UnlockType = playerCustom.UnlockType,
 				UnlockValue = playerCustom.UnlockValue,
 				ImageName = playerCustom.ImageName
 			};

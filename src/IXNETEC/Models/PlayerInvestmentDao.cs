@@ -14,18 +14,14 @@ namespace IXNETEC.Models
 			return table.Select(playerInvestment => Map(playerInvestment));
 		}
 
-		/// <summary>
-		/// InvestmentType and UnlockCurrencyType are cast from stored integers without validation,
-		/// so a value outside the enum passes through unchanged.
-		/// </summary>
 		private static Business.PlayerInvestment Map(DB.PlayerInvestment playerInvestment)
 		{
 			return new Business.PlayerInvestment()
 			{
 				PlayerInvestmentId = playerInvestment.PlayerInvestmentId,
 				Icon = playerInvestment.Icon,
-				InvestmentType = (Business.PlayerInvestmentType)playerInvestment.InvestmentType,
-				UnlockCurrencyType = (Business.CurrencyType)playerInvestment.UnlockCurrencyType,
+				InvestmentType = playerInvestment.InvestmentType,
+				UnlockCurrencyType = playerInvestment.UnlockCurrencyType,
 				UnlockCurrencyAmount = playerInvestment.UnlockCurrencyAmount,
 				MaxPrice = playerInvestment.MaxPrice,
 				MinPrice = playerInvestment.MinPrice,

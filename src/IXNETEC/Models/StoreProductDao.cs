@@ -14,21 +14,17 @@ namespace IXNETEC.Models
 			return table.Select(storeProduct => Map(storeProduct));
 		}
 
-		/// <summary>
-		/// ProductType and PurchaseType are cast from stored integers with no range check, so
-		/// unknown codes become undefined enum values.
-		/// </summary>
 		private static Business.StoreProduct Map(DB.StoreProduct storeProduct)
 		{
 			return new Business.StoreProduct()
 			{
 				StoreProductId = storeProduct.StoreProductId,
-				ProductType = (Business.StoreProductType)storeProduct.ProductType,
+				ProductType = storeProduct.ProductType,
 				Duration = storeProduct.Duration,
 				Amount = storeProduct.Amount,
 				Bonus = storeProduct.Bonus,
 				Sku = storeProduct.Sku,
-				PurchaseType = (Business.PurchaseType)storeProduct.PurchaseType,
+				PurchaseType = storeProduct.PurchaseType,
 				PurchaseCost = storeProduct.PurchaseCost,
 				Icon = storeProduct.Icon,
 				BundleDuration = storeProduct.BundleDuration,

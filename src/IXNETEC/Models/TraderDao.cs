@@ -14,8 +14,7 @@ namespace IXNETEC.Models
 		}
 
 		/// <summary>
-		/// Only TradeSuccessRewardCurrencyType is cast to an enum, with no range check; the other
-		/// type, grade and rank fields stay as stored values.
+		/// The type, grade, rank and currency fields stay as stored values.
 		/// </summary>
 		private static Business.Trader Map(DB.Trader trader)
 		{
@@ -35,7 +34,7 @@ namespace IXNETEC.Models
 				FrenzyCoinPerSecond = trader.FrenzyCoinPerSecond,
 				GetchaChance = trader.GetchaChance,
 				TradeSuccessRewardChance = trader.TradeSuccessRewardChance,
-				TradeSuccessRewardCurrencyType = (Business.CurrencyType)trader.TradeSuccessRewardCurrencyType,
+				TradeSuccessRewardCurrencyType = trader.TradeSuccessRewardCurrencyType,
 				TradeSuccessRewardCurrencyAmount = trader.TradeSuccessRewardCurrencyAmount,
 				TradeSuccessLearningMultiplier = trader.TradeSuccessLearningMultiplier,
 				TradeFailLearningMultiplier = trader.TradeFailLearningMultiplier,

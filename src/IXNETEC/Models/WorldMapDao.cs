@@ -31,7 +31,11 @@ namespace IXNETEC.Models
                 MaxTraderInvestmentCap = worldMap.MaxTraderInvestmentCap,
                 InitialTraderId = worldMap.InitialTraderId,
                 Default = worldMap.Default,
-                IsHidden = worldMap.IsHidden
+                IsHidden = worldMap.IsHidden,
+                LocationName = worldMap.DisplayName,
+                InfoInvestorDialog = worldMap.InfoInvestorDialog,
+                InfoFeatureTitle = worldMap.InfoFeatureTitle,
+                InfoFeatureDescription = worldMap.InfoFeatureDescription
             };
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Data;
 using Melsatra;
 using Melsatra.Data;
 using Melsatra.MailService;

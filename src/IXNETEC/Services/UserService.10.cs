@@ -699,7 +699,7 @@ namespace IXNETEC.Services
             return true;
         }
 
-        public void TaskFullfill(TaskId task, int typeId, double amount)
+        public void TaskFullfill(TaskId task, int typeId = 0, double amount = 1)
         {
             // Only the current quest gathers progress; events that happen while no quest is
             // current are lost rather than queued.

@@ -31,12 +31,12 @@ namespace IXNETEC.Services
 			{
 				// A boss tap is dropped while the player is not idle, so taps during an animation
 				// earn nothing and count toward nothing.
-				if (UserPlayer.ActionType != Constants.ActionType.IDLE)
+				if (UserPlayer.ActionType != SkillActionType.Idle)
 					return;
 
 				UserPlayer.WalkUpFlag = true;
 				UserPlayer.PopEarnCoin = _currentCoinTap;
-				UpdateAchievementAmount(Constants.TaskType.TAP_COUNT);
+				UpdateAchievementAmount(AchievementType.TapCount);
 				TaskFullfill(TaskId.GetBossTap);
 
                 _tapCountPerSecond += 1;
@@ -50,7 +50,7 @@ namespace IXNETEC.Services
 			else if (userSkill.SkillId == PlayerSkillId.GemTap || userSkill.SkillId == PlayerSkillId.TokenTap)
 			{
 				userSkill.LastUpdateTime = CurrentGameTime;
-				userSkill.ActionType = Constants.ActionType.ACTIVE;
+				userSkill.ActionType = SkillActionType.Active;
 				float amount = (float)userSkill.CurrentSkillUpgrade.Amount / 100;
 
 				if (userSkill.SkillId == PlayerSkillId.TokenTap)
@@ -78,7 +78,7 @@ namespace IXNETEC.Services
 				}
 				// These skills have no active phase and go straight into cooldown.
 				userSkill.ActionRemainTime = userSkill.CurrentSkillUpgrade.CooldownTime;
-				userSkill.ActionType = Constants.ActionType.COOLDOWN;
+				userSkill.ActionType = SkillActionType.Cooldown;
 				UserSkillDao.Save(userSkill);
 
 				SoundManager.Play("sfx_gem_explosion");
@@ -87,13 +87,13 @@ namespace IXNETEC.Services
 			{
 				userSkill.LastUpdateTime = CurrentGameTime;
 				userSkill.ActionRemainTime = userSkill.CurrentSkillUpgrade.Duration;
-				userSkill.ActionType = Constants.ActionType.ACTIVE;
+				userSkill.ActionType = SkillActionType.Active;
 				UserSkillDao.Save(userSkill);
 
 				if (userSkill.SkillId == PlayerSkillId.KatchingMomentButton)
 				{
-					CheckFinishTutorial(GameConstants.TutorialKeys.KATCHING_MOMENT_BUTTON);
-					UpdateAchievementAmount(Constants.TaskType.KATCHING_MOMENT_COUNT);
+					CheckFinishTutorial(Tutorial.KatchingMomentButton);
+					UpdateAchievementAmount(AchievementType.KatchingMomentCount);
 				}
 				else if (userSkill.SkillId == KingArthurRewardTraderId)
 				{
@@ -112,7 +112,7 @@ namespace IXNETEC.Services
 					int amount = (int)userSkill.CurrentSkillUpgrade.Amount;
 					EarnCoin(amount);
 					UserPlayer.TriggerMassiveCoin = amount;
-					UpdateAchievementAmount(Constants.TaskType.LEARN_AND_SHARE_COUNT);
+					UpdateAchievementAmount(AchievementType.LearnAndShareCount);
 				}
 				else if (userSkill.SkillId == PlayerSkillId.InspirationalLeadership)
 				{
@@ -121,7 +121,7 @@ namespace IXNETEC.Services
 					{
 						userTraderSpot.TriggerBuff = true;
 					}
-					UpdateAchievementAmount(Constants.TaskType.INSPIRATIONAL_LEADERSHIP_COUNT);
+					UpdateAchievementAmount(AchievementType.InspirationalLeadershipCount);
 				}
 				else if (userSkill.SkillId == PlayerSkillId.HoldingCoin)
 				{
@@ -139,7 +139,7 @@ namespace IXNETEC.Services
 					}
 					userSkill.HoldingCoolDownRemainTime = 0f;
 					userSkill.HoldingLastUpdateTime = CurrentGameTime;
-					UpdateAchievementAmount(Constants.TaskType.HOLDING_HONOR_COUNT);
+					UpdateAchievementAmount(AchievementType.HoldingHonorCount);
 				}
 
 				UserPlayer.ActiveSkillId = userSkill.SkillId;
@@ -165,7 +165,7 @@ namespace IXNETEC.Services
 				if (userSkill.ActionRemainTime > 0)
 				{
 					// Welcome only pays while active and only on the world map it belongs to.
-					if (userSkill.SkillId == PlayerSkillId.Welcome && userSkill.ActionType == Constants.ActionType.ACTIVE && userSkill.WorldMapId == GetCurrentWorldMapId())
+					if (userSkill.SkillId == PlayerSkillId.Welcome && userSkill.ActionType == SkillActionType.Active && userSkill.WorldMapId == GetCurrentWorldMapId())
 					{
 						int amount = (int)userSkill.CurrentSkillUpgrade.Amount;
 						UserPlayer.PopEarnCoin = amount;
@@ -173,7 +173,7 @@ namespace IXNETEC.Services
 				}
 				else
 				{
-					if (userSkill.ActionType == Constants.ActionType.ACTIVE)
+					if (userSkill.ActionType == SkillActionType.Active)
 					{
 						if (userSkill.SkillId == PlayerSkillId.KatchingMomentButton)
 						{
@@ -206,14 +206,14 @@ namespace IXNETEC.Services
 							// a factor of 0.25, a cooldown of 3 becomes 1, not 0.
 							userSkill.ActionRemainTime = (int)Math.Ceiling(userSkill.ActionRemainTime * skillTimeReduce);
 						}
-						userSkill.ActionType = Constants.ActionType.COOLDOWN;
+						userSkill.ActionType = SkillActionType.Cooldown;
 						UpdateCurrentEarnCoin();
 					}
-					else if (userSkill.ActionType == Constants.ActionType.COOLDOWN)
+					else if (userSkill.ActionType == SkillActionType.Cooldown)
 					{
 						// When cooldown ends the skill becomes IDLE and can be used again; the
 						// save below runs for both transitions.
-						userSkill.ActionType = Constants.ActionType.IDLE;
+						userSkill.ActionType = SkillActionType.Idle;
 					}
 					UserSkillDao.Save(userSkill);
 				}
@@ -229,18 +229,18 @@ namespace IXNETEC.Services
 				// this for the world map's player-unique skills looked up by id.
 				foreach (var userSkill in GetUserSkillDictionary())
 				{
-					userSkill.Value.ActionType = Constants.ActionType.IDLE;
+					userSkill.Value.ActionType = SkillActionType.Idle;
 					userSkill.Value.ActionRemainTime = 0;
 					UserSkillDao.Save(userSkill.Value);
 				}
 
-				var worldMapTypePlayerSkillList = GetSkillListByWorldMapSkillType(Constants.SkillType.PLAYER_UNIQUE);
+				var worldMapTypePlayerSkillList = GetSkillListByWorldMapSkillType(SkillType.PlayerUnique);
 				foreach (var worldMapTypePlayerSkill in worldMapTypePlayerSkillList)
 				{
 					var userSkill = GetUserSkill(worldMapTypePlayerSkill.SkillId);
 					if (userSkill != null)
 					{
-						userSkill.ActionType = Constants.ActionType.IDLE;
+						userSkill.ActionType = SkillActionType.Idle;
 						userSkill.ActionRemainTime = 0;
 						UserSkillDao.Save(userSkill);
 					}
@@ -264,13 +264,13 @@ namespace IXNETEC.Services
 			if (CoinTap == null)
 				return;
 
-			float majorTradeAmount = GetUserBuffAmount(GameConstants.BuffType.MAJOR_TRADE);
+			float majorTradeAmount = GetUserBuffAmount(BuffType.MajorTrade);
 
 			// The tap value is recomputed from the base upgrade and current buffs each call, so
 			// callers must run this after any buff or skill state change.
 			_currentCoinTap = (int)(CoinTap.CurrentSkillUpgrade.Amount * (CoinTapBuff + majorTradeAmount));
 			UserSkill userSkill = GetUserSkill(PlayerSkillId.HoldingCoin);
-			if (userSkill != null && userSkill.ActionType == Constants.ActionType.ACTIVE && userSkill.ActionRemainTime > 0)
+			if (userSkill != null && userSkill.ActionType == SkillActionType.Active && userSkill.ActionRemainTime > 0)
 			{
 
 				if (userSkill.CurrentSkillUpgrade.Amount > 10)
@@ -337,13 +337,13 @@ namespace IXNETEC.Services
 		public bool IsUserSkillActive(int skillId)
 		{
 			UserSkill userSkill = GetUserSkill(skillId);
-			return userSkill != null && userSkill.ActionType == Constants.ActionType.ACTIVE && userSkill.ActionRemainTime > 0;
+			return userSkill != null && userSkill.ActionType == SkillActionType.Active && userSkill.ActionRemainTime > 0;
 		}
 
 		public int GetUserSkillActionRemainTime(int skillId)
 		{
 			UserSkill userSkill = GetUserSkill(skillId);
-			if (userSkill != null && userSkill.ActionType == Constants.ActionType.ACTIVE)
+			if (userSkill != null && userSkill.ActionType == SkillActionType.Active)
 			{
 				return userSkill.ActionRemainTime;
 			}
@@ -353,7 +353,7 @@ namespace IXNETEC.Services
 		public bool IsKatchingReady()
 		{
 			UserSkill userSkill = GetUserSkill(PlayerSkillId.KatchingMomentButton);
-			return userSkill != null && userSkill.CurrentSkillUpgrade != null && userSkill.ActionType == Constants.ActionType.IDLE;
+			return userSkill != null && userSkill.CurrentSkillUpgrade != null && userSkill.ActionType == SkillActionType.Idle;
 		}
 
 		public void UpdateAllSkills()
@@ -362,7 +362,7 @@ namespace IXNETEC.Services
 			{
 				if (userSkill != null)
 				{
-					if(userSkill.Skill.SkillType == Constants.SkillType.PLAYER_UNIQUE)
+					if(userSkill.Skill.SkillType == SkillType.PlayerUnique)
 					{
 						UpdateUniqueUserSkillLocked(userSkill);
 					}
@@ -806,7 +806,7 @@ namespace IXNETEC.Services
 				TraderGachaRankDictionary[rank] = TraderDictionary.Values.Where(x =>
 				     x.TraderRank == rank &&
 					(x.UnlockWorldMapId == 0 || IsUnlockedWorldMap(x.UnlockWorldMapId)) &&
-					!IsEventItem(EventType.TRADER, x.TraderId) &&
+					!IsEventItem("Trader", x.TraderId) &&
 					!IsEasterEggTrader(x.TraderId)
                 ).Select(x => x.TraderId).ToList();
 			}
@@ -852,7 +852,7 @@ namespace IXNETEC.Services
 			 {
 				var trader = traderPair.Value;
 				// List out vaildData by platform
-				if(string.IsNullOrEmpty(trader.Platform) || trader.Platform == GameConstants.Platform.ANDROID) {
+				if(string.IsNullOrEmpty(trader.Platform) || trader.Platform == PlatformType.Android) {
 					var userTrader = GetUserTraderByTraderId(trader.TraderId);
 					if (userTrader == null)
 					{

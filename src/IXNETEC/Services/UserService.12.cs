@@ -164,7 +164,7 @@ namespace IXNETEC.Services
         public void UnlockAllTraderExceptEvent()
         {
             // Same as UnlockAllTrader, except traders sold as event items stay locked.
-            foreach (var ut in UserTraderList.Where(x => !x.IsOwned && !IsEventItem(ProductTypes.Trader, x.Trader.TraderId)))
+            foreach (var ut in UserTraderList.Where(x => !x.IsOwned && !IsEventItem("Trader", x.Trader.TraderId)))
             {
                 ut.ActionType = "Idle";
                 ut.ActionRemainTime = GetTraderAnimationTime("Idle");
@@ -359,7 +359,7 @@ namespace IXNETEC.Services
                     {
                         TutorialName = name,
                         RequireTutorialName = utName,
-                        ActionType = UserTutorialActionTypes.NONE
+                        ActionType = TutorialActionType.None
                     };
                     UserTutorialDao.Create(userTutorial);
                     UserTutorialDictionary.Add(name, userTutorial);
@@ -371,7 +371,7 @@ namespace IXNETEC.Services
                         if (!GetUserSkill(105).Locked ||
                             GetUserAchievement("KatchingMomentCount").Amount > 0)
                         {
-                            userTutorial.ActionType = UserTutorialActionTypes.FINISHED;
+                            userTutorial.ActionType = TutorialActionType.Finished;
                             UserTutorialDao.Save(userTutorial);
                         }
                     }
@@ -383,7 +383,7 @@ namespace IXNETEC.Services
                         // steps.
                         if (OwnedTraderCount >= 9)
                         {
-                            userTutorial.ActionType = UserTutorialActionTypes.FINISHED;
+                            userTutorial.ActionType = TutorialActionType.Finished;
                             UserTutorialDao.Save(userTutorial);
                         }
                     }
@@ -418,10 +418,10 @@ namespace IXNETEC.Services
             var tutorial2 = GetUserTutorial(Tutorial.IntroDialog);
 
             // Reset name dialog flow
-            if (tutorial1.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial2.ActionType == UserTutorialActionTypes.NONE)
+            if (tutorial1.ActionType == TutorialActionType.Finished &&
+                tutorial2.ActionType == TutorialActionType.None)
             {
-                tutorial1.ActionType = UserTutorialActionTypes.STARTED;
+                tutorial1.ActionType = TutorialActionType.Started;
                 UserTutorialDao.Save(tutorial1);
             }
 
@@ -429,13 +429,13 @@ namespace IXNETEC.Services
             var tutorial4 = GetUserTutorial(Tutorial.PlayerSkillUpgrade);
 
             // Disable PlayerSkillUpgrade if PlayerSkillMenuButton started
-            if (tutorial3.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial4.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial3.ActionType == TutorialActionType.Started ||
+                tutorial4.ActionType == TutorialActionType.Started)
             {
-                tutorial3.ActionType = UserTutorialActionTypes.STARTED;
+                tutorial3.ActionType = TutorialActionType.Started;
                 UserTutorialDao.Save(tutorial3);
 
-                tutorial4.ActionType = UserTutorialActionTypes.NONE;
+                tutorial4.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial4);
             }
 
@@ -455,97 +455,97 @@ namespace IXNETEC.Services
 
             // A tap event started, or finished before the trader menu dialog, is reset together
             // with its hint.
-            if (tutorial9.ActionType == UserTutorialActionTypes.STARTED ||
-                (tutorial9.ActionType == UserTutorialActionTypes.FINISHED && tutorial11.ActionType == UserTutorialActionTypes.NONE))
+            if (tutorial9.ActionType == TutorialActionType.Started ||
+                (tutorial9.ActionType == TutorialActionType.Finished && tutorial11.ActionType == TutorialActionType.None))
             {
-                tutorial9.ActionType = UserTutorialActionTypes.NONE;
+                tutorial9.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial9);
 
                 // Because TapEventHint triggerRectTransform will be missing, if TapEvent displayed first
-                tutorial10.ActionType = UserTutorialActionTypes.NONE;
+                tutorial10.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial10);
             }
 
             // Actually trigger TraderMenuButton after HireTraderButton
-            if (tutorial13.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial14.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial13.ActionType == TutorialActionType.Started ||
+                tutorial14.ActionType == TutorialActionType.Started)
             {
-                tutorial12.ActionType = UserTutorialActionTypes.STARTED;
+                tutorial12.ActionType = TutorialActionType.Started;
                 UserTutorialDao.Save(tutorial12);
 
-                tutorial13.ActionType = UserTutorialActionTypes.NONE;
+                tutorial13.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial13);
 
-                tutorial14.ActionType = UserTutorialActionTypes.NONE;
+                tutorial14.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial14);
             }
 
             // Check tutorial14 for entering old version, the Started tutorial is CloseTraderCollectionPanel
-            if (tutorial15.ActionType == UserTutorialActionTypes.STARTED ||
-                (tutorial14.ActionType == UserTutorialActionTypes.FINISHED && tutorial15.ActionType == UserTutorialActionTypes.NONE))
+            if (tutorial15.ActionType == TutorialActionType.Started ||
+                (tutorial14.ActionType == TutorialActionType.Finished && tutorial15.ActionType == TutorialActionType.None))
             {
                 CheckFinishTutorial(Tutorial.CloseTraderCollectionPanel);
             }
 
-            if (tutorial17.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial18.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial17.ActionType == TutorialActionType.Started ||
+                tutorial18.ActionType == TutorialActionType.Started)
             {
                 // The buy-recommend step is resumed only while some trader is actually buying on a
                 // recommendation.
-                if (UserTraderList.Any(x => x.ActionType == TraderActionTypes.BUY_RECOMMEND))
+                if (UserTraderList.Any(x => x.ActionType == TraderActionType.BuyRecommend))
                 {
-                    tutorial16.ActionType = UserTutorialActionTypes.STARTED;
+                    tutorial16.ActionType = TutorialActionType.Started;
                     UserTutorialDao.Save(tutorial16);
 
-                    tutorial17.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial17.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial17);
 
-                    tutorial18.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial18.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial18);
                 }
             }
 
-            if (tutorial20.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial21.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial20.ActionType == TutorialActionType.Started ||
+                tutorial21.ActionType == TutorialActionType.Started)
             {
-                tutorial19.ActionType = UserTutorialActionTypes.STARTED;
+                tutorial19.ActionType = TutorialActionType.Started;
                 UserTutorialDao.Save(tutorial19);
 
-                tutorial20.ActionType = UserTutorialActionTypes.NONE;
+                tutorial20.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial20);
 
-                tutorial21.ActionType = UserTutorialActionTypes.NONE;
+                tutorial21.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial21);
             }
 
             var tutorial22 = GetUserTutorial(Tutorial.NinethTraderDialog);
             var tutorial23 = GetUserTutorial(Tutorial.TraderDetailButton);
             var tutorial24 = GetUserTutorial(Tutorial.SwitchTraderButton);
-            if (tutorial23.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial24.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial23.ActionType == TutorialActionType.Started ||
+                tutorial24.ActionType == TutorialActionType.Started)
             {
-                tutorial22.ActionType = UserTutorialActionTypes.STARTED;
+                tutorial22.ActionType = TutorialActionType.Started;
                 UserTutorialDao.Save(tutorial22);
 
-                tutorial23.ActionType = UserTutorialActionTypes.NONE;
+                tutorial23.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial23);
 
-                tutorial24.ActionType = UserTutorialActionTypes.NONE;
+                tutorial24.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial24);
             }
 
             var tutorial25 = GetUserTutorial(Tutorial.WorldMapButton);
             var tutorial26 = GetUserTutorial(Tutorial.WorldMapDialog);
-            if (tutorial25.ActionType == UserTutorialActionTypes.STARTED ||
-                tutorial26.ActionType == UserTutorialActionTypes.STARTED)
+            if (tutorial25.ActionType == TutorialActionType.Started ||
+                tutorial26.ActionType == TutorialActionType.Started)
             {
                 // The world map tutorial is reset only while police are not cooling down, and the
                 // map button is hidden again until then.
-                if (GetUserPolice(0).ActionType != UserPoliceActionTypes.COOLDOWN)
+                if (GetUserPolice(0).ActionType != NpcActionType.Cooldown)
                 {
                     UserData.WorldMapButtonActive = false;
-                    tutorial25.ActionType = UserTutorialActionTypes.NONE;
-                    tutorial26.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial25.ActionType = TutorialActionType.None;
+                    tutorial26.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial25);
                     UserTutorialDao.Save(tutorial26);
                     UserDataDao.Save(UserData);
@@ -561,37 +561,37 @@ namespace IXNETEC.Services
             var tutorial33 = GetUserTutorial(Tutorial.JapanMargineTradeAreYouSureButton);
             var tutorial34 = GetUserTutorial(Tutorial.JapanTapEvent);
             // Japan will disable later dialog, if the FinishDialog showing after StartTodayDialog
-            if (tutorial27.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial28.ActionType != UserTutorialActionTypes.FINISHED)
+            if (tutorial27.ActionType == TutorialActionType.Finished &&
+                tutorial28.ActionType != TutorialActionType.Finished)
             {
                 // Allow party to trigger TapEvent
-                tutorial28.ActionType = UserTutorialActionTypes.NONE;
+                tutorial28.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial28);
 
-                tutorial34.ActionType = UserTutorialActionTypes.FINISHED;
+                tutorial34.ActionType = TutorialActionType.Finished;
                 UserTutorialDao.Save(tutorial34);
 
                 CheckStartTutorial(Tutorial.JapanTraderIntroDialog);
             }
 
-            if (tutorial27.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial29.ActionType != UserTutorialActionTypes.FINISHED)
+            if (tutorial27.ActionType == TutorialActionType.Finished &&
+                tutorial29.ActionType != TutorialActionType.Finished)
             {
                 // A margin trade flow left unfinished is fully reset, so it restarts from its buy
                 // button.
-                if (tutorial32.ActionType != UserTutorialActionTypes.FINISHED ||
-                    tutorial33.ActionType != UserTutorialActionTypes.FINISHED)
+                if (tutorial32.ActionType != TutorialActionType.Finished ||
+                    tutorial33.ActionType != TutorialActionType.Finished)
                 {
-                    tutorial31.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial31.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial31);
 
-                    tutorial30.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial30.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial30);
 
-                    tutorial32.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial32.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial32);
 
-                    tutorial33.ActionType = UserTutorialActionTypes.NONE;
+                    tutorial33.ActionType = TutorialActionType.None;
                     UserTutorialDao.Save(tutorial33);
                 }
             }
@@ -606,37 +606,37 @@ namespace IXNETEC.Services
             var tutorial42 = GetUserTutorial(Tutorial.SpookyIndexResultReadyDialog);
             var tutorial43 = GetUserTutorial(Tutorial.SpookyIndexResultReadyButton);
             // A Spooky flow that stopped before the high/low buy restarts from its start dialog.
-            if (tutorial35.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial40.ActionType != UserTutorialActionTypes.FINISHED)
+            if (tutorial35.ActionType == TutorialActionType.Finished &&
+                tutorial40.ActionType != TutorialActionType.Finished)
             {
-                tutorial35.ActionType = UserTutorialActionTypes.NONE;
+                tutorial35.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial35);
 
-                tutorial36.ActionType = UserTutorialActionTypes.NONE;
+                tutorial36.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial36);
 
-                tutorial37.ActionType = UserTutorialActionTypes.NONE;
+                tutorial37.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial37);
 
-                tutorial38.ActionType = UserTutorialActionTypes.NONE;
+                tutorial38.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial38);
 
-                tutorial39.ActionType = UserTutorialActionTypes.NONE;
+                tutorial39.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial39);
 
-                tutorial40.ActionType = UserTutorialActionTypes.NONE;
+                tutorial40.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial40);
 
                 CheckStartTutorial(Tutorial.SpookyStartDialog);
             }
 
-            if (tutorial42.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial43.ActionType != UserTutorialActionTypes.FINISHED)
+            if (tutorial42.ActionType == TutorialActionType.Finished &&
+                tutorial43.ActionType != TutorialActionType.Finished)
             {
-                tutorial42.ActionType = UserTutorialActionTypes.NONE;
+                tutorial42.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial42);
 
-                tutorial43.ActionType = UserTutorialActionTypes.NONE;
+                tutorial43.ActionType = TutorialActionType.None;
                 UserTutorialDao.Save(tutorial43);
 
                 CheckStartTutorial(Tutorial.SpookyIndexResultReadyDialog);
@@ -648,13 +648,13 @@ namespace IXNETEC.Services
             var tutorial47 = GetUserTutorial(Tutorial.EnglandLendDialog);
             // England steps are all marked finished here. CheckStartTutorial then does nothing for
             // the start dialog, because it only starts NONE steps.
-            if (tutorial44.ActionType == UserTutorialActionTypes.FINISHED &&
-                tutorial47.ActionType != UserTutorialActionTypes.FINISHED)
+            if (tutorial44.ActionType == TutorialActionType.Finished &&
+                tutorial47.ActionType != TutorialActionType.Finished)
             {
-                tutorial44.ActionType = UserTutorialActionTypes.FINISHED;
-                tutorial45.ActionType = UserTutorialActionTypes.FINISHED;
-                tutorial46.ActionType = UserTutorialActionTypes.FINISHED;
-                tutorial47.ActionType = UserTutorialActionTypes.FINISHED;
+                tutorial44.ActionType = TutorialActionType.Finished;
+                tutorial45.ActionType = TutorialActionType.Finished;
+                tutorial46.ActionType = TutorialActionType.Finished;
+                tutorial47.ActionType = TutorialActionType.Finished;
                 UserTutorialDao.Save(tutorial44);
                 UserTutorialDao.Save(tutorial45);
                 UserTutorialDao.Save(tutorial46);
@@ -665,9 +665,9 @@ namespace IXNETEC.Services
 
             var tutorial48 = GetUserTutorial(Tutorial.QuestButton);
             // A quest button step is closed if police are active when the save loads.
-            if (tutorial48.ActionType == UserTutorialActionTypes.STARTED && IsUserPoliceActive(0))
+            if (tutorial48.ActionType == TutorialActionType.Started && IsUserPoliceActive(0))
             {
-                tutorial48.ActionType = UserTutorialActionTypes.FINISHED;
+                tutorial48.ActionType = TutorialActionType.Finished;
                 UserTutorialDao.Save(tutorial48);
             }
 
@@ -686,11 +686,11 @@ namespace IXNETEC.Services
             {
                 var ut = GetUserTutorial(tutorialName);
 
-                if (ut.ActionType == UserTutorialActionTypes.NONE)
+                if (ut.ActionType == TutorialActionType.None)
                 {
                     if (string.IsNullOrEmpty(ut.RequireTutorialName) || IsTutorialFinished(ut.RequireTutorialName))
                     {
-                        ut.ActionType = UserTutorialActionTypes.STARTED;
+                        ut.ActionType = TutorialActionType.Started;
                         UserTutorialDao.Save(ut);
                         UpdateEnableFlags();
                         return true;
@@ -714,9 +714,9 @@ namespace IXNETEC.Services
 
                 // Finishing is idempotent: a step already finished does not log, save stats or
                 // chain again.
-                if (ut.ActionType != UserTutorialActionTypes.FINISHED)
+                if (ut.ActionType != TutorialActionType.Finished)
                 {
-                    ut.ActionType = UserTutorialActionTypes.FINISHED;
+                    ut.ActionType = TutorialActionType.Finished;
                     UserTutorialDao.Save(ut);
 
                     UserStats.Tutorial = ut.TutorialName;
@@ -800,7 +800,7 @@ namespace IXNETEC.Services
 
         public bool IsTutorialStarted(string tutorialName)
         {
-            return GetUserTutorial(tutorialName).ActionType == UserTutorialActionTypes.STARTED;
+            return GetUserTutorial(tutorialName).ActionType == TutorialActionType.Started;
         }
 
         /// <summary>
@@ -811,7 +811,7 @@ namespace IXNETEC.Services
         {
             var tutorial = GetUserTutorial(tutorialName);
 
-            return tutorial != null && tutorial.ActionType == UserTutorialActionTypes.FINISHED;
+            return tutorial != null && tutorial.ActionType == TutorialActionType.Finished;
         }
 
         /// <summary>
@@ -882,7 +882,7 @@ namespace IXNETEC.Services
                 !IsTutorialFinished(Tutorial.EnglandLendDialog))
                 return true;
 
-            return UserTutorialDictionary.Values.Count(x => x.ActionType == UserTutorialActionTypes.STARTED) > 0;
+            return UserTutorialDictionary.Values.Count(x => x.ActionType == TutorialActionType.Started) > 0;
         }
 
         public void UpdateShouldSendStats(bool flag)
@@ -901,26 +901,26 @@ namespace IXNETEC.Services
             var userRecommendTrader = GetUserRecommendTrader(0);
 
             if ((CurrentUserInvestor.UserInvestor != null &&
-                 (CurrentUserInvestor.UserInvestor.ActionType == UserInvestorActionTypes.COME_TRANSITION ||
-                  CurrentUserInvestor.UserInvestor.ActionType == UserInvestorActionTypes.LEAVE_TRANSITION)) ||
-                userPolice.ActionType == UserPoliceActionTypes.COME_TRANSITION ||
-                userPolice.ActionType == UserPoliceActionTypes.LEAVE_TRANSITION ||
-                userPolice.ActionType == UserPoliceActionTypes.STANDBY_COME_TRANSITION ||
-                userPolice.ActionType == UserPoliceActionTypes.STANDBY_LEAVE_TRANSITION ||
-                userDecorationTrader.ActionType == UserDecorationTraderActionTypes.COME_TRANSITION ||
-                userDecorationTrader.ActionType == UserDecorationTraderActionTypes.LEAVE_TRANSITION ||
-                userRecommendTrader.ActionType == UserRecommendTraderActionTypes.COME_TRANSITION ||
-                userRecommendTrader.ActionType == UserRecommendTraderActionTypes.LEAVE_TRANSITION)
+                 (CurrentUserInvestor.UserInvestor.ActionType == NpcActionType.ComeTransition ||
+                  CurrentUserInvestor.UserInvestor.ActionType == NpcActionType.LeaveTransition)) ||
+                userPolice.ActionType == NpcActionType.ComeTransition ||
+                userPolice.ActionType == NpcActionType.LeaveTransition ||
+                userPolice.ActionType == NpcActionType.StandbyComeTransition ||
+                userPolice.ActionType == NpcActionType.StandbyLeaveTransition ||
+                userDecorationTrader.ActionType == NpcActionType.ComeTransition ||
+                userDecorationTrader.ActionType == NpcActionType.LeaveTransition ||
+                userRecommendTrader.ActionType == NpcActionType.ComeTransition ||
+                userRecommendTrader.ActionType == NpcActionType.LeaveTransition)
             {
                 _ShouldTopoSort = true;
             }
             else if (GetActiveUserTraderList().Any(x =>
-                x.ActionType == TraderActionTypes.SELL_TRANSITION ||
-                x.ActionType == TraderActionTypes.BUY_TRANSITION ||
-                x.ActionType == TraderActionTypes.SELL_RETURN ||
-                x.ActionType == TraderActionTypes.SELL_RETURN_FAIL ||
-                x.ActionType == TraderActionTypes.BUY_RETURN ||
-                x.ActionType == TraderActionTypes.BUY_RETURN_FAIL))
+                x.ActionType == TraderActionType.SellTransition ||
+                x.ActionType == TraderActionType.BuyTransition ||
+                x.ActionType == TraderActionType.SellReturn ||
+                x.ActionType == TraderActionType.SellReturnFail ||
+                x.ActionType == TraderActionType.BuyReturn ||
+                x.ActionType == TraderActionType.BuyReturnFail))
             {
                 _ShouldTopoSort = true;
             }
@@ -966,7 +966,7 @@ namespace IXNETEC.Services
                 // running total starts again from zero.
                 if (_achievementCollectCoin > 0)
                 {
-                    UpdateAchievementAmount(Achievements.CollectCoin, _achievementCollectCoin);
+                    UpdateAchievementAmount(AchievementType.CollectCoin, _achievementCollectCoin);
                     _achievementCollectCoin = 0;
                 }
 

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using IXNETEC.Business;
 using IXNETEC.Models;
-using IXNETEC.Utils;
 using UnityEngine;
 
 namespace IXNETEC.Services

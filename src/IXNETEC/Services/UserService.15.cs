@@ -442,6 +442,8 @@ namespace IXNETEC.Services
 
     #region Decoration
 
+    // A repeat of DefaultPeriodContainer in UserService.2.cs, which its callers use; one copy is built.
+#if false
     /// <summary>
     /// Keyed by PaymentCount. Adding a later row with the same PaymentCount replaces the earlier
     /// one.
@@ -468,6 +470,7 @@ namespace IXNETEC.Services
         DefaultPeriodCountDictionary[dpc.PaymentCount] = dpc;
       }
     }
+#endif
 
     /// <summary>
     /// Groups configs by lend period. Within a period, the first entry with a matching interest

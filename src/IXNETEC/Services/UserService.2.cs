@@ -565,7 +565,7 @@ namespace IXNETEC.Services
             public void AddDefaultPeriodCount(DefaultPeriodCount defaultPeriodCount)
             {
                 DefaultPeriodCountList.Add(defaultPeriodCount);
-                TotalPeirodWeight += defaultPeriodCount.DefaultPeriodCountWeight;
+                TotalPeirodWeight += defaultPeriodCount.Chance;
             }
 
             public DefaultPeriodCount GetRandomPeriodDefault()
@@ -579,7 +579,7 @@ namespace IXNETEC.Services
                 DefaultPeriodCount pickedDefaultPeriod = null;
                 for (int i = 0; i < DefaultPeriodCountList.Count; i++)
                 {
-                    defaultPeriodCumulateWeight += DefaultPeriodCountList[i].DefaultPeriodCountWeight / TotalPeirodWeight;
+                    defaultPeriodCumulateWeight += DefaultPeriodCountList[i].Chance / TotalPeirodWeight;
                     if (defaultPeriodPickNumber < defaultPeriodCumulateWeight)
                     {
                         pickedDefaultPeriod = DefaultPeriodCountList[i];

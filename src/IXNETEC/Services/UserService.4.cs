@@ -8,7 +8,7 @@ namespace IXNETEC.Services
 {
     public partial class UserService
     {
-        public void UpdateStatsAction(string action, long amount)
+        public void UpdateStatsAction(string action, long amount = 1)
         {
             // Every statistic update and its save run under one lock, so concurrent callers cannot
             // lose increments.

@@ -262,7 +262,7 @@ namespace IXNETEC.Services
                 EarnCoin(totalClaimCoin,false);
                 // A coin bonus is already part of GetTotalClaimCoin through GetCoinProfit. Only a
                 // non-coin bonus is paid separately here.
-                if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType != TradeBonusCurrencyType.Coin.ToString())
+                if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType != CurrencyType.Coin.ToString())
                 {
                     // The bonus is truncated to int, so fractional bonus values are dropped. For
                     // example, 2.9 pays 2. A non-zero WinBonus takes priority over the lot-type
@@ -270,7 +270,7 @@ namespace IXNETEC.Services
                     long bonus = 
                         (int)(userIndexCompany.CurrentIndexRecommendation.WinBonus > 0 
                             ? userIndexCompany.CurrentIndexRecommendation.WinBonus
-                            : (userIndexCompany.OwnedLotType == LotType.High.ToString()
+                            : (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.High.ToString()
                                 ? userIndexCompany.CurrentIndexRecommendation.HighBonus
                                 : userIndexCompany.CurrentIndexRecommendation.LowBonus));
                     EarnCurrency(userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType, bonus);
@@ -359,7 +359,7 @@ namespace IXNETEC.Services
             // moved. For example, a gap of 100, with 3 lots and a multiplier of 2.0, gives 600,
             // plus any coin bonus.
             var value = (long)(System.Math.Abs(userIndexCompany.CurrentIndexRecommendation.IndexTradingPrice - userIndexCompany.ResultIndexPrice) * userIndexCompany.OwnedLots * userIndexCompany.IndexCompany.PriceMultiplier);
-            if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType == TradeBonusCurrencyType.Coin.ToString())
+            if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType == CurrencyType.Coin.ToString())
             {
                 var bonusAmount = GetCoinBonusAmount(userIndexCompany);
                 value += bonusAmount;
@@ -370,18 +370,18 @@ namespace IXNETEC.Services
         public long GetCoinBonusAmount(UserIndexCompany userIndexCompany)
         {
             long value = 0;
-            if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType == TradeBonusCurrencyType.Coin.ToString())
+            if (userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType == CurrencyType.Coin.ToString())
             {
                 float bonus = 0;
                 if (userIndexCompany.CurrentIndexRecommendation.WinBonus > 0)
                 {
                     bonus = userIndexCompany.CurrentIndexRecommendation.WinBonus;
                 }
-                else if (userIndexCompany.OwnedLotType == LotType.High.ToString())
+                else if (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.High.ToString())
                 {
                     bonus = userIndexCompany.CurrentIndexRecommendation.HighBonus;
                 }
-                else if (userIndexCompany.OwnedLotType == LotType.Low.ToString())
+                else if (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.Low.ToString())
                 {
                     bonus = userIndexCompany.CurrentIndexRecommendation.LowBonus;
                 }

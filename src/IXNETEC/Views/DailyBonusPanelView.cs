@@ -4,7 +4,6 @@ using System.Linq;
 using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
-using Melsatra.Extensions;
 using System;
 
 namespace IXNETEC.Views
@@ -33,7 +32,7 @@ namespace IXNETEC.Views
         /// A null dailyBonus means no reward has been collected yet: the first group is shown with
         /// no countdown.
         /// </summary>
-        public void Init(DailyBonus dailyBonus, bool isClaim) {
+        public void Init(DailyBonus dailyBonus, bool isClaim = false) {
             this.CloseButton.gameObject.SetActive(!isClaim);
             var currentDailyBonus = dailyBonus;
             

@@ -35,7 +35,7 @@ namespace IXNETEC.Views
         /// Payouts are checked in priority order token, learning, gem. Any positive value replaces
         /// the trader panel with a currency panel.
         /// </summary>
-        public void Init(Trader trader, int duplicateLearning, int duplicateToken = 0, int duplicateGem = 0, bool openTraderCollectionPanel = true)
+        public void Init(Trader trader, int duplicateLearning = 0, int duplicateToken = 0, int duplicateGem = 0, bool openTraderCollectionPanel = true)
         {
             _trader = trader;
             _duplicateLearning = duplicateLearning;

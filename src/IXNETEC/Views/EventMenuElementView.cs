@@ -111,7 +111,7 @@ namespace IXNETEC.Views
                     var text = UserService.GetTranslatedNewMessage("UI_EventElement_StartIn");
 
                     text = text.Replace("[DURATION]",
-                        Converters.UnitTimerText((int) startInRemainTime, isTwoDecimal: false, breakpoint: 1));
+                        Converters.UnitTimerText((int) startInRemainTime, false, 1));
 
                     TextStartCountDown.text = text;
                 }
@@ -138,8 +138,8 @@ namespace IXNETEC.Views
                     _lastRemainTime = remainTime;
 
                     // The cast to int assumes the remaining time fits in an int number of seconds.
-                    TextEventCountDown.text = Converters.UnitTimerText((int) remainTime, isTwoDecimal: true,
-                        breakpoint: 3);
+                    TextEventCountDown.text = Converters.UnitTimerText((int) remainTime, true,
+                        3);
                 }
             }
 

@@ -55,7 +55,7 @@ namespace IXNETEC.Views
             get
             {
                 // False before Init, because there is no invite data yet.
-                return _userFacebookInvite != null && _userFacebookInvite.State == (int)IXNETEC.REF.UserFBInviteState.Collected;
+                return _userFacebookInvite != null && _userFacebookInvite.State == 2;
             }
         }
 
@@ -82,7 +82,7 @@ namespace IXNETEC.Views
 
             TextCount.text = _userFacebookInvite.InviteAmount.ToString();
 
-            if (_userFacebookInvite.FacebookInvite.RewardType == CurrencyType.Trader)
+            if (_userFacebookInvite.FacebookInvite.RewardType == RewardType.Trader)
             {
                 TraderContainer.SetActive(true);
 
@@ -106,7 +106,7 @@ namespace IXNETEC.Views
                 CommonUIFunction.AdjustTraderHeadImage(ImageTraderHead, 0);
                 CommonUIFunction.AdjustTraderBodyImage(ImageTraderBody, 0);
             }
-            else if (_userFacebookInvite.FacebookInvite.RewardType == CurrencyType.MajorTrade)
+            else if (_userFacebookInvite.FacebookInvite.RewardType == RewardType.MajorTrade)
             {
                 SkillContainer.SetActive(true);
 
@@ -143,8 +143,8 @@ namespace IXNETEC.Views
         {
             // Claimable only when the milestone is not collected yet and the current invite count
             // has reached its amount. For example, amount 5 with 5 invited shows the button.
-            BtnClaim.SetActive(_userFacebookInvite.State != (int)IXNETEC.REF.UserFBInviteState.Collected && _userFacebookInvite.InviteAmount <= currentInvitedCount);
-            ImageCollectedMask.gameObject.SetActive(_userFacebookInvite.State == (int)IXNETEC.REF.UserFBInviteState.Collected);
+            BtnClaim.SetActive(_userFacebookInvite.State != 2 && _userFacebookInvite.InviteAmount <= currentInvitedCount);
+            ImageCollectedMask.gameObject.SetActive(_userFacebookInvite.State == 2);
 
             // The coin icon is set again on every state update, so a changed coin icon name shows
             // up on tiles that are reused.

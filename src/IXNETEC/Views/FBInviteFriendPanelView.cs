@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXNETEC.Business;
-using IXNETEC.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Melsatra;
@@ -94,7 +93,7 @@ namespace IXNETEC.Views
 
                         // Only trader rewards claim a milestone slot; the first one seen fills the
                         // middle slot, the second the end slot, and any later ones are ignored.
-                        if (userFacebookInvite.FacebookInvite.RewardType == Keys.ReferenceRewardType.Trader)
+                        if (userFacebookInvite.FacebookInvite.RewardType == RewardType.Trader)
                         {
                             // For trader rewards the reward amount holds the trader id.
                             var userTrader = UserService.GetUserTraderByTraderId((int)userFacebookInvite.FacebookInvite.RewardAmount);
@@ -153,7 +152,7 @@ namespace IXNETEC.Views
             {
                 // The invite is marked claimed before the reward is granted.
                 UserService.ChangeInviteToClaimState(userInvite);
-                if (userInvite.FacebookInvite.RewardType == Keys.ReferenceRewardType.Trader)
+                if (userInvite.FacebookInvite.RewardType == RewardType.Trader)
                 {
                     var gainTrader = UserService.GainTraderById((int)userInvite.FacebookInvite.RewardAmount);
                     var trader = UserService.GetTrader((int)userInvite.FacebookInvite.RewardAmount);
@@ -164,28 +163,28 @@ namespace IXNETEC.Views
                     ViewManager.EarnTraderOverlayView.Init(trader, 0, 0, !gainTrader ? 0 : UserService.GeneralConfig.TokenGachaDuplicateGem, false);
                     ViewManager.TraderMenuPanelView.UpdateTraderCount();
                 }
-                else if (userInvite.FacebookInvite.RewardType == Keys.ReferenceRewardType.MajorTrade)
+                else if (userInvite.FacebookInvite.RewardType == RewardType.MajorTrade)
                 {
                     // For this buff type the reward amount is the buff value, and Duration is how
                     // long it lasts.
-                    UserService.AddUserBuff(Keys.ReferenceBuffType.MajorTrade, (float)userInvite.FacebookInvite.RewardAmount, userInvite.FacebookInvite.Duration);
+                    UserService.AddUserBuff(BuffType.MajorTrade, (float)userInvite.FacebookInvite.RewardAmount, userInvite.FacebookInvite.Duration);
                 }
                 else
                 {
                     ViewManager.EarnCurrencyPanelView.Show();
                     // Reward types other than trader, buff, gem or coin still open the currency
                     // panel, but grant nothing.
-                    if (userInvite.FacebookInvite.RewardType == Keys.Currency.Gem)
+                    if (userInvite.FacebookInvite.RewardType == CurrencyType.Gem)
                     {
                         EffectManager.MassiveGemEffect();
-                        ViewManager.EarnCurrencyPanelView.Init(Keys.Currency.Gem, userInvite.FacebookInvite.RewardAmount, EarnType.Others);
-                        UserService.EarnCurrency(Keys.Currency.Gem, userInvite.FacebookInvite.RewardAmount);
+                        ViewManager.EarnCurrencyPanelView.Init(CurrencyType.Gem, userInvite.FacebookInvite.RewardAmount, EarnType.Others);
+                        UserService.EarnCurrency(CurrencyType.Gem, userInvite.FacebookInvite.RewardAmount);
                     }
-                    else if (userInvite.FacebookInvite.RewardType == Keys.Currency.Coin)
+                    else if (userInvite.FacebookInvite.RewardType == CurrencyType.Coin)
                     {
                         EffectManager.MassiveCoinEffect();
-                        ViewManager.EarnCurrencyPanelView.Init(Keys.Currency.Coin, userInvite.FacebookInvite.RewardAmount, EarnType.Others);
-                        UserService.EarnCurrency(Keys.Currency.Coin, userInvite.FacebookInvite.RewardAmount);
+                        ViewManager.EarnCurrencyPanelView.Init(CurrencyType.Coin, userInvite.FacebookInvite.RewardAmount, EarnType.Others);
+                        UserService.EarnCurrency(CurrencyType.Coin, userInvite.FacebookInvite.RewardAmount);
                     }
                 }
             }
@@ -209,7 +208,7 @@ namespace IXNETEC.Views
 
         private void UpdateUI()
         {
-            UserService.GetTranslatedNewMessage(Keys.Message.InviteRewardMessageText);
+            UserService.GetTranslatedNewMessage("UI_FB_InviteRewardMessageText");
 
             foreach (var element in ElementList)
             {

@@ -1,5 +1,4 @@
 using System;
-using IXNETEC.Utils;
 
 namespace IXNETEC.Views
 {

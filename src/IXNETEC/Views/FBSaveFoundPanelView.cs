@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Melsatra;
-using IXNETEC.Utils;
 using UnityEngine.SceneManagement;
 
 namespace IXNETEC.Views

@@ -84,7 +84,7 @@ namespace IXNETEC.Views
         /// </summary>
         public void OnActionTypeChanged()
         {
-            if (UserSkill.ActionType == Keys.ReferenceSkillActionType.Active)
+            if (UserSkill.ActionType == SkillActionType.Active)
             {
                 SkillGlow.gameObject.SetActive(true);
                 SkillGlow.color = Color.yellow;
@@ -95,7 +95,7 @@ namespace IXNETEC.Views
 
                 SkillIcon.fillAmount = 1f;
             }
-            else if (UserSkill.ActionType == Keys.ReferenceSkillActionType.Cooldown)
+            else if (UserSkill.ActionType == SkillActionType.Cooldown)
             {
                 SkillGlow.gameObject.SetActive(true);
                 SkillGlow.color = Color.white;
@@ -109,7 +109,7 @@ namespace IXNETEC.Views
             {
                 SkillGlow.gameObject.SetActive(false);
                 // While the player is busy with another action, idle skills show an empty icon.
-                if (UserService.UserPlayer.ActionType != Keys.ReferenceSkillActionType.Idle)
+                if (UserService.UserPlayer.ActionType != SkillActionType.Idle)
                 {
                     SkillIcon.fillAmount = 0f;
                 }
@@ -123,16 +123,16 @@ namespace IXNETEC.Views
             // are not idle.
             if (UserSkill.SkillId == 105)
             {
-                ActionRemainTimeText.gameObject.SetActive(UserSkill.ActionType == Keys.ReferenceSkillActionType.Cooldown);
+                ActionRemainTimeText.gameObject.SetActive(UserSkill.ActionType == SkillActionType.Cooldown);
             }
             else
             {
-                ActionRemainTimeText.gameObject.SetActive(UserSkill.ActionType != Keys.ReferenceSkillActionType.Idle);
+                ActionRemainTimeText.gameObject.SetActive(UserSkill.ActionType != SkillActionType.Idle);
             }
 
             // The button can be pressed only when the skill is idle; the click handler also
             // requires the player to be idle.
-            SkillButton.interactable = UserSkill.ActionType == Keys.ReferenceSkillActionType.Idle;
+            SkillButton.interactable = UserSkill.ActionType == SkillActionType.Idle;
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace IXNETEC.Views
         /// </summary>
         public void OnSkillButtonClick()
         {
-            if (UserService.UserPlayer.ActionType == Keys.ReferenceSkillActionType.Idle)
+            if (UserService.UserPlayer.ActionType == SkillActionType.Idle)
             {
                 UserService.ActivePlayerSkill(UserSkill);
             }
@@ -171,11 +171,11 @@ namespace IXNETEC.Views
             // window ends.
             if (SkillGlow.gameObject.activeSelf)
             {
-                if (UserSkill.ActionType == Keys.ReferenceSkillActionType.Active)
+                if (UserSkill.ActionType == SkillActionType.Active)
                 {
                     SkillGlow.fillAmount = Math.Min((GameTime.CurrentGameTime - _startProgressTime) / (_endProgressTime - _startProgressTime), 1);
                 }
-                else if (UserSkill.ActionType == Keys.ReferenceSkillActionType.Cooldown)
+                else if (UserSkill.ActionType == SkillActionType.Cooldown)
                 {
                     SkillGlow.fillAmount = Math.Min((GameTime.CurrentGameTime - _startProgressTime) / (_endProgressTime - _startProgressTime), 1);
                 }

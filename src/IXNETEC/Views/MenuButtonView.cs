@@ -254,7 +254,7 @@ namespace IXNETEC.Views
         /// Passing null clears every highlight and shows the tap progress bar, which is hidden
         /// while any panel button is highlighted.
         /// </summary>
-        public void ToggleHighlight(GameObject highlight)
+        public void ToggleHighlight(GameObject highlight = null)
         {
             PlayerButtonHighlight.SetActive(highlight == PlayerButtonHighlight);
             TraderButtonHighlight.SetActive(highlight == TraderButtonHighlight);

@@ -238,22 +238,22 @@ namespace IXNETEC.Views
 
             switch (UserPlayer.ActionType)
             {
-                case UserPlayer.ActionTypeDefine.Idle:
+                case PlayerActionType.Idle:
                     IsoObject.AssignSpot(ViewManager.CharacterListView.PlayerSpot);
                     IsoObject.transform.localEulerAngles = Vector3.zero;
                     PlayerAnimator.Play(AnimationSitWorkStr);
                     break;
 
-                case UserPlayer.ActionTypeDefine.DisableTransition:
+                case PlayerActionType.DisableTransition:
                     // The path callback sets Disabled, which fires this handler again and enters
                     // the case below.
                     BeginCharacterPath(CharacterPathType.DisableTransition, () =>
                     {
-                        UserService.UpdatePlayerAction(UserPlayer.ActionTypeDefine.Disabled);
+                        UserService.UpdatePlayerAction(PlayerActionType.Disabled);
                     });
                     break;
 
-                case UserPlayer.ActionTypeDefine.Disabled:
+                case PlayerActionType.Disabled:
                     IsoObject.AssignSpot(ViewManager.CharacterListView.PlayerDisabledSpot);
                     IsoObject.transform.localEulerAngles = Vector3.zero;
                     PlayerAnimator.Play(AnimationKneeFailStr);
@@ -274,7 +274,7 @@ namespace IXNETEC.Views
                     StartCoroutine("FailBackgroundFade", true);
                     break;
 
-                case UserPlayer.ActionTypeDefine.DisableReturn:
+                case PlayerActionType.DisableReturn:
                     SoundManager.PlayMusic("background_music");
 
                     PlayerAnimator.BgSprite.gameObject.SetActive(false);
@@ -289,7 +289,7 @@ namespace IXNETEC.Views
                     // draws normally. Reaching the end sets Idle again.
                     BeginCharacterPath(CharacterPathType.DisableReturn, () =>
                     {
-                        UserService.UpdatePlayerAction(UserPlayer.ActionTypeDefine.Idle);
+                        UserService.UpdatePlayerAction(PlayerActionType.Idle);
                     });
 
                     StartCoroutine("FailBackgroundFade", false);
@@ -304,7 +304,7 @@ namespace IXNETEC.Views
         /// </summary>
         public void OnTapCountPerSecondChanged()
         {
-            PlayerAnimator.DisableAnimation = (UserPlayer.TapCountPerSecond == 0 && UserPlayer.ActionType == UserPlayer.ActionTypeDefine.Idle);
+            PlayerAnimator.DisableAnimation = (UserPlayer.TapCountPerSecond == 0 && UserPlayer.ActionType == PlayerActionType.Idle);
 
             if (UserPlayer.TapCountPerSecond >= 10)
             {
@@ -463,7 +463,7 @@ namespace IXNETEC.Views
         {
             if (!pause)
             {
-                if (UserPlayer.ActionType != UserPlayer.ActionTypeDefine.Disabled)
+                if (UserPlayer.ActionType != PlayerActionType.Disabled)
                 {
                     foreach (var spriteRenderer in GetComponentsInChildren<SpriteRenderer>(true))
                     {

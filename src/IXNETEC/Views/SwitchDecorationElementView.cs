@@ -2,7 +2,6 @@ using IXNETEC.Business;
 using Melsatra;
 using UnityEngine;
 using UnityEngine.UI;
-using IXNETEC.UtilityClasses;
 
 namespace IXNETEC.Views
 {

@@ -3,7 +3,6 @@ using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using IXNETEC.UtilityClasses;
 
 namespace IXNETEC.Views
 {

@@ -125,7 +125,7 @@ namespace IXNETEC.Views
                 // Debit counts only for margin trades. It is cast through float and then truncated
                 // to long. For example, a sell of 1200, a buy of 1000 and a debit of 150 give a
                 // profit of 50.
-                float debit = UserTraderInvestment.InvestmentType == InvestmentType.MarginTrade ? (float)UserTraderInvestment.Debit : 0;
+                float debit = UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal ? (float)UserTraderInvestment.Debit : 0;
                 long profit = UserTraderInvestment.TotalSellPrice - (UserTraderInvestment.TotalBuyPrice + (long)debit);
 
                 string profitText = UserService.GetTranslatedNewMessage("UI_TraderInvestment_Profit");
@@ -159,18 +159,18 @@ namespace IXNETEC.Views
             {
                 SellButton.gameObject.SetActive(true);
 
-                float debit = UserTraderInvestment.InvestmentType == InvestmentType.MarginTrade ? UserTraderInvestment.Debit : 0;
+                float debit = UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal ? UserTraderInvestment.Debit : 0;
                 // Recover is offered only for coin investments sold at a loss. The margin debit is
                 // added to the buy price before the comparison.
                 RecoverButton.gameObject.SetActive(UserTraderInvestment.SellPrice < (UserTraderInvestment.BuyPrice + debit) && UserTraderInvestment.TraderInvestment.CurrencyType == CurrencyType.Coin);
 
                 _recoverGemAmount = userTraderInvestment.TraderInvestmentConfig.RecoverGem;
 
-                if (UserService.IsUserBuffExist(GameSkillType.GemRecoverReduce))
+                if (UserService.IsUserBuffExist(BuffType.GemRecoverReduce))
                 {
                     // The scaled cost is truncated. For example, RecoverGem 10 with a ratio of
                     // 0.75 gives 7 gems.
-                    _recoverGemAmount = (int)(_recoverGemAmount * UserService.GetDailyBonusSkillAmount(GameSkillType.RECOVER_TRADER_RATIO));
+                    _recoverGemAmount = (int)(_recoverGemAmount * UserService.GetDailyBonusSkillAmount(DailyRewardId.GemRecoverReduce));
                 }
 
                 RecoverGemText.text = _recoverGemAmount.ToString();
@@ -337,7 +337,7 @@ namespace IXNETEC.Views
                     // Close unpauses the investment before the buy is applied.
                     Close();
                     UserService.BuyTraderInvestment(UserTraderInvestment);
-                    UserService.CheckFinishTutorial(TutorialName.TraderInvestmentBuyButton);
+                    UserService.CheckFinishTutorial(Tutorial.TraderInvestmentBuyButton);
 
                     TapjoyManager.TrackTutorialEventOnce("tutorial_step_036_tapbuy", 1);
 
@@ -419,12 +419,12 @@ namespace IXNETEC.Views
                 Close();
                 UserService.SellTraderInvestment(UserTraderInvestment);
 
-                if (UserService.CheckStartTutorial(TutorialName.PlayerInvestmentMenuDialog) || UserService.CheckStartTutorial(TutorialName.JapanMargineTradeFinishDialog))
+                if (UserService.CheckStartTutorial(Tutorial.PlayerInvestmentMenuDialog) || UserService.CheckStartTutorial(Tutorial.JapanMargineTradeFinishDialog))
                 {
                     // After the sale, these tutorials close every panel, not just this one.
                     ViewManager.CloseAllPanel();
 
-                    if (UserService.IsTutorialStarted(TutorialName.PlayerInvestmentMenuDialog))
+                    if (UserService.IsTutorialStarted(Tutorial.PlayerInvestmentMenuDialog))
                     {
                         TapjoyManager.TrackTutorialEventOnce("tutorial_step_041_nowletssee", 1);
                     }
@@ -450,7 +450,7 @@ namespace IXNETEC.Views
             string appLink = AppsFlyerService.IXNETECTrackingLinkURL;
             string imageLink = "http://cdn.example/facebook_img/";
             // Here the debit is truncated straight to long, without passing through float.
-            long debit = UserTraderInvestment.InvestmentType == InvestmentType.MarginTrade ? (long)UserTraderInvestment.Debit : 0;
+            long debit = UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal ? (long)UserTraderInvestment.Debit : 0;
             long buyPrice = UserTraderInvestment.TotalBuyPrice + debit;
             long amount = System.Math.Abs(UserTraderInvestment.TotalSellPrice - buyPrice);
 

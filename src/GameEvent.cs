@@ -1,0 +1,8 @@
+/// <summary>
+/// Events sent through Messager.
+/// </summary>
+public enum GameEvent
+{
+    DailyRewardRevice,
+    ButtonBGChange
+}

@@ -1,0 +1,14 @@
+namespace IXNETEC.Business
+{
+    /// <summary>
+    /// Ids of the player skills that the loans use.
+    /// </summary>
+    public class SkillConst
+    {
+        public enum Enum
+        {
+            Debt = 118,
+            ShortenInterestReturnPeriod = 119
+        }
+    }
+}

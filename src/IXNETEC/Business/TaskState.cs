@@ -1,0 +1,11 @@
+namespace IXNETEC.Business
+{
+    /// <summary>
+    /// Stored in the save as its int value.
+    /// </summary>
+    public enum TaskState
+    {
+        Started,
+        Finished
+    }
+}

@@ -1,0 +1,15 @@
+namespace IXNETEC.Business
+{
+    /// <summary>
+    /// Ids of the reward skills a player is given, and of the GoldenTablet decoration skill.
+    /// KingArthurReward is the major trade skill, whose id the King Arthur reward trader shares
+    /// (UserService.KingArthurRewardTraderId).
+    /// </summary>
+    public class UserSkillId
+    {
+        public const int KingArthurReward = 107;
+        public const int JfkReward = 114;
+        public const int WarrenReward = 115;
+        public const int GoldenTablet = 401;
+    }
+}

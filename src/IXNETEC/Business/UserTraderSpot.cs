@@ -1,0 +1,31 @@
+using System.ComponentModel;
+
+namespace IXNETEC.Business {
+    /// <summary>
+    /// The desk a trader sits at on a world map. Show raises only on a real change.
+    /// UserTrader lives only while the game runs.
+    /// </summary>
+    public class UserTraderSpot : INotifyPropertyChanged {
+        public int UserTraderSpotId { get; set; }
+        public int UserTraderId { get; set; }
+        public int Spot { get; set; }
+        private bool _Show;
+        public bool Show {
+            get { return _Show; }
+            set { if (_Show != value) { _Show = value; PropertyChangedExtensions.RaisePropertyChanged(this, "Show", PropertyChanged); } }
+        }
+        public int WorldMapId { get; set; }
+
+        public UserTrader UserTrader { get; set; }
+        private bool _TriggerBuff;
+        /// <summary>
+        /// Raises on every assignment, so setting true again replays the buff.
+        /// </summary>
+        public bool TriggerBuff {
+            get { return _TriggerBuff; }
+            set { _TriggerBuff = value; PropertyChangedExtensions.RaisePropertyChanged(this, "TriggerBuff", PropertyChanged); }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melsatra.SocialPlatformService
+{
+  public enum SocialPlatform
+  {
+    Facebook
+  }
+}

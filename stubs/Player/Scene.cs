@@ -2,6 +2,10 @@
 // and the inspector values a job needs. All roots are built inactive and wired, then activated.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using IXNETEC.Managers;
+using IXNETEC.Views;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -9,6 +13,10 @@ namespace Player
 {
     public static class Scene
     {
+        public const string ApplicationVersion = "1.3.0";
+
+        private static HashSet<Type> _viewManagerFieldTypes;
+
         /// <summary>Sets the scene's wiring rules and builds the scene.</summary>
         public static void Load()
         {
@@ -18,14 +26,28 @@ namespace Player
             Build();
         }
 
+        /// <summary>A scene holds one of each panel, manager and view that ViewManager names.</summary>
         private static bool IsSceneSingleton(Type t)
         {
-            return t.Name.EndsWith("PanelView", StringComparison.Ordinal) || t.Name.EndsWith("Manager", StringComparison.Ordinal);
+            if (_viewManagerFieldTypes == null)
+            {
+                _viewManagerFieldTypes = new HashSet<Type>(typeof(ViewManager).GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => f.FieldType));
+            }
+            return t.Name.EndsWith("PanelView", StringComparison.Ordinal) || t.Name.EndsWith("Manager", StringComparison.Ordinal) || _viewManagerFieldTypes.Contains(t);
         }
 
+        /// <summary>Panels start hidden: each is shown by its Show. So do the overlays the code shows with SetActive.</summary>
         private static bool StartsInactive(Type t)
         {
-            return t.Name.EndsWith("PanelView", StringComparison.Ordinal);
+            return typeof(BasePanelView).IsAssignableFrom(t) || t.Name.EndsWith("OverlayView", StringComparison.Ordinal);
+        }
+
+        private static GameObject Tagged(string tag, Transform parent)
+        {
+            var go = new GameObject(tag);
+            go.tag = tag;
+            go.transform.SetParent(parent, false);
+            return go;
         }
 
         private static void Build()
@@ -39,8 +61,46 @@ namespace Player
                 return go;
             };
 
+            var viewManager = root("ViewManager", new[] { typeof(ViewManager) }).GetComponent<ViewManager>();
+            root("SoundManager", new[] { typeof(SoundManager) });
+            root("GameTimeManager", new[] { typeof(GameTimeManager) });
+            var effectManager = root("EffectManager", new[] { typeof(EffectManager) });
+            root("IsoSortingManager", new[] { typeof(IsoSortingManager) });
             root("CharacterCamera", new[] { typeof(Camera) });
             root("EventSystem", new[] { typeof(EventSystem) });
+            root("TapjoyUnity", new[] { typeof(TapjoyManager) });
+            var projectRoot = root("ProjectRoot", new[] { typeof(ProjectRoot), typeof(Melsatra.AdsService.IronSourceService) }).GetComponent<ProjectRoot>();
+
+            projectRoot.ApplicationSkin = ApplicationSkin.E0_Default;
+            projectRoot.ApplicationDetailsSettings = Enum.GetValues(typeof(ApplicationSkin)).Cast<ApplicationSkin>()
+                .Select(skin => new IXNETECApplicationDetails
+                {
+                    SkinName = skin.ToString(),
+                    ApplicationVersion = ApplicationVersion,
+                    AndroidPluginInfo = new PluginInfo
+                    {
+                        AdColonyInfo = new AdColonyInfo(),
+                        AdjustInfo = new AdjustInfo(),
+                        OneSignalInfo = new OneSignalInfo(),
+                        IronSourceInfo = new IronSourceInfo { ZoneInfo = new IronSourceZoneInfo[0] }
+                    }
+                })
+                .ToArray();
+
+            // The loading screen shows until ViewManager.LoadOthers destroys it.
+            viewManager.LoadingScreen.SetActive(true);
+
+            // What the code finds by tag: the effects' parents and camera, the HUD's currency icons
+            // and world map button.
+            foreach (var tag in new[] { "CoinEffectParent", "EffectParent", "CoinPopEffectParent", "GemPopEffectParent", "PopEffectParent", "BubbleEffectParent", "BuffEffectParent" })
+            {
+                Tagged(tag, effectManager.transform);
+            }
+            Tagged("UICamera", effectManager.transform).AddComponent<Camera>();
+            viewManager.HUDView.ImageCoin.gameObject.tag = "CoinIcon";
+            viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
+            viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
+            viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
             foreach (var go in roots) go.SetActive(true);
         }

@@ -116,7 +116,9 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+            var found = GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+            if (found == null && blankPrefab) return GetComponent(type);
+            return found;
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

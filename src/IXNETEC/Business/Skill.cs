@@ -7,7 +7,7 @@ namespace IXNETEC.Business
     {
         public enum Type
         {
-            LendReturnPeriodReduce = 119
+            LendReturnPeriodReduce = 128
         }
 
         /// <summary>

@@ -7,8 +7,8 @@ namespace IXNETEC.Business
     {
         public enum Enum
         {
-            Debt = 118,
-            ShortenInterestReturnPeriod = 119
+            Debt = 129,
+            ShortenInterestReturnPeriod = 128
         }
     }
 }

@@ -1,8 +1,8 @@
 namespace IXNETEC.Business
 {
     /// <summary>
-    /// Ids of the traders' skills (the skill table's 2xx rows). 206, 212, 237 and 241 are named by
-    /// number where the code uses them.
+    /// Ids of the traders' skills (the skill table's 2xx rows). The code names 206, 211, 212, 215,
+    /// 216, 218, 222, 226, 228, 230, 237, 238, 239 and 241 by number where it uses them.
     /// </summary>
     public class TraderSkillId
     {
@@ -15,33 +15,33 @@ namespace IXNETEC.Business
         public const int Emoji1 = 208;
         public const int Emoji2 = 209;
         public const int Emoji3 = 210;
-        public const int GreatTuna = 211;
-        public const int WaterIsLife = 213;
-        public const int HappyTraders = 214;
-        public const int LuckyMimi = 215;
-        public const int CorporateTax = 216;
-        public const int Edit = 217;
-        public const int CoconutMilkBath = 218;
-        public const int EarnAmountPercent = 219;
-        public const int GiftAmountPercent = 220;
-        public const int CoinTapAmountPercent = 221;
-        public const int GroupEarningIncreasePercent = 222;
-        public const int AccuracyPercent = 223;
-        public const int GrpAccuracyIncreasePercent = 224;
-        public const int PassiveLearningPercent = 225;
-        public const int GrpTradingLearningPercent = 226;
-        public const int TradingLearningPercent = 227;
-        public const int TapEventCooldownReduce = 228;
-        public const int TapEventDurationAdd = 229;
-        public const int GrpPoliceBribeChanceIncrease = 230;
-        public const int TraderQuestChanceIncrease = 231;
-        public const int GrpBullBearTradeChanceIncrease = 232;
-        public const int GrpTraderJailTimeShorten = 233;
-        public const int PlayerSkillTimeReduce = 234;
-        public const int GrpMarginalTradeBorrowAdd = 235;
-        public const int GrpMarginalTradeCooldownReduce = 236;
-        public const int GemTradeChanceIncrease = 238;
-        public const int NeverSleep = 239;
-        public const int TraderUpgradeReduce = 240;
+        public const int GreatTuna = 213;
+        public const int WaterIsLife = 214;
+        public const int HappyTraders = 217;
+        public const int LuckyMimi = 219;
+        public const int CorporateTax = 220;
+        public const int Edit = 221;
+        public const int CoconutMilkBath = 223;
+        public const int EarnAmountPercent = 224;
+        public const int GiftAmountPercent = 225;
+        public const int CoinTapAmountPercent = 227;
+        public const int GroupEarningIncreasePercent = 229;
+        public const int AccuracyPercent = 231;
+        public const int GrpAccuracyIncreasePercent = 232;
+        public const int PassiveLearningPercent = 233;
+        public const int GrpTradingLearningPercent = 234;
+        public const int TradingLearningPercent = 235;
+        public const int TapEventCooldownReduce = 236;
+        public const int TapEventDurationAdd = 240;
+        public const int GrpPoliceBribeChanceIncrease = 242;
+        public const int TraderQuestChanceIncrease = 243;
+        public const int GrpBullBearTradeChanceIncrease = 244;
+        public const int GrpTraderJailTimeShorten = 245;
+        public const int PlayerSkillTimeReduce = 246;
+        public const int GrpMarginalTradeBorrowAdd = 247;
+        public const int GrpMarginalTradeCooldownReduce = 248;
+        public const int GemTradeChanceIncrease = 249;
+        public const int NeverSleep = 250;
+        public const int TraderUpgradeReduce = 251;
     }
 }

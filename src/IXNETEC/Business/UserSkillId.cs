@@ -8,8 +8,8 @@ namespace IXNETEC.Business
     public class UserSkillId
     {
         public const int KingArthurReward = 107;
-        public const int JfkReward = 114;
-        public const int WarrenReward = 115;
+        public const int JfkReward = 122;
+        public const int WarrenReward = 123;
         public const int GoldenTablet = 401;
     }
 }

@@ -71,6 +71,7 @@ namespace Game.Tests
         public void UserRowRoundTripsThroughItsDao()
         {
             Open();
+            UserAchievementDao.GetAll();
             var achievement = new IXNETEC.Business.UserAchievement { AchievementType = "TapCount", Rating = 0, Amount = 3 };
 
             achievement.Create();

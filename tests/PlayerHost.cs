@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,8 +17,44 @@ namespace Game.Tests
         {
             dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+            ForgetProcessState();
             Player.Program.Start();
             return dataDir;
+        }
+
+        /// <summary>
+        /// Each test stands for a fresh start of the app: the service container and the DAOs' row
+        /// caches, which live as long as the process, are emptied.
+        /// </summary>
+        private static void ForgetProcessState()
+        {
+            ((System.Collections.IDictionary)typeof(Melsatra.SC).GetField("singletons", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            foreach (var dao in typeof(IXNETEC.Models.UserWorldMapDao).Assembly.GetTypes().Where(t => t.Namespace == "IXNETEC.Models"))
+            {
+                var cache = dao.GetField("_dbObjectDictionary", BindingFlags.Static | BindingFlags.NonPublic);
+                if (cache != null) ((System.Collections.IDictionary)cache.GetValue(null)).Clear();
+            }
+        }
+
+        /// <summary>Runs frames until the condition holds; fails after the given game time.</summary>
+        public static void RunUntil(Func<bool> condition, float seconds = 60f)
+        {
+            for (var t = 0f; t < seconds; t += Engine.FrameTime)
+            {
+                if (condition()) return;
+                Engine.Step();
+            }
+            Assert.True(condition(), "not reached in " + seconds + " s of game time");
+        }
+
+        /// <summary>Starts the game and runs it until ProjectRoot has finished its start.</summary>
+        public static IXNETEC.Services.UserService StartGame(string dataDir = null)
+        {
+            Start(dataDir);
+            var projectRoot = GameObject.Find("ProjectRoot").GetComponent<ProjectRoot>();
+            var inited = typeof(ProjectRoot).GetField("_gameInited", BindingFlags.Instance | BindingFlags.NonPublic);
+            RunUntil(() => (bool)inited.GetValue(projectRoot));
+            return projectRoot.UserService;
         }
     }
 }

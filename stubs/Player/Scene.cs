@@ -87,6 +87,8 @@ namespace Player
                 })
                 .ToArray();
 
+            Office.Build(viewManager.CharacterListView.transform, viewManager.DecorationListView.transform);
+
             // The loading screen shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);
 

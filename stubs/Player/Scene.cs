@@ -31,7 +31,8 @@ namespace Player
         {
             if (_viewManagerFieldTypes == null)
             {
-                _viewManagerFieldTypes = new HashSet<Type>(typeof(ViewManager).GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => f.FieldType));
+                _viewManagerFieldTypes = new HashSet<Type>(typeof(ViewManager).GetFields(BindingFlags.Instance | BindingFlags.Public)
+                    .Select(f => f.FieldType).Where(t => t.Assembly == typeof(ViewManager).Assembly));
             }
             return t.Name.EndsWith("PanelView", StringComparison.Ordinal) || t.Name.EndsWith("Manager", StringComparison.Ordinal) || _viewManagerFieldTypes.Contains(t);
         }
@@ -88,6 +89,7 @@ namespace Player
                 .ToArray();
 
             Office.Build(viewManager.CharacterListView.transform, viewManager.DecorationListView.transform);
+            Prefabs.Build(viewManager);
 
             // The loading screen shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);

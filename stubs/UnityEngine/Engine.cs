@@ -600,7 +600,10 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (t.IsAbstract) return null;
+                // A field of an abstract type holds some concrete one in a scene (a LayoutGroup
+                // field holds a grid or a vertical group): the first such type of its library.
+                if (t.IsAbstract) t = t.Assembly.GetTypes().Where(x => t.IsAssignableFrom(x) && !x.IsAbstract).OrderBy(x => x.Name).FirstOrDefault();
+                if (t == null) return null;
                 if (IsSceneSingleton(t))
                 {
                     var existing = _objects.Where(o => !o.destroyed).SelectMany(o => o.components).FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));

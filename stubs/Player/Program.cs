@@ -114,7 +114,7 @@ namespace Player
         /// <summary>A tap on a button wired to METHOD: calls it on the component of the object at PATH that has it.</summary>
         public static object Call(string path, string method, params string[] args)
         {
-            var go = GameObject.Find(path);
+            var go = Find(path);
             if (go == null) throw new ArgumentException("no active object at " + path);
             foreach (var c in go.GetComponents<MonoBehaviour>())
             {
@@ -130,6 +130,27 @@ namespace Player
                 return m.Invoke(c, values);
             }
             throw new ArgumentException("no component of " + path + " has a public method " + method + " taking " + args.Length + " arguments");
+        }
+
+        /// <summary>
+        /// The active object at a path of names from a root; "Name#N" picks the Nth active child of
+        /// that name (from 1), for rows of a list that share a name.
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            Transform found = null;
+            foreach (var part in path.Trim('/').Split('/'))
+            {
+                var hash = part.LastIndexOf('#');
+                var index = 1;
+                var name = part;
+                if (hash > 0 && int.TryParse(part.Substring(hash + 1), out index)) name = part.Substring(0, hash);
+                else index = 1;
+                var candidates = found == null ? Engine.Roots().Select(r => r.transform) : found.Cast<Transform>();
+                found = candidates.Where(t => t.gameObject.name == name && t.gameObject.activeInHierarchy).Skip(index - 1).FirstOrDefault();
+                if (found == null) return null;
+            }
+            return found == null ? null : found.gameObject;
         }
 
         private static object Convert(string value, Type type)
@@ -148,7 +169,7 @@ namespace Player
                 foreach (var r in Engine.Roots().Where(r => r.activeInHierarchy)) Show(r.transform, 0, sb);
                 return sb.ToString();
             }
-            var go = GameObject.Find(path);
+            var go = Find(path);
             if (go == null) return "no active object at " + path + Environment.NewLine;
             Show(go.transform, 0, sb);
             return sb.ToString();

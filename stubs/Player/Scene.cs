@@ -106,6 +106,12 @@ namespace Player
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
+            // Rows are listed in a layout group inside a scroll view; the rows look for the view.
+            foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))
+            {
+                list.gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
+            }
+
             foreach (var go in roots) go.SetActive(true);
         }
     }

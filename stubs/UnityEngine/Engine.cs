@@ -52,6 +52,16 @@ namespace UnityEngine
 
         public static string CurrentSceneName = "Main";
 
+        /// <summary>
+        /// How much faster than real time the frames may run. The game drives its progress from a
+        /// thread-pool timer on the wall clock (GameTimeManager, 20 ticks a second, one progress
+        /// step every 4 ticks, each step counting at most one game second), so game time may not
+        /// outrun the wall clock by more than that: a frame waits when it would.
+        /// </summary>
+        public static float MaxSpeed = 4f;
+
+        private static readonly System.Diagnostics.Stopwatch _wallClock = System.Diagnostics.Stopwatch.StartNew();
+
         /// <summary>Destroys every object and clears the clock, input and stores, for a fresh start in process.</summary>
         public static void Reset()
         {
@@ -65,6 +75,7 @@ namespace UnityEngine
             _loadPending = false;
             _fixedTime = 0f;
             QuitRequested = false;
+            _wallClock.Restart();
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Load();
@@ -107,6 +118,8 @@ namespace UnityEngine
         public static void Step()
         {
             Time.Advance(FrameTime);
+            var ahead = Time.unscaledTime / MaxSpeed - _wallClock.Elapsed.TotalSeconds;
+            if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
             var behaviours = LiveBehaviours();
 
             while (_fixedTime + Time.fixedDeltaTime <= Time.time)

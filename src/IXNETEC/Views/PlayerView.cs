@@ -340,7 +340,7 @@ namespace IXNETEC.Views
             long amount = UserService.UserPlayer.PopEarnCoin;
             EffectManager.PopCoinEffect(GetCharacterPosition(), amount, () =>
             {
-                UserService.EarnCoin(amount);
+                UserService.EarnCoin(amount, true);
             });
         }
 

@@ -78,6 +78,8 @@ namespace Player
                 {
                     SkinName = skin.ToString(),
                     ApplicationVersion = ApplicationVersion,
+                    // The inspector's cheat switch: set GAME_ENABLE_CHEAT=1 to build a cheat-enabled player.
+                    EnableCheat = Environment.GetEnvironmentVariable("GAME_ENABLE_CHEAT") == "1",
                     AndroidPluginInfo = new PluginInfo
                     {
                         AdColonyInfo = new AdColonyInfo(),

@@ -56,5 +56,26 @@ namespace Game.Tests
             RunUntil(() => (bool)inited.GetValue(projectRoot));
             return projectRoot.UserService;
         }
+
+        /// <summary>
+        /// Starts a cheat-enabled build on a fresh save and skips the tutorial with its own button, as a
+        /// tester would: the player stands on the HUD with trader 101 hired.
+        /// </summary>
+        public static IXNETEC.Services.UserService StartPastTutorial()
+        {
+            Environment.SetEnvironmentVariable("GAME_ENABLE_CHEAT", "1");
+            try
+            {
+                Start();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_ENABLE_CHEAT", null);
+            }
+            RunUntil(() => GameObject.Find("ViewManager/TutorialListView/AskForNameDialog(Clone)") != null);
+            Player.Program.Call("ViewManager/TutorialListView/AskForNameDialog(Clone)", "OnSkipTutorialButtonClick");
+            Engine.Run(1);
+            return Melsatra.SC.Resolve<IXNETEC.Services.UserService>();
+        }
     }
 }

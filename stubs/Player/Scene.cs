@@ -108,6 +108,19 @@ namespace Player
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
+            // The world map's city flags on its map image, one per city.
+            var worldMap = viewManager.WorldMapView;
+            worldMap.FlagList = Enum.GetValues(typeof(WorldMapView.FlagIndex)).Cast<WorldMapView.FlagIndex>()
+                .Select(city => new WorldMapView.FlagObject { Name = city, Flag = new GameObject(city.ToString(), typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>() })
+                .ToArray();
+            foreach (var flag in worldMap.FlagList) flag.Flag.transform.SetParent(worldMap.ImageMap.transform, false);
+
+            // The what's-new list holds the card of the running purchase event.
+            var eventCard = Engine.NewSceneObject("WhatsNewEventElement", true);
+            viewManager.WhatsNewPanelView.Grid.SetActive(true);
+            eventCard.transform.SetParent(viewManager.WhatsNewPanelView.Grid.transform, false);
+            eventCard.AddComponent<WhatsNewEventElementView>();
+
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))
             {

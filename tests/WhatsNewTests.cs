@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class WhatsNewTests
+    {
+        [Fact]
+        public void WhatsNewShowsTheRunningEventAndItsBannersOpenTheirLinks()
+        {
+            PlayerHost.StartPastTutorial();
+            Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+            Engine.Run(1);
+            Program.Call("ViewManager/SettingPanelView", "OnWhatsNewClick");
+            Engine.Run(1);
+
+            var panel = Program.Show("ViewManager/WhatsNewPanelView");
+            Assert.Contains("LogTitleText  text=\"Version 1.3.0\"", panel);
+            Assert.Contains("TitleText  text=\"The Presidential event is here!\"", panel);
+
+            var logged = new List<string>();
+            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
+            Application.logMessageReceived += log;
+            Program.Call("ViewManager/WhatsNewPanelView", "OnMTDBannerClick");
+            Application.logMessageReceived -= log;
+            Assert.Contains("OpenURL http://m.onelink.me/a004acb3", logged);
+
+            Program.Call("ViewManager/WhatsNewPanelView", "OnCloseButtonClick");
+            Engine.Run(1);
+            Assert.Null(GameObject.Find("ViewManager/WhatsNewPanelView"));
+        }
+    }
+}

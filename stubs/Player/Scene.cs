@@ -72,6 +72,13 @@ namespace Player
             root("TapjoyUnity", new[] { typeof(TapjoyManager) });
             var projectRoot = root("ProjectRoot", new[] { typeof(ProjectRoot), typeof(Melsatra.AdsService.IronSourceService) }).GetComponent<ProjectRoot>();
 
+            // A cheat-enabled build carries the dev tools: DevManager's toggle key shows their windows.
+            if (Environment.GetEnvironmentVariable("GAME_ENABLE_CHEAT") == "1")
+            {
+                root("Dev", new[] { typeof(DevManager), typeof(DevConsole), typeof(ExtendCommand), typeof(DevDetectLeak), typeof(DevComponentLoader), typeof(HUDFPS) });
+                root("DevCamera", new[] { typeof(DevCamera) });
+            }
+
             projectRoot.ApplicationSkin = ApplicationSkin.E0_Default;
             projectRoot.ApplicationDetailsSettings = Enum.GetValues(typeof(ApplicationSkin)).Cast<ApplicationSkin>()
                 .Select(skin => new IXNETECApplicationDetails

@@ -100,7 +100,7 @@ namespace UnityEngine
                 if (type.IsAssignableFrom(typeof(GameObject)))
                 {
                     result.Add(go);
-                    continue;
+                    if (type == typeof(GameObject)) continue;
                 }
                 foreach (var c in go.components)
                 {

@@ -19,6 +19,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             ForgetProcessState();
             Player.Program.Start();
+            // The splash scene runs first and loads the game's scene.
+            RunUntil(() => GameObject.Find("ProjectRoot") != null);
             return dataDir;
         }
 

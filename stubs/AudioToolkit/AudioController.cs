@@ -1,5 +1,5 @@
-// Stand-in for the audio toolkit's AudioController: plays nothing, but keeps the music that was
-// started and the volume of each category. A sound effect ends as soon as it starts.
+// Stand-in for the audio toolkit's AudioController: plays nothing, but logs what would play and keeps
+// the music that was started and the volume of each category. A sound effect ends as soon as it starts.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -21,6 +21,7 @@ public static class AudioController
 
     public static void PlayMusic(string audioID, float volume, float delay, float startTime)
     {
+        Debug.Log("AudioController: music " + audioID);
         _music = audioID;
     }
 
@@ -36,6 +37,7 @@ public static class AudioController
 
     public static void Play(string audioID)
     {
+        Debug.Log("AudioController: play " + audioID);
     }
 
     public static void Stop(string audioID)

@@ -17,13 +17,22 @@ namespace Player
 
         private static HashSet<Type> _viewManagerFieldTypes;
 
-        /// <summary>Sets the scene's wiring rules and builds the scene.</summary>
+        /// <summary>
+        /// Sets the scene's wiring rules and builds the first scene of the build: the splash
+        /// (Opening), which loads the game's MainScene.
+        /// </summary>
         public static void Load()
         {
-            Engine.SceneLoader = Build;
+            Engine.SceneNames = new[] { "Opening", "MainScene" };
+            Engine.SceneLoader = () => { if (Engine.CurrentSceneIndex == 0) BuildOpening(); else Build(); };
             Engine.IsSceneSingleton = IsSceneSingleton;
             Engine.StartsInactive = StartsInactive;
-            Build();
+            Engine.LoadScene();
+        }
+
+        private static void BuildOpening()
+        {
+            Engine.NewSceneObject("Opening", true).AddComponent<Opening>();
         }
 
         /// <summary>A scene holds one of each panel, manager and view that ViewManager names.</summary>
@@ -127,6 +136,15 @@ namespace Player
             viewManager.WhatsNewPanelView.Grid.SetActive(true);
             eventCard.transform.SetParent(viewManager.WhatsNewPanelView.Grid.transform, false);
             eventCard.AddComponent<WhatsNewEventElementView>();
+
+            // The settings hold the about page: the publisher's texts, and the hotline line (kefu).
+            var about = Engine.NewSceneObject("About", true);
+            about.transform.SetParent(viewManager.SettingPanelView.transform, false);
+            about.AddComponent<AboutUI>();
+            var hotline = Engine.NewSceneObject("Hotline", true);
+            hotline.transform.SetParent(about.transform, false);
+            hotline.AddComponent<UnityEngine.UI.Text>();
+            hotline.AddComponent<kefu>();
 
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))

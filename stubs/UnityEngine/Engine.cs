@@ -35,11 +35,14 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
         private static bool _draining;
         private static Type[] _currentPath = new Type[0];
-        private static bool _loadPending;
+        private static int? _loadPending;
         private static float _fixedTime;
 
-        /// <summary>Builds the scene; called at start and by SceneManager.LoadScene.</summary>
+        /// <summary>Builds the scene at CurrentSceneIndex; called at start and by SceneManager.LoadScene.</summary>
         public static Action SceneLoader;
+
+        /// <summary>The build's scenes, by build index.</summary>
+        public static string[] SceneNames = { "Main" };
 
         /// <summary>Whether a field of this type points at the scene's one object of it (panels, managers).</summary>
         public static Func<Type, bool> IsSceneSingleton = t => false;
@@ -50,7 +53,9 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        public static string CurrentSceneName = "Main";
+        public static int CurrentSceneIndex;
+
+        public static string CurrentSceneName { get { return SceneNames[CurrentSceneIndex]; } }
 
         /// <summary>
         /// How much faster than real time the frames may run. The game drives its progress from a
@@ -72,7 +77,8 @@ namespace UnityEngine
             _timedDestroy.Clear();
             _wireQueue.Clear();
             _deferredAwake.Clear();
-            _loadPending = false;
+            _loadPending = null;
+            CurrentSceneIndex = 0;
             _fixedTime = 0f;
             QuitRequested = false;
             _wallClock.Restart();
@@ -175,16 +181,19 @@ namespace UnityEngine
 
             Input.EndFrame();
 
-            if (_loadPending)
+            if (_loadPending.HasValue)
             {
-                _loadPending = false;
+                CurrentSceneIndex = _loadPending.Value;
+                _loadPending = null;
                 foreach (var root in Roots().Where(r => !r.keepOnLoad)) DestroyNow(root);
                 _objects.RemoveAll(o => o.destroyed);
                 LoadScene();
             }
         }
 
-        internal static void RequestLoad() { _loadPending = true; }
+        internal static void RequestLoad(int index) { _loadPending = index; }
+
+        internal static void RequestLoad(string name) { RequestLoad(Math.Max(0, Array.IndexOf(SceneNames, name))); }
 
         private static List<MonoBehaviour> LiveBehaviours()
         {

@@ -304,8 +304,8 @@ namespace UnityEngine
         public static string unityVersion { get { return "stand-in"; } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static int levelCount { get { return 1; } }
-        public static int loadedLevel { get { return 0; } }
+        public static int levelCount { get { return Engine.SceneNames.Length; } }
+        public static int loadedLevel { get { return Engine.CurrentSceneIndex; } }
         public static string loadedLevelName { get { return Engine.CurrentSceneName; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 

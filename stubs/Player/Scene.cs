@@ -108,11 +108,18 @@ namespace Player
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
-            // Rows are listed in a layout group inside a scroll view; the rows look for the view.
+            // Rows are listed in a layout group inside the game's scroll view (a ToggleScrollRect, which
+            // panels look up); the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))
             {
-                list.gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
+                list.gameObject.AddComponent<ToggleScrollRect>();
             }
+
+            // The buy panel's tabs show one scroll view each, with its list inside.
+            var buyInvestment = viewManager.BuyPlayerInvestmentPanelView;
+            buyInvestment.StockInvestmentElementGrid.transform.SetParent(buyInvestment.StockScroll.transform, false);
+            buyInvestment.BondInvestmentElementGrid.transform.SetParent(buyInvestment.BondScroll.transform, false);
+            buyInvestment.ArtifactInvestmentElementGrid.transform.SetParent(buyInvestment.ArtifactScroll.transform, false);
 
             foreach (var go in roots) go.SetActive(true);
         }

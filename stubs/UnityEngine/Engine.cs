@@ -613,8 +613,10 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(t))
             {
-                // A field of an abstract type holds some concrete one in a scene (a LayoutGroup
-                // field holds a grid or a vertical group): the first such type of its library.
+                // A field of an abstract type holds some concrete one in a scene: a LayoutGroup field
+                // a vertical group (panels look for their list's VerticalLayoutGroup), another the
+                // first such type of its library.
+                if (t == typeof(UI.LayoutGroup)) t = typeof(UI.VerticalLayoutGroup);
                 if (t.IsAbstract) t = t.Assembly.GetTypes().Where(x => t.IsAssignableFrom(x) && !x.IsAbstract).OrderBy(x => x.Name).FirstOrDefault();
                 if (t == null) return null;
                 if (IsSceneSingleton(t))

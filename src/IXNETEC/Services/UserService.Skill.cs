@@ -214,7 +214,7 @@ namespace IXNETEC.Services
             int originalLevel = userSkill.Level;
 
             // Skill 111 at level 0 upgrades for free. Other skills pay only when step is 1, so
-            // multi-step upgrades rely on the caller to charge GetStepUpgradeUserSkillCost.
+            // multi-step upgrades rely on the caller to charge the userSkill.StepUpgradeCost of the step.
             if (!(userSkill.SkillId == 111 && userSkill.Level == 0))
             {
                 if (step == 1)
@@ -303,6 +303,18 @@ namespace IXNETEC.Services
         {
             userSkill.CurrentSkillUpgrade = GetSkillUpgrade(userSkill.SkillId, userSkill.Level + levelOffset);
             userSkill.NextSkillUpgrade = GetSkillUpgrade(userSkill.SkillId, userSkill.Level + 1 + levelOffset);
+            // The prices of the x10 and x100 upgrades, offered while the skill has that many levels left.
+            foreach (var step in new[] { 10, 100 })
+            {
+                if (GetSkillUpgrade(userSkill.SkillId, userSkill.Level + step + levelOffset) != null)
+                {
+                    userSkill.StepUpgradeCost[step] = GetStepUpgradeUserSkillCost(userSkill, step, levelOffset);
+                }
+                else
+                {
+                    userSkill.StepUpgradeCost.Remove(step);
+                }
+            }
         }
 
         void UpdateUserSkillLocked(UserSkill userSkill)

@@ -145,7 +145,26 @@ namespace IXNETEC.Views
                 this.UpgradeCostIcon.sprite = (this.UserSkill.NextSkillUpgrade == null) ? null : ViewManager.UIAtlas.GetSprite(UserService.GetCurrencyIconName(this.UserSkill.NextSkillUpgrade.CurrencyType));
             }
             this.UpgradeButton.enabled = (this.UserSkill.NextSkillUpgrade != null) && !this.UserSkill.Locked;
+            this.UpdateStepUpgrade(10, this.StepUpgradeTenBackground, this.StepUpgradeTenText, this.StepUpgradeTenIcon);
+            this.UpdateStepUpgrade(100, this.StepUpgradeHundredBackground, this.StepUpgradeHundredText, this.StepUpgradeHundredIcon);
             this.UpdateButtonBackground();
+        }
+
+        /// <summary>
+        /// A step upgrade is shown with its price while the unlocked skill has that many levels left.
+        /// </summary>
+        private void UpdateStepUpgrade(int step, Image background, Text text, Image icon)
+        {
+            long cost = 0;
+            bool offered = !this.UserSkill.Locked && this.UserSkill.StepUpgradeCost.TryGetValue(step, out cost);
+            background.gameObject.SetActive(offered);
+            text.gameObject.SetActive(offered);
+            icon.gameObject.SetActive(offered);
+            if (offered)
+            {
+                text.text = Converters.ShortenNumberText(cost);
+                icon.sprite = ViewManager.UIAtlas.GetSprite(UserService.GetCurrencyIconName(this.UserSkill.NextSkillUpgrade.CurrencyType));
+            }
         }
 
         public void OnLockedChanged()
@@ -206,17 +225,27 @@ namespace IXNETEC.Views
         }
 
         /// <summary>
-        /// The step upgrades call the service directly, with no affordability check, sound or
-        /// callback.
+        /// The step upgrades pay the summed price of their levels here, since the service charges
+        /// only a single step; there is no sound or callback.
         /// </summary>
         public void OnStepUpgradeTenButtonClick()
         {
-            UserService.UpgradeUserSkill(this.UserSkill, 10);
+            this.UpgradeStep(10);
         }
 
         public void OnStepUpgradeHundredButtonClick()
         {
-            UserService.UpgradeUserSkill(this.UserSkill, 100);
+            this.UpgradeStep(100);
+        }
+
+        private void UpgradeStep(int step)
+        {
+            long cost;
+            if (!this.UserSkill.Locked && this.UserSkill.StepUpgradeCost.TryGetValue(step, out cost) && UserService.CanSpendCurrency(this.UserSkill.NextSkillUpgrade.CurrencyType, cost))
+            {
+                UserService.SpendCurrency(this.UserSkill.NextSkillUpgrade.CurrencyType, cost);
+                UserService.UpgradeUserSkill(this.UserSkill, step);
+            }
         }
     }
 }

@@ -715,7 +715,10 @@ namespace IXNETEC.Managers
                 if (StackDisplayPanel.Count > 0 && StackDisplayPanel[StackDisplayPanel.Count-1]==QuitGamePanelView)
                     StackDisplayPanel[StackDisplayPanel.Count - 1].Close(true);
                 else
+                {
+                    QuitGamePanelView.Show();
                     QuitGamePanelView.UpdateTranslateText();
+                }
                 return;
             }
 
@@ -744,6 +747,7 @@ namespace IXNETEC.Managers
                 }
                 else if (StackDisplayPanel[last] == InitGamePanelView)
                 {
+                    QuitGamePanelView.Show();
                     QuitGamePanelView.UpdateTranslateText();
                 }
                 //商人现在弹出来的时候不能返回
@@ -768,6 +772,7 @@ namespace IXNETEC.Managers
                 }
                 else
                 {
+                    QuitGamePanelView.Show();
                     QuitGamePanelView.UpdateTranslateText();
                 }
             }

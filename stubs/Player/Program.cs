@@ -160,7 +160,7 @@ namespace Player
             return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(value);
         }
 
-        /// <summary>The active subtree below PATH (all roots when none): names, texts, buttons, sprites, IMGUI labels.</summary>
+        /// <summary>The active subtree below PATH (all roots when none): names, texts, buttons (disabled ones marked), sprites, IMGUI labels.</summary>
         public static string Show(string path)
         {
             var sb = new StringBuilder();
@@ -184,7 +184,7 @@ namespace Player
                 var text = c as Text;
                 if (text != null) sb.Append("  text=\"").Append(text.text).Append('"');
                 var button = c as Button;
-                if (button != null) sb.Append("  button").Append(button.interactable ? "" : "(not interactable)");
+                if (button != null) sb.Append("  button").Append(!button.enabled ? "(disabled)" : button.interactable ? "" : "(not interactable)");
                 var image = c as Image;
                 if (image != null && image.sprite != null) sb.Append("  sprite=").Append(image.sprite.name);
                 var mb = c as MonoBehaviour;

@@ -51,6 +51,14 @@ namespace Player
             return go;
         }
 
+        private static void InVerticalContent(Transform list)
+        {
+            var content = new GameObject("Content");
+            content.transform.SetParent(list.parent, false);
+            content.AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+            list.SetParent(content.transform, false);
+        }
+
         private static void Build()
         {
             var roots = new List<GameObject>();
@@ -107,6 +115,9 @@ namespace Player
             viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
+
+            // The decoration menu's grid sits in the scroll view's vertical content, which Init scrolls to the top.
+            InVerticalContent(viewManager.DecorationMenuPanelView.DecorationElementGrid.transform);
 
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))

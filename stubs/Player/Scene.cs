@@ -60,6 +60,14 @@ namespace Player
             return go;
         }
 
+        private static void InVerticalContent(Transform list)
+        {
+            var content = new GameObject("Content");
+            content.transform.SetParent(list.parent, false);
+            content.AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+            list.SetParent(content.transform, false);
+        }
+
         private static void Build()
         {
             var roots = new List<GameObject>();
@@ -145,6 +153,9 @@ namespace Player
             hotline.transform.SetParent(about.transform, false);
             hotline.AddComponent<UnityEngine.UI.Text>();
             hotline.AddComponent<kefu>();
+
+            // The decoration menu's grid sits in the scroll view's vertical content, which Init scrolls to the top.
+            InVerticalContent(viewManager.DecorationMenuPanelView.DecorationElementGrid.transform);
 
             // Rows are listed in a layout group inside the game's scroll view (a ToggleScrollRect, which
             // panels look up); the rows look for the view.

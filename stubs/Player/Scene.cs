@@ -113,6 +113,9 @@ namespace Player
             {
                 list.gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
             }
+            // The store's tab contents are such lists.
+            viewManager.StorePanelView.BuyGemContent.AddComponent<UnityEngine.UI.ScrollRect>();
+            viewManager.StorePanelView.BuySpecialContent.AddComponent<UnityEngine.UI.ScrollRect>();
 
             foreach (var go in roots) go.SetActive(true);
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using IXNETEC.Business;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,6 +34,11 @@ namespace IXNETEC.Views
                     break;
             }        
             
+            // The store's real-money products of that currency are offered.
+            foreach (var storeProduct in UserService.StoreProductList.Where(x => x.ProductType == currencyType && x.PurchaseType == "IAP" && x.IsEnabled).OrderBy(x => x.Sequence))
+            {
+                List.Add(CreateElementView(storeProduct));
+            }
             this.UpdateTranslateText();
         }
 		

@@ -327,6 +327,7 @@ namespace IXNETEC.Views
 			// hidden.
 			if (UserData.CurrentBundleId > 0)
 			{
+				UserStoreProductBundle = UserService.GetUserStoreProductBundle(UserData.CurrentBundleId);
 				NewBundleButton.Init(UserData.CurrentBundleId, spid =>
 				{
 					ViewManager.NewStoreProductBundleView.Show(true);

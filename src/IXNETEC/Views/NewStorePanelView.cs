@@ -363,7 +363,7 @@ namespace IXNETEC.Views
             else
             {
                 string message = UserService.GetTranslatedNewMessage(ValueStr);
-                ValueText.text = "$" + firstProduct.BonusSku + " " + UserService.GetTranslatedNewMessage("UI_StoreBundle_USD");
+                ValueText.text = "$" + firstProduct.PurchaseCost + " " + UserService.GetTranslatedNewMessage("UI_StoreBundle_USD");
             }
             // The trader and decoration containers start hidden. Each one is shown only if a
             // bundle entry of its kind is found below.

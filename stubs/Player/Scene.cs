@@ -113,6 +113,13 @@ namespace Player
             {
                 list.gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
             }
+            // The UI atlas's art of event 1's banners: the event list and store show only an event whose art is there.
+            foreach (var banner in new[] { "event_banner_1", "event_button_banner_1" })
+            {
+                viewManager.UIAtlas.SpriteDictionary[banner] = new Sprite { name = banner };
+            }
+            // The event store's prize grid is part of its panel, not a prefab.
+            viewManager.EventStorePanelView.Grid.SetActive(true);
             // The store's tab contents are such lists.
             viewManager.StorePanelView.BuyGemContent.AddComponent<UnityEngine.UI.ScrollRect>();
             viewManager.StorePanelView.BuySpecialContent.AddComponent<UnityEngine.UI.ScrollRect>();

@@ -74,6 +74,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStarterPackMarkedPaidByTheTestGivesItsBundleAndARestoreDoesNotPayAgain()
+        {
+            var userService = PlayerHost.StartPastTutorial();
+            IAPManager.TestMarkNextPurchasePaid("ixnetec_starter_1");
+            Program.Call("ViewManager/HUDView", "OnBundleButtonClick");
+
+            Program.Call("ViewManager/StoreProductBundlePanelView", "OnBuyButtonClick");
+            Engine.Run(8);
+
+            Assert.Equal(300, userService.UserData.UserGem);
+            Assert.True(userService.GetUserTraderByTraderId(105).IsOwned);
+            Assert.True(userService.GetUserStoreProductBundle(20).Purchased);
+            Assert.Null(GameObject.Find("ViewManager/HUDView/NewBundleButton"));
+            Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnRestoreButtonClick");
+            Engine.Run(2);
+            Assert.Equal(300, userService.UserData.UserGem);
+        }
+
+        [Fact]
         public void AGemItemWithoutGemsOpensTheGemStoreInstead()
         {
             var userService = PlayerHost.StartPastTutorial();

@@ -110,6 +110,7 @@ namespace Game.Tests
             var gemStore = Program.Show("ViewManager/CurrencyStorePanelView");
             Assert.Contains("TitleText  text=\"钻石不足！\"", gemStore);
             Assert.Contains("CostText  text=\"$0.99 USD\"", gemStore);
+            Assert.Contains("NameText  text=\"30 gems to spend as you like.\"", gemStore);
             Program.Call("ViewManager/CurrencyStorePanelView/StoreElementGrid/StoreElementPrefab(Clone)", "OnBuyButtonClick");
             Assert.Contains("The purchase failed.", Program.Show("ViewManager/AlertPanelView"));
             Assert.Equal(0, userService.UserData.UserGem);

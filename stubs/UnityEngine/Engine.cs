@@ -37,6 +37,7 @@ namespace UnityEngine
         private static Type[] _currentPath = new Type[0];
         private static bool _loadPending;
         private static float _fixedTime;
+        private static int _fixedSteps;
 
         /// <summary>Builds the scene; called at start and by SceneManager.LoadScene.</summary>
         public static Action SceneLoader;
@@ -125,8 +126,11 @@ namespace UnityEngine
             while (_fixedTime + Time.fixedDeltaTime <= Time.time)
             {
                 _fixedTime += Time.fixedDeltaTime;
+                _fixedSteps++;
                 foreach (var mb in behaviours) if (mb.isActiveAndEnabled) CallMessage(mb, "FixedUpdate", null, true);
-                ResumeCoroutines(c => c.wait == Coroutine.Wait.FixedUpdate && c.readyFrame <= Time.frameCount);
+                // A coroutine waiting for the fixed update resumes after each fixed step, as in Unity,
+                // so one moving by Time.fixedDeltaTime a step keeps its speed whatever the frame rate.
+                ResumeCoroutines(c => c.wait == Coroutine.Wait.FixedUpdate && c.readyFrame <= _fixedSteps);
             }
 
             foreach (var mb in LiveBehaviours())
@@ -475,7 +479,7 @@ namespace UnityEngine
                 else if (y is WaitForFixedUpdate)
                 {
                     co.wait = Coroutine.Wait.FixedUpdate;
-                    co.readyFrame = Time.frameCount + 1;
+                    co.readyFrame = _fixedSteps + 1;
                 }
                 else if (y is Coroutine)
                 {

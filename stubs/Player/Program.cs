@@ -63,11 +63,12 @@ namespace Player
                         Console.Write(Show(words.Count > 1 ? words[1] : null));
                         break;
                     case "key":
-                        Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        foreach (var key in words.Skip(1)) Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
                         Engine.Step();
                         break;
                     case "tap":
                         Input.Tap();
+                        if (words.Count > 1) PointerDown(words[1]);
                         Engine.Step();
                         break;
                     case "type":
@@ -130,6 +131,26 @@ namespace Player
                 return m.Invoke(c, values);
             }
             throw new ArgumentException("no component of " + path + " has a public method " + method + " taking " + args.Length + " arguments");
+        }
+
+        /// <summary>
+        /// The EventSystem's pointer-down for the touch landing on the object at PATH: its EventTrigger
+        /// PointerDown entries and IPointerDownHandler components get the touch's pointer.
+        /// </summary>
+        private static void PointerDown(string path)
+        {
+            var go = Find(path);
+            if (go == null) throw new ArgumentException("no active object at " + path);
+            var touch = Input.GetTouch(0);
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current)
+            {
+                pointerId = touch.fingerId, position = touch.position, pressPosition = touch.position, pointerPress = go
+            };
+            foreach (var trigger in go.GetComponents<UnityEngine.EventSystems.EventTrigger>())
+            {
+                foreach (var entry in trigger.triggers.Where(e => e.eventID == UnityEngine.EventSystems.EventTriggerType.PointerDown)) entry.callback.Invoke(data);
+            }
+            foreach (var handler in go.GetComponents<MonoBehaviour>().OfType<UnityEngine.EventSystems.IPointerDownHandler>()) handler.OnPointerDown(data);
         }
 
         /// <summary>

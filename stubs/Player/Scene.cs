@@ -93,6 +93,16 @@ namespace Player
             Office.Build(viewManager.CharacterListView.transform, viewManager.DecorationListView.transform);
             Prefabs.Build(viewManager);
 
+            // The UI canvas takes the taps: ViewManager.EnableGraphicRaycaster turns them off and on.
+            viewManager.CanvasUI.gameObject.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+
+            // The HUD's tap area: its EventTrigger hands a touch's pointer-down to TapButtonNew.TapDown.
+            var tapTrigger = viewManager.HUDView.TapButton.gameObject.AddComponent<EventTrigger>();
+            viewManager.HUDView.TapButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+            var pointerDown = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+            pointerDown.callback.AddListener(viewManager.HUDView.TapButton.TapDown);
+            tapTrigger.triggers.Add(pointerDown);
+
             // The loading screen shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);
 

@@ -108,6 +108,14 @@ namespace Player
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
+            // The police overlay shows one of its screens, picked at random.
+            foreach (var name in new[] { "PoliceScreen1", "PoliceScreen2" })
+            {
+                var screen = new GameObject(name);
+                screen.transform.SetParent(viewManager.PoliceOverlayView.transform, false);
+                viewManager.PoliceOverlayView.ScreenList.Add(screen);
+            }
+
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))
             {

@@ -167,6 +167,14 @@ namespace Player
             // The decoration menu's grid sits in the scroll view's vertical content, which Init scrolls to the top.
             InVerticalContent(viewManager.DecorationMenuPanelView.DecorationElementGrid.transform);
 
+            // The police overlay shows one of its screens, picked at random.
+            foreach (var name in new[] { "PoliceScreen1", "PoliceScreen2" })
+            {
+                var screen = new GameObject(name);
+                screen.transform.SetParent(viewManager.PoliceOverlayView.transform, false);
+                viewManager.PoliceOverlayView.ScreenList.Add(screen);
+            }
+
             // Rows are listed in a layout group inside the game's scroll view (a ToggleScrollRect, which
             // panels look up); the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))

@@ -410,7 +410,8 @@ INSERT INTO "trader_investment_config" ("trader_investment_config_id", "investme
 -- Holding (hold to tap); 105, 108, 111 and 113 unlock with the CEO level (UI_Skill_NeedCeoLevel). DisplayLocation
 -- Index skills live on map 3 (116 TradeBonusIncrease, 117 TradeInvestmentIncrease, 118 shortens the index
 -- cooldown as index_company.upgrade_skill_id), Bank skills on map 5 (127 extra interest, 128 faster payments,
--- read by LendRecordElementView and LoanPanelView). 107 is the major trade skill (KingArthurReward), shown as the
+-- read by LendRecordElementView and LoanPanelView; 129 the debt collector's chance, SkillConst Debt, read by
+-- ConfirmDebtPanelView). 107 is the major trade skill (KingArthurReward), shown as the
 -- MajorTrade mail's and invite reward's icon; 211, 228, 237 trader skills; 308 a player custom's skill; 402 a
 -- decoration's skill.
 CREATE TABLE "skill" (
@@ -438,6 +439,7 @@ INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "req
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (118, 'Quick Recovery', 'Index offers come back [DURATION] seconds sooner.', 0, 0, 0, 'Player_Spooky', 'skill_118', 'Index');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (127, 'Money Owner', 'Lend at extra interest.', 0, 0, 0, 'Player_England', 'skill_127', 'Bank');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (128, 'Fast Collector', 'Borrowers pay their interest sooner.', 0, 0, 0, 'Player_England', 'skill_128', 'Bank');
+INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (129, 'Debt Collector', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 0, 0, 0, 'Player_England', 'skill_129', 'Bank');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (211, 'Night Shift', 'Offline earnings +[AMOUNT]%.', 0, 0, 0, 'Trader', 'skill_211', '');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (228, 'Margin Master', 'Trades on margin, borrowing [AMOUNT]% of the deal.', 0, 0, 0, 'Trader', 'skill_228', '');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (237, 'Crystal Ball', 'Brings index forecast offers in Spooky Hollow.', 0, 0, 0, 'Trader', 'skill_237', '');
@@ -446,7 +448,8 @@ INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "req
 
 -- skill_upgrade: one row per skill level (CurrentSkillUpgrade = level, NextSkillUpgrade = level + 1). The CEO
 -- skill 101 goes to level 130 so the x10 and x100 upgrade buttons land on a real level; its amount is the coins
--- per tap. The other skills have two or three levels; 111's first level is free (UpgradeUserSkill).
+-- per tap. The other skills have two or three levels; 111's first level is free (UpgradeUserSkill). 129 also has
+-- a level 0 row: the debt collector's chance before any upgrade (ConfirmDebtPanelView reads it at level 0).
 CREATE TABLE "skill_upgrade" (
   "skill_upgrade_id" integer primary key autoincrement not null,
   "skill_id" integer,
@@ -615,6 +618,9 @@ INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_
 INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (156, 128, 1, 'Coin', 50000, 0.1, 0, 0);
 INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (157, 127, 2, 'Coin', 200000, 0.02, 0, 0);
 INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (158, 128, 2, 'Coin', 200000, 0.2, 0, 0);
+INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (1010, 129, 0, 'Coin', 0, 0.5, 0, 0);
+INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (1011, 129, 1, 'Coin', 50000, 0.6, 0, 0);
+INSERT INTO "skill_upgrade" ("skill_upgrade_id", "skill_id", "level", "currency_type", "currency_cost", "amount", "duration", "cooldown_time") VALUES (1012, 129, 2, 'Coin', 200000, 0.7, 0, 0);
 
 -- player_investment: one of each type the screens branch on (Stock, Bond, Artifact tabs) on map 1. 201 is
 -- free so it starts unlocked (unlock amount 0; the Tapjoy quest code also names 201); 202 unlocks with coins,
@@ -699,8 +705,9 @@ INSERT INTO "news_config" ("news_config_id", "news_type", "chance") VALUES (3, '
 INSERT INTO "news_config" ("news_config_id", "news_type", "chance") VALUES (4, 'NoEffect', 0.1);
 
 -- index_company: company 1 is free, so it starts unlocked (GetUserIndexCompany, UnlockAmount 0) and pays its
--- bonus in coins; company 2 is unlocked with coins and pays a token bonus. upgrade_skill_id 118 is the index
--- skill that shortens cooldown_time.
+-- bonus in coins; company 2 is unlocked with coins and pays a token bonus; company 3 is unlocked with gems and
+-- pays a fixed win bonus (win_bonus), and makes the three different companies the index menu's buy button shows
+-- (AnimatedBuyInvestmentButton). upgrade_skill_id 118 is the index skill that shortens cooldown_time.
 CREATE TABLE "index_company" (
   "index_company_id" integer primary key autoincrement not null,
   "company_name" varchar,
@@ -719,6 +726,7 @@ CREATE TABLE "index_company" (
 );
 INSERT INTO "index_company" ("index_company_id", "company_name", "company_description", "min_target_refresh_count", "max_target_refresh_count", "unlock_currency_type", "unlock_amount", "price_multiplier", "max_lot", "icon", "cooldown_time", "upgrade_skill_id", "recover_gem", "sequence") VALUES (1, 'Spooky Index Fund', 'Tracks the whole Spooky Hollow market.', 3, 3, 'Coin', 0, 0.1, 10, 'index_company_1', 30, 118, 5, 1);
 INSERT INTO "index_company" ("index_company_id", "company_name", "company_description", "min_target_refresh_count", "max_target_refresh_count", "unlock_currency_type", "unlock_amount", "price_multiplier", "max_lot", "icon", "cooldown_time", "upgrade_skill_id", "recover_gem", "sequence") VALUES (2, 'Haunted Holdings', 'Pays its bonus in tokens.', 3, 3, 'Coin', 50000, 0.2, 5, 'index_company_2', 60, 118, 10, 2);
+INSERT INTO "index_company" ("index_company_id", "company_name", "company_description", "min_target_refresh_count", "max_target_refresh_count", "unlock_currency_type", "unlock_amount", "price_multiplier", "max_lot", "icon", "cooldown_time", "upgrade_skill_id", "recover_gem", "sequence") VALUES (3, 'Phantom Partners', 'Pays a fixed bonus on every win.', 3, 3, 'Gem', 20, 0.5, 3, 'index_company_3', 45, 118, 15, 3);
 
 -- index_chart_pattern: the index moves on a grid of 5000 between 10000 and 30000, and every pattern (Bull,
 -- Bear, Stable) has a row for every grid price, since GenerateNextIndextPoint looks up the row of the current
@@ -777,6 +785,11 @@ INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "in
 INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (8, 2, 20000, 3, 20000, 2.0, 3.0, 'Token', 1.0, 0.0);
 INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (9, 2, 25000, 3, 25000, 2.0, 3.0, 'Token', 1.0, 0.0);
 INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (10, 2, 30000, 3, 30000, 2.0, 3.0, 'Token', 1.0, 0.0);
+INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (11, 3, 10000, 3, 10000, 0.0, 0.0, 'Coin', 1.0, 0.5);
+INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (12, 3, 15000, 3, 15000, 0.0, 0.0, 'Coin', 1.0, 0.5);
+INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (13, 3, 20000, 3, 20000, 0.0, 0.0, 'Coin', 1.0, 0.5);
+INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (14, 3, 25000, 3, 25000, 0.0, 0.0, 'Coin', 1.0, 0.5);
+INSERT INTO "index_recommendation_config" ("index_recommendation_config_id", "index_company_id", "index_trading_price", "target_price_refresh_count", "target_index_price", "high_bonus", "low_bonus", "bonus_currency_type", "appear_chance", "win_bonus") VALUES (15, 3, 30000, 3, 30000, 0.0, 0.0, 'Coin', 1.0, 0.5);
 
 -- lender_class_type_unlock: class 1 costs nothing, so InitAddAllLend opens it at once; class 2 is unlocked with
 -- coins (LendRecordElementView, UnlockLenderClass).
@@ -1630,6 +1643,8 @@ INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp",
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (264, 'SkillDescription127', 'Lend at extra interest.', 'Lend at extra interest.', 'Lend at extra interest.', 'Lend at extra interest.', 'Lend at extra interest.', 'Lend at extra interest.', 'Lend at extra interest.');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (265, 'SkillName128', 'Fast Collector', 'Fast Collector', 'Fast Collector', 'Fast Collector', 'Fast Collector', 'Fast Collector', 'Fast Collector');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (266, 'SkillDescription128', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.', 'Borrowers pay their interest sooner.');
+INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (1003, 'SkillName129', 'Debt Collector', 'Debt Collector', 'Debt Collector', 'Debt Collector', 'Debt Collector', 'Debt Collector', 'Debt Collector');
+INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (1004, 'SkillDescription129', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].', 'Chance that the debt collector gets a defaulted loan back: [AMOUNT].');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (267, 'SkillName211', 'Night Shift', 'Night Shift', 'Night Shift', 'Night Shift', 'Night Shift', 'Night Shift', 'Night Shift');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (268, 'SkillDescription211', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.', 'Offline earnings +[AMOUNT]%.');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (269, 'SkillName228', 'Margin Master', 'Margin Master', 'Margin Master', 'Margin Master', 'Margin Master', 'Margin Master', 'Margin Master');
@@ -1675,6 +1690,8 @@ INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp",
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (309, 'IndexCompanyDescription1', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.', 'Tracks the whole Spooky Hollow market.');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (310, 'IndexCompany2', 'Haunted Holdings', 'Haunted Holdings', 'Haunted Holdings', 'Haunted Holdings', 'Haunted Holdings', 'Haunted Holdings', 'Haunted Holdings');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (311, 'IndexCompanyDescription2', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.', 'Pays its bonus in tokens.');
+INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (1001, 'IndexCompany3', 'Phantom Partners', 'Phantom Partners', 'Phantom Partners', 'Phantom Partners', 'Phantom Partners', 'Phantom Partners', 'Phantom Partners');
+INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (1002, 'IndexCompanyDescription3', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.', 'Pays a fixed bonus on every win.');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (312, 'LenderClassName1', 'Neighbours', 'Neighbours', 'Neighbours', 'Neighbours', 'Neighbours', 'Neighbours', 'Neighbours');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (313, 'LenderClassDescription1', 'Small loans to people you know.', 'Small loans to people you know.', 'Small loans to people you know.', 'Small loans to people you know.', 'Small loans to people you know.', 'Small loans to people you know.', 'Small loans to people you know.');
 INSERT INTO "translation_new" ("translation_id", "key", "eng", "cn", "zh", "jp", "fr", "ptbr", "kr") VALUES (314, 'LenderClassName2', 'Merchants', 'Merchants', 'Merchants', 'Merchants', 'Merchants', 'Merchants', 'Merchants');

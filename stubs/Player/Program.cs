@@ -111,14 +111,17 @@ namespace Player
             return words;
         }
 
-        /// <summary>A tap on a button wired to METHOD: calls it on the component of the object at PATH that has it.</summary>
+        /// <summary>
+        /// A tap on a button wired to METHOD: calls it on the component of the object at PATH that has it. A
+        /// scene's button may be wired to a private method too, which Unity calls all the same.
+        /// </summary>
         public static object Call(string path, string method, params string[] args)
         {
             var go = Find(path);
             if (go == null) throw new ArgumentException("no active object at " + path);
             foreach (var c in go.GetComponents<MonoBehaviour>())
             {
-                var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
                 if (m == null) continue;
                 var parameters = m.GetParameters();
@@ -129,7 +132,7 @@ namespace Player
                 }
                 return m.Invoke(c, values);
             }
-            throw new ArgumentException("no component of " + path + " has a public method " + method + " taking " + args.Length + " arguments");
+            throw new ArgumentException("no component of " + path + " has a method " + method + " taking " + args.Length + " arguments");
         }
 
         /// <summary>

@@ -37,10 +37,10 @@ namespace Player
             return t.Name.EndsWith("PanelView", StringComparison.Ordinal) || t.Name.EndsWith("Manager", StringComparison.Ordinal) || _viewManagerFieldTypes.Contains(t);
         }
 
-        /// <summary>Panels start hidden: each is shown by its Show. So do the overlays the code shows with SetActive.</summary>
+        /// <summary>Panels start hidden: each is shown by its Show, the bottom menu's too. So do the overlays the code shows with SetActive.</summary>
         private static bool StartsInactive(Type t)
         {
-            return typeof(BasePanelView).IsAssignableFrom(t) || t.Name.EndsWith("OverlayView", StringComparison.Ordinal);
+            return typeof(BasePanelView).IsAssignableFrom(t) || typeof(BaseBottomPanelView).IsAssignableFrom(t) || t.Name.EndsWith("OverlayView", StringComparison.Ordinal);
         }
 
         private static GameObject Tagged(string tag, Transform parent)
@@ -92,6 +92,7 @@ namespace Player
 
             Office.Build(viewManager.CharacterListView.transform, viewManager.DecorationListView.transform);
             Prefabs.Build(viewManager);
+            Trading.Build(viewManager);
 
             // The loading screen shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);

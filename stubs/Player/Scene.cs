@@ -46,10 +46,10 @@ namespace Player
             return t.Name.EndsWith("PanelView", StringComparison.Ordinal) || t.Name.EndsWith("Manager", StringComparison.Ordinal) || _viewManagerFieldTypes.Contains(t);
         }
 
-        /// <summary>Panels start hidden: each is shown by its Show. So do the overlays the code shows with SetActive.</summary>
+        /// <summary>Panels start hidden: each is shown by its Show, the bottom menu's too. So do the overlays the code shows with SetActive.</summary>
         private static bool StartsInactive(Type t)
         {
-            return typeof(BasePanelView).IsAssignableFrom(t) || t.Name.EndsWith("OverlayView", StringComparison.Ordinal);
+            return typeof(BasePanelView).IsAssignableFrom(t) || typeof(BaseBottomPanelView).IsAssignableFrom(t) || t.Name.EndsWith("OverlayView", StringComparison.Ordinal);
         }
 
         private static GameObject Tagged(string tag, Transform parent)
@@ -116,6 +116,7 @@ namespace Player
 
             Office.Build(viewManager.CharacterListView.transform, viewManager.DecorationListView.transform);
             Prefabs.Build(viewManager);
+            Trading.Build(viewManager);
 
             // The UI canvas takes the taps: ViewManager.EnableGraphicRaycaster turns them off and on.
             viewManager.CanvasUI.gameObject.AddComponent<UnityEngine.UI.GraphicRaycaster>();
@@ -141,13 +142,6 @@ namespace Player
             viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
-
-            // The world map's city flags on its map image, one per city.
-            var worldMap = viewManager.WorldMapView;
-            worldMap.FlagList = Enum.GetValues(typeof(WorldMapView.FlagIndex)).Cast<WorldMapView.FlagIndex>()
-                .Select(city => new WorldMapView.FlagObject { Name = city, Flag = new GameObject(city.ToString(), typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>() })
-                .ToArray();
-            foreach (var flag in worldMap.FlagList) flag.Flag.transform.SetParent(worldMap.ImageMap.transform, false);
 
             // The what's-new list holds the card of the running purchase event.
             var eventCard = Engine.NewSceneObject("WhatsNewEventElement", true);

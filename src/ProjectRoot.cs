@@ -428,6 +428,9 @@ public class ProjectRoot : MonoBehaviour {
 
   private void RegisterFacebookService()
   {
+    var facebookService = new IXNETECFacebookService();
+    SC.RegisterSingleton<IXNETECFacebookService>(facebookService);
+    facebookService.Init(FindObjectOfType<Melsatra.SocialPlatformService.FacebookService>(), null);
   }
 
   private void RegisterGameTimeManager()

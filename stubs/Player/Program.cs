@@ -75,6 +75,11 @@ namespace Player
                         Engine.Step();
                         Engine.Step();
                         break;
+                    case "pause":
+                    case "resume":
+                        Engine.Broadcast("OnApplicationPause", words[0] == "pause");
+                        Engine.Step();
+                        break;
                     case "quit":
                         return false;
                     default:

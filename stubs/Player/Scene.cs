@@ -79,7 +79,7 @@ namespace Player
             root("CharacterCamera", new[] { typeof(Camera) });
             root("EventSystem", new[] { typeof(EventSystem) });
             root("TapjoyUnity", new[] { typeof(TapjoyManager) });
-            var projectRoot = root("ProjectRoot", new[] { typeof(ProjectRoot), typeof(Melsatra.AdsService.IronSourceService) }).GetComponent<ProjectRoot>();
+            var projectRoot = root("ProjectRoot", new[] { typeof(ProjectRoot), typeof(Melsatra.AdsService.IronSourceService), typeof(Melsatra.SocialPlatformService.FacebookService) }).GetComponent<ProjectRoot>();
 
             // A cheat-enabled build carries the dev tools: DevManager's toggle key shows their windows.
             if (Environment.GetEnvironmentVariable("GAME_ENABLE_CHEAT") == "1")
@@ -136,6 +136,9 @@ namespace Player
             viewManager.WhatsNewPanelView.Grid.SetActive(true);
             eventCard.transform.SetParent(viewManager.WhatsNewPanelView.Grid.transform, false);
             eventCard.AddComponent<WhatsNewEventElementView>();
+
+            // The invite panel's milestone grid is part of its panel, not a prefab.
+            viewManager.FBInviteFriendPanelView.GridLayout.SetActive(true);
 
             // The settings hold the about page: the publisher's texts, and the hotline line (kefu).
             var about = Engine.NewSceneObject("About", true);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Melsatra.iCloudService;
+using Melsatra.MailService.MiniJSON;
 namespace IXNETEC.Services
 {
     public class FBSaveDataInfo
@@ -17,9 +18,19 @@ namespace IXNETEC.Services
         private const string VersionKey = "version";
         private const string DataKey = "data";
 
+        /// <summary>
+        /// The fields as JSON under the keys ImportData reads; the save record goes as its cloud text.
+        /// </summary>
         public string GetDataString()
         {
-            return string.Empty;
+            return Json.Serialize(new Dictionary<string, object>
+            {
+                { CoinsKey, Coins },
+                { GemsKey, Gems },
+                { OwnedTraderKey, OwnedTrader },
+                { VersionKey, Version },
+                { DataKey, Data.GetiCloudString() }
+            });
         }
 
         public void ImportData(Dictionary<string, object> param)

@@ -67,6 +67,11 @@ namespace IXNETEC.Views
                 return _appsFlyerService;
             }
         }
+
+        Services.IXNETECFacebookService FacebookService
+        {
+            get { return SC.Resolve<Services.IXNETECFacebookService>(); }
+        }
         #endregion
 
         #region Public Methods
@@ -88,6 +93,7 @@ namespace IXNETEC.Views
                         var newElement = GameObject.Instantiate(FBInviteFriendElementPrefab);
                         newElement.transform.SetParent(GridLayout.transform, false);
                         var elementView = newElement.GetComponent<FBInviteFriendElementView>();
+                        elementView.Init(userFacebookInvite, FacebookService.AcceptedInviteCount, ClaimCB);
 
                         ElementList.Add(elementView);
 
@@ -136,6 +142,7 @@ namespace IXNETEC.Views
             if (Time.time - _lastUpdateTime > 300)
             {
                 _lastUpdateTime = Time.realtimeSinceStartup;
+                FacebookService.CheckInviteSuccess(UpdateUI);
             }
 
             UpdateTranslateText();
@@ -210,20 +217,32 @@ namespace IXNETEC.Views
         {
             UserService.GetTranslatedNewMessage("UI_FB_InviteRewardMessageText");
 
+            TextInvitedCount.text = FacebookService.AcceptedInviteCount.ToString();
             foreach (var element in ElementList)
             {
+                element.UpdateClaimState(FacebookService.AcceptedInviteCount);
             }
         }
 
         #endregion
 
+        /// <summary>
+        /// A player not signed in signs in first, through the login shortcut.
+        /// </summary>
         private void InviteFriend()
         {
+            if (!FacebookService.IsLoggedIn)
+            {
+                ViewManager.FBLoginShotCut(() => { if (FacebookService.IsLoggedIn) InviteFriend(); });
+                return;
+            }
+            FacebookService.InviteFriend(string.Empty, UserService.GetTranslatedNewMessage("UI_FB_InviteRewardMessageText"), success => UpdateUI());
         }
 
         public void OnBtnInviteClick()
         {
             SoundManager.PlayButtonGeneral();
+            InviteFriend();
         }
 
         public void OnCloseButtonClick()

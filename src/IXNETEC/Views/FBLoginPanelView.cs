@@ -1,4 +1,5 @@
 using System;
+using Melsatra;
 
 namespace IXNETEC.Views
 {
@@ -32,6 +33,27 @@ namespace IXNETEC.Views
             // Hidden rather than closed, so the panel still exists while the loading screen runs.
             gameObject.SetActive(false);
             ViewManager.AnimatedLoadingScreen.Show();
+
+            // Login, then the save found on the server; both go to the callback once the panel closes.
+            var facebookService = SC.Resolve<Services.IXNETECFacebookService>();
+            facebookService.Login(logined =>
+            {
+                if (logined)
+                    facebookService.GetData((success, data) => OnConnectDone(true, data));
+                else
+                    OnConnectDone(false, null);
+            });
+        }
+
+        private void OnConnectDone(bool logined, Services.FBSaveDataInfo data)
+        {
+            ViewManager.AnimatedLoadingScreen.Show(false);
+            Close();
+
+            if (_cb != null)
+            {
+                _cb(logined, data);
+            }
         }
     }
 }

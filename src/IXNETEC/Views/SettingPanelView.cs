@@ -489,6 +489,8 @@ namespace IXNETEC.Views
 
         public void OnFBConnectClick()
         {
+            SoundManager.PlayButtonGeneral();
+            ViewManager.ShowFBLogin();
         }
 
         public void UpdateFBConnectText()
@@ -734,6 +736,7 @@ namespace IXNETEC.Views
 
         public void OnFacebookAppInviteClick()
         {
+            Melsatra.SC.Resolve<IXNETECFacebookService>().InviteFriend(string.Empty, UserService.GetTranslatedNewMessage("UI_FB_InviteRewardMessageText"), null);
         }
 
         public void OnFacebookAppRequestClick()
@@ -1099,11 +1102,13 @@ namespace IXNETEC.Views
 
         public void OnCheatFacebookSave()
         {
+            Melsatra.SC.Resolve<IXNETECFacebookService>().SaveData(success => Debug.Log("cheat facebook save: " + success));
         }
 
         public void OnCheatFacebookLogout()
         {
             Debug.Log("fuck you OnCheatFacebookLogout");
+            Melsatra.SC.Resolve<IXNETECFacebookService>().Logout(null);
         }
 
         public void OnCheatFinishStartBundleCountDown()
@@ -1160,6 +1165,7 @@ namespace IXNETEC.Views
 
         public void OnCheatAddExtraInviteCount()
         {
+            Melsatra.SC.Resolve<IXNETECFacebookService>().CheatAddInviteExtraCount();
         }
     }
 }

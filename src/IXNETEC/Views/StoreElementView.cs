@@ -471,8 +471,26 @@ namespace IXNETEC.Views
             }
         }
 
+        /// <summary>
+        /// Shares the game's link for the row's gems; once shared, the row shows its claimed badge.
+        /// </summary>
         public void OnShareButtonClick()
         {
+            SoundManager.PlayButtonGeneral();
+            _isShareStarted = true;
+            SC.Resolve<IXNETECFacebookService>().SharePost(AppsFlyerService.IXNETECTrackingLinkURL, success =>
+            {
+                _isShareStarted = false;
+                if (success)
+                {
+                    UserService.SetStorePanelFacebookShareCompleted();
+                    UserService.EarnGem(StoreProduct.Amount);
+                    ViewManager.EarnCurrencyPanelView.Show();
+                    ViewManager.EarnCurrencyPanelView.Init("Gem", StoreProduct.Amount, EarnType.Others);
+                    ShareButton.gameObject.SetActive(false);
+                    FacebookShareClaimedContainer.gameObject.SetActive(true);
+                }
+            });
         }
 
         public void OnTapjoyButtonClicked()

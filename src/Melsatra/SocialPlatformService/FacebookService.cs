@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using Facebook.Unity;
+using FbFunctionServer;
+using Melsatra.MailService.MiniJSON;
 using UnityEngine;
 
 namespace Melsatra.SocialPlatformService
 {
 	/// <summary>
-	/// Facebook helper. Most of the public methods have empty bodies; only the invite-id
-	/// bookkeeping stored in PlayerPrefs does any work.
+	/// Facebook helper: sign-in through the Facebook SDK, sharing, invites (the invite ids are kept
+	/// in PlayerPrefs), and the progress saved on the studio's Facebook-function server.
 	/// </summary>
-	public class FacebookService : MonoBehaviour
+	public class FacebookService : MonoBehaviour, IFacebookService
 	{
 
 
@@ -139,11 +142,15 @@ namespace Melsatra.SocialPlatformService
         private string _name;
         private string ProfileUrl { get { return _profileUrl; } }
 
+        public bool IsLoggedIn { get { return FB.IsLoggedIn; } }
+
         Action<bool> _loginCB;
 
 
         void InitCallback()
         {
+            if (_initCB != null)
+                _initCB(FB.IsInitialized);
         }
 
         private void OnHideUnity(bool isGameShown)
@@ -166,6 +173,9 @@ namespace Melsatra.SocialPlatformService
 
         public void Init(string gameCode, Action<bool> cb)
         {
+            _gameCode = gameCode;
+            _initCB = cb;
+            FB.Init(InitCallback, OnHideUnity);
         }
 
         /// <summary>
@@ -198,8 +208,23 @@ namespace Melsatra.SocialPlatformService
             PlayerPrefs.SetString(RequestKey, text);
         }
 
+        /// <summary>
+        /// The friends the request went to are kept as requested; cb gets whether it was sent.
+        /// </summary>
         public void InviteFriend(string title, string message, Action<bool> cb = null)
         {
+            FB.AppRequest(message, title: title, callback: result =>
+            {
+                var success = string.IsNullOrEmpty(result.Error) && !result.Cancelled;
+                if (success && result.To != null)
+                {
+                    foreach (var id in result.To)
+                        RequestIdSet.Add(id);
+                    SaveRequestIds();
+                }
+                if (cb != null)
+                    cb(success);
+            });
         }
 
         /// <summary>
@@ -213,12 +238,41 @@ namespace Melsatra.SocialPlatformService
             SaveAcceptIds();
         }
 
+        /// <summary>
+        /// Requests from friends that brought this player in are taken: they are deleted.
+        /// </summary>
         void AcceptInviteByOther()
         {
+            FB.API("/me/apprequests", HttpMethod.GET, result =>
+            {
+                if (!string.IsNullOrEmpty(result.Error))
+                    return;
+                foreach (Dictionary<string, object> request in (List<object>)result.ResultDictionary["data"])
+                    FB.API("/" + request["id"], HttpMethod.DELETE, deleted => { });
+            });
         }
 
+        /// <summary>
+        /// A requested friend who now plays the game (is among the friends the Graph API lists)
+        /// counts as an accepted invite.
+        /// </summary>
         public void CheckInviteSuccess(Action cb = null)
         {
+            FB.API("/me/friends", HttpMethod.GET, result =>
+            {
+                if (string.IsNullOrEmpty(result.Error))
+                {
+                    foreach (Dictionary<string, object> friend in (List<object>)result.ResultDictionary["data"])
+                    {
+                        var id = (string)friend["id"];
+                        if (RequestIdSet.Contains(id))
+                            AcceptInviteIdSet.Add(id);
+                    }
+                    SaveAcceptIds();
+                }
+                if (cb != null)
+                    cb();
+            });
         }
 
 
@@ -230,30 +284,80 @@ namespace Melsatra.SocialPlatformService
 
         public void Login(Action<bool> cb)
         {
+            _loginCB = cb;
+            FB.LogInWithReadPermissions(new List<string> { "public_profile", "email", "user_friends" }, result =>
+            {
+                if (FB.IsLoggedIn)
+                {
+                    _fbId = AccessToken.CurrentAccessToken.UserId;
+                    GetUserInfoFromFB();
+                }
+                else if (_loginCB != null)
+                    _loginCB(false);
+            });
         }
 
+        /// <summary>
+        /// Login ends here: the user's name and email are read, invites are handled, then the login
+        /// callback gets true.
+        /// </summary>
         void GetUserInfoFromFB()
         {
+            FB.API("/me?fields=id,name,email", HttpMethod.GET, result =>
+            {
+                object value;
+                if (string.IsNullOrEmpty(result.Error))
+                {
+                    if (result.ResultDictionary.TryGetValue("name", out value))
+                        _name = (string)value;
+                    if (result.ResultDictionary.TryGetValue("email", out value))
+                        _email = (string)value;
+                }
+                HandleInvitedRequest();
+                if (_loginCB != null)
+                    _loginCB(true);
+            });
         }
 
         public void SharePost(string link, Action<bool> cb)
         {
+            FB.ShareLink(new Uri(link), callback: result =>
+            {
+                if (cb != null)
+                    cb(string.IsNullOrEmpty(result.Error) && !result.Cancelled);
+            });
         }
 
         public void Logout(Action<bool> cb)
         {
+            FB.LogOut();
+            _fbId = string.Empty;
+            if (cb != null)
+                cb(true);
         }
 
         public void LogPurchase(float amount, Dictionary<string, object> param)
         {
+            FB.LogPurchase(amount, "USD", param);
         }
 
         public void FBSave(string dataString, Action<bool, long> cb)
         {
+            var updatedTime = FbFunctionApi.Save(FbSavePath, _gameCode, FbId, dataString);
+            if (cb != null)
+                cb(updatedTime > 0, updatedTime);
         }
 
+        /// <summary>
+        /// cb gets the saved fields as FBSave was given them, null when the player has no save.
+        /// </summary>
         public void FBGetSave(Action<bool, long, Dictionary<string, object>> cb)
         {
+            string data;
+            long updatedTime;
+            var success = FbFunctionApi.GetSave(FbGetSavePath, _gameCode, FbId, out data, out updatedTime);
+            if (cb != null)
+                cb(success, updatedTime, Json.Deserialize(data) as Dictionary<string, object>);
         }
 
         public void SubmitScore(long score, int leaderboardId, Action<bool> cb)

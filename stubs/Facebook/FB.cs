@@ -1,7 +1,7 @@
 // Stands in for the Facebook SDK for Unity (Facebook.Unity): the calls Melsatra's FacebookService
 // makes. Init starts a session signed out; login succeeds at once as one local player (named after
 // the machine's user); the local player has no friends and no app requests waiting. Shares, app
-// requests and purchases are logged and succeed; an app request goes to no one.
+// requests (by a signed-in player) and purchases are logged and succeed; an app request goes to no one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -131,8 +131,16 @@ namespace Facebook.Unity
 
         public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
         {
-            var result = new Result { RequestID = (++_requestCount).ToString() };
-            Debug.Log("Facebook: app request " + result.RequestID + " \"" + title + "\": " + message + " (no friends to send it to)");
+            var result = new Result();
+            if (!IsLoggedIn)
+            {
+                result.Error = "not signed in";
+            }
+            else
+            {
+                result.RequestID = (++_requestCount).ToString();
+                Debug.Log("Facebook: app request " + result.RequestID + " \"" + title + "\": " + message + " (no friends to send it to)");
+            }
             callback?.Invoke(result);
         }
 

@@ -60,11 +60,13 @@ namespace UnityEngine
 
         /// <summary>
         /// How much faster than real time the frames may run. The game drives its progress from a
-        /// thread-pool timer on the wall clock (GameTimeManager, 20 ticks a second, one progress
-        /// step every 4 ticks, each step counting at most one game second), so game time may not
-        /// outrun the wall clock by more than that: a frame waits when it would.
+        /// thread-pool timer on the wall clock (GameTimeManager: a progress step every 0.2 s, and
+        /// its countdowns tick on the first step a game second or more after the last), so game
+        /// time may not outrun the wall clock by more than that: a frame waits when it would. At 3×
+        /// a step is 0.6 game seconds and a countdown ticks every 1.2, near the 1 to 1.2 it takes
+        /// at real time.
         /// </summary>
-        public static float MaxSpeed = 4f;
+        public static float MaxSpeed = 3f;
 
         private static readonly System.Diagnostics.Stopwatch _wallClock = System.Diagnostics.Stopwatch.StartNew();
 

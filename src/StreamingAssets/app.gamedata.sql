@@ -411,7 +411,8 @@ INSERT INTO "trader_investment_config" ("trader_investment_config_id", "investme
 -- Index skills live on map 3 (116 TradeBonusIncrease, 117 TradeInvestmentIncrease, 118 shortens the index
 -- cooldown as index_company.upgrade_skill_id), Bank skills on map 5 (127 extra interest, 128 faster payments,
 -- read by LendRecordElementView and LoanPanelView). 107 is the major trade skill (KingArthurReward), shown as the
--- MajorTrade mail's and invite reward's icon; 211, 228, 237 trader skills; 308 a player custom's skill; 402 a
+-- MajorTrade mail's and invite reward's icon (106, automated trading, the AutomatedTrading mail's); 211, 228, 237
+-- trader skills; 308 a player custom's skill; 402 a
 -- decoration's skill.
 CREATE TABLE "skill" (
   "skill_id" integer primary key autoincrement not null,
@@ -431,6 +432,7 @@ INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "req
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (105, 'Ka-ching Moment', 'After [DURATION] seconds of celebration, earn [AMOUNT] coins at once.', 101, 3, 0, 'Player_All', 'skill_105', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (113, 'Gem Hunter', 'Move [AMOUNT]% of the way to the next gem at once.', 101, 3, 0, 'Player_All', 'skill_113', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (107, 'Major Trade', 'Taps and traders earn more for a while.', 0, 0, 0, 'Buff', 'skill_107', 'Mail');
+INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (106, 'Automated Trading', 'Earns coins every second for a while.', 0, 0, 0, 'Buff', 'skill_106', 'Mail');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (108, 'Squad Goals', 'Every trader earns [AMOUNT]% more for [DURATION] seconds.', 101, 4, 0, 'Player_All', 'skill_108', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (111, 'Power of Holding', 'Hold the button to tap [AMOUNT] times a second for [DURATION] seconds.', 101, 2, 0, 'Player_All', 'skill_111', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (116, 'Bonus Hunter', 'Index trading bonuses +[AMOUNT]%.', 0, 0, 0, 'Player_Spooky', 'skill_116', 'Index');

@@ -107,6 +107,10 @@ namespace Player
             viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
+            // The UI canvas takes taps through its raycaster, which ViewManager turns off during an effect.
+            viewManager.CanvasUI.gameObject.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+            // The daily bonus panel's grid is a shown object of the panel that holds the day rows.
+            viewManager.DailyBonusPanelView.Grid.SetActive(true);
 
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))

@@ -21,7 +21,7 @@ namespace Game.Tests
 
             Program.Call("ViewManager/HUDView", "OnNewsButtonClick");
             Assert.Contains("NewsDescriptionText  text=\"Acme Corp", Program.Show(Row + "#1"));
-            Assert.Contains(" joins ", Program.Show(Row + "#2"));
+            Assert.Matches("NewsDescriptionText  text=\"[A-Z][^\"]* joins ", Program.Show(Row + "#2"));
 
             // A trader's news goes nowhere; an investment's opens that investment.
             Program.Call(Row + "#2", "OnGoButtonClick");

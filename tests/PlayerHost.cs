@@ -29,6 +29,8 @@ namespace Game.Tests
         private static void ForgetProcessState()
         {
             ((System.Collections.IDictionary)typeof(Melsatra.SC).GetField("singletons", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            // The skins' details (the cheat switch among them) are registered by the first ProjectRoot of a process.
+            ((System.Collections.IDictionary)typeof(Melsatra.ApplicationDetails).GetField("Presets", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             foreach (var dao in typeof(IXNETEC.Models.UserWorldMapDao).Assembly.GetTypes().Where(t => t.Namespace == "IXNETEC.Models"))
             {
                 var cache = dao.GetField("_dbObjectDictionary", BindingFlags.Static | BindingFlags.NonPublic);

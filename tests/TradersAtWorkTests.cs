@@ -32,7 +32,8 @@ namespace Game.Tests
             var books = userService.GetCurrentLearning();
             PlayerHost.RunUntil(() => userService.GetCurrentLearning() > books, 240);
             Assert.Equal(books + 1, userService.GetCurrentLearning());
-            Assert.Contains("CoinText  text=\"" + Converters.ShortenNumberText(userService.GetCurrentCoin()) + "\"", Program.Show("ViewManager/HUDView"));
+            // The HUD refreshes its coins on its fixed steps.
+            PlayerHost.RunUntil(() => Program.Show("ViewManager/HUDView").Contains("CoinText  text=\"" + Converters.ShortenNumberText(userService.GetCurrentCoin()) + "\""), 1);
 
             // With no tap for the sleep cooldown he nods off at his desk and earns nothing; a tap wakes him.
             PlayerHost.RunUntil(() => trader.ActionType == "IdleSleep", 240);

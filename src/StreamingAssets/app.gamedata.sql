@@ -414,7 +414,8 @@ INSERT INTO "trader_investment_config" ("trader_investment_config_id", "investme
 -- cooldown as index_company.upgrade_skill_id), Bank skills on map 5 (127 extra interest, 128 faster payments,
 -- read by LendRecordElementView and LoanPanelView; 129 the debt collector's chance, SkillConst Debt, read by
 -- ConfirmDebtPanelView). 107 is the major trade skill (KingArthurReward), shown as the
--- MajorTrade mail's and invite reward's icon; 211, 228, 237 trader skills; 308 a player custom's skill; 402 a
+-- MajorTrade mail's and invite reward's icon (106, automated trading, the AutomatedTrading mail's); 211, 228, 237
+-- trader skills; 308 a player custom's skill; 402 a
 -- decoration's skill.
 CREATE TABLE "skill" (
   "skill_id" integer primary key autoincrement not null,
@@ -435,6 +436,7 @@ INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "req
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (113, 'Gem Hunter', 'Move [AMOUNT]% of the way to the next gem at once.', 101, 3, 0, 'Player_All', 'skill_113', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (114, 'Look to the Stars', 'Move [AMOUNT]% of the way to the next star at once.', 101, 3, 0, 'Player_All', 'skill_114', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (107, 'Major Trade', 'Taps and traders earn more for a while.', 0, 0, 0, 'Buff', 'skill_107', 'Mail');
+INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (106, 'Automated Trading', 'Earns coins every second for a while.', 0, 0, 0, 'Buff', 'skill_106', 'Mail');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (108, 'Squad Goals', 'Every trader earns [AMOUNT]% more for [DURATION] seconds.', 101, 4, 0, 'Player_All', 'skill_108', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (111, 'Power of Holding', 'Hold the button to tap [AMOUNT] times a second for [DURATION] seconds.', 101, 2, 0, 'Player_All', 'skill_111', 'Menu');
 INSERT INTO "skill" ("skill_id", "name", "description", "require_skill_id", "require_skill_level", "require_competition_id", "skill_type", "icon", "display_location") VALUES (116, 'Bonus Hunter', 'Index trading bonuses +[AMOUNT]%.', 0, 0, 0, 'Player_Spooky', 'skill_116', 'Index');

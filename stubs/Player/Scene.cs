@@ -142,6 +142,8 @@ namespace Player
             viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
+            // The daily bonus panel's grid is a shown object of the panel that holds the day rows.
+            viewManager.DailyBonusPanelView.Grid.SetActive(true);
 
             // The what's-new list holds the card of the running purchase event.
             var eventCard = Engine.NewSceneObject("WhatsNewEventElement", true);

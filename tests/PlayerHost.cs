@@ -23,12 +23,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Each test stands for a fresh start of the app: the service container and the DAOs' row
-        /// caches, which live as long as the process, are emptied.
+        /// Each test stands for a fresh start of the app: the service container, the application
+        /// details registered by skin (a cheat build's differ) and the DAOs' row caches, which live
+        /// as long as the process, are emptied.
         /// </summary>
         private static void ForgetProcessState()
         {
             ((System.Collections.IDictionary)typeof(Melsatra.SC).GetField("singletons", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            ((System.Collections.IDictionary)typeof(Melsatra.ApplicationDetails).GetField("Presets", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             foreach (var dao in typeof(IXNETEC.Models.UserWorldMapDao).Assembly.GetTypes().Where(t => t.Namespace == "IXNETEC.Models"))
             {
                 var cache = dao.GetField("_dbObjectDictionary", BindingFlags.Static | BindingFlags.NonPublic);

@@ -48,6 +48,11 @@ namespace Player
             list.RenderPolicePrefab.AddComponent<CharacterAnimator>().Animations = Animations("police_0[ID]", "StandIdle");
             list.RenderDecorationTraderPrefab.AddComponent<CharacterAnimator>().Animations = Animations("decoration_trader", "StandIdle");
 
+            // Rows that show and hide their own first part: the real prefab holds the parts in one content child,
+            // which BaseElementView shows while the row is in view.
+            Content<TraderElementView>(viewManager.TraderMenuPanelView.TraderElementPrefab);
+            Content<SwitchTraderElementView>(viewManager.SwitchTraderMenuPanelView.SwitchTraderElementPrefab);
+
             // The panels' characters play "idle", with the sprites the panels put in.
             foreach (var animator in new[]
             {
@@ -58,6 +63,16 @@ namespace Player
             {
                 animator.AnimationInfos = new[] { new AnimationInfo { Name = "idle", Infos = new[] { Info("body", "head", "body", "accessory"), Info("bg", "bg") } } };
             }
+        }
+
+        private static void Content<T>(GameObject prefab) where T : Component
+        {
+            prefab.AddComponent<T>();
+            var parts = Enumerable.Range(0, prefab.transform.childCount).Select(i => prefab.transform.GetChild(i)).ToList();
+            var content = new GameObject("Content");
+            content.transform.SetParent(prefab.transform, false);
+            content.transform.SetAsFirstSibling();
+            foreach (var part in parts) part.SetParent(content.transform, false);
         }
 
         private static AnimationInfo.Info Info(string name, params string[] details)

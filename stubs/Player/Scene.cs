@@ -108,6 +108,18 @@ namespace Player
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
 
+            // The UI canvas takes the taps through its raycaster, which the code turns off while an overlay plays.
+            viewManager.CanvasUI.gameObject.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+
+            // The collection's rank grids are stacked in one vertical content, which a new trader's card scrolls.
+            var collection = viewManager.TraderCollectionPanelView;
+            var contents = new GameObject("Contents").AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+            contents.transform.SetParent(collection.transform, false);
+            foreach (var grid in new[] { collection.Rank5TraderElementGrid, collection.Rank4TraderElementGrid, collection.Rank3TraderElementGrid, collection.Rank2TraderElementGrid, collection.Rank1TraderElementGrid })
+            {
+                grid.transform.SetParent(contents.transform, false);
+            }
+
             // Rows are listed in a layout group inside a scroll view; the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))
             {

@@ -2,12 +2,16 @@ using System.ComponentModel;
 
 namespace IXNETEC.Business {
     /// <summary>
-    /// The desk a trader sits at on a world map. Show raises only on a real change.
+    /// The desk a trader sits at on a world map. UserTraderId and Show raise only on a real change.
     /// UserTrader lives only while the game runs.
     /// </summary>
     public class UserTraderSpot : INotifyPropertyChanged {
         public int UserTraderSpotId { get; set; }
-        public int UserTraderId { get; set; }
+        private int _UserTraderId;
+        public int UserTraderId {
+            get { return _UserTraderId; }
+            set { if (_UserTraderId != value) { _UserTraderId = value; PropertyChangedExtensions.RaisePropertyChanged(this, "UserTraderId", PropertyChanged); } }
+        }
         public int Spot { get; set; }
         private bool _Show;
         public bool Show {

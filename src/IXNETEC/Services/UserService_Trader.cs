@@ -655,7 +655,7 @@ namespace IXNETEC.Services
                     trader = GetGetchaTrader(item.TraderRank, OwnedTraderCount < GeneralConfig.DistinctTraderCount);
                     // A duplicate pays out a refund in place of a hire: Learning for coin draws,
                     // tokens for gem draws of rank 4 or 5, Learning for lower gem ranks.
-                    if (UserTraderList.Any(x => x.TraderId == trader.TraderId))
+                    if (UserTraderList.Any(x => x.TraderId == trader.TraderId && x.IsOwned))
                     {
                         if (currencyType == "Coin")
                         {

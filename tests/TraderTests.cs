@@ -169,7 +169,9 @@ namespace Game.Tests
             Program.Call("ViewManager/TraderDetailPanelView", "OnDismissButtonClick");
             Engine.Run(1);
 
-            Assert.Contains("EmptyButton", Program.Show(FirstRow));
+            var empty = Program.Show(FirstRow);
+            Assert.Contains("EmptyButton", empty);
+            Assert.DoesNotContain("Rookie Rick", empty);
             const string Switch = "ViewManager/SwitchTraderMenuPanelView/SwitchTraderElementGrid/SwitchTraderElementPrefab(Clone)";
             Assert.Contains("TraderNameText  text=\"Rookie Rick\"", Program.Show(Switch));
             Program.Call(Switch, "OnSwitchButtonClick");

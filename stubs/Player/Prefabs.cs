@@ -51,6 +51,12 @@ namespace Player
             // Rows that show and hide their own first part: the real prefab holds the parts in one content child,
             // which BaseElementView shows while the row is in view.
             Content<TraderElementView>(viewManager.TraderMenuPanelView.TraderElementPrefab);
+            // An empty desk's row shows only its button: the trader's parts sit in the trader's container.
+            var row = viewManager.TraderMenuPanelView.TraderElementPrefab.GetComponent<TraderElementView>();
+            foreach (var part in Children(row.TraderContainer.transform.parent).Where(x => x.gameObject != row.TraderContainer && x.gameObject != row.EmptyButton))
+            {
+                part.SetParent(row.TraderContainer.transform, false);
+            }
             Content<SwitchTraderElementView>(viewManager.SwitchTraderMenuPanelView.SwitchTraderElementPrefab);
 
             // The panels' characters play "idle", with the sprites the panels put in.
@@ -68,11 +74,16 @@ namespace Player
         private static void Content<T>(GameObject prefab) where T : Component
         {
             prefab.AddComponent<T>();
-            var parts = Enumerable.Range(0, prefab.transform.childCount).Select(i => prefab.transform.GetChild(i)).ToList();
+            var parts = Children(prefab.transform);
             var content = new GameObject("Content");
             content.transform.SetParent(prefab.transform, false);
             content.transform.SetAsFirstSibling();
             foreach (var part in parts) part.SetParent(content.transform, false);
+        }
+
+        private static System.Collections.Generic.List<Transform> Children(Transform parent)
+        {
+            return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i)).ToList();
         }
 
         private static AnimationInfo.Info Info(string name, params string[] details)

@@ -174,6 +174,15 @@ namespace Player
                 viewManager.PoliceOverlayView.ScreenList.Add(screen);
             }
 
+            // The collection's rank grids are stacked in one vertical content, which a new trader's card scrolls.
+            var collection = viewManager.TraderCollectionPanelView;
+            var contents = new GameObject("Contents").AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+            contents.transform.SetParent(collection.transform, false);
+            foreach (var grid in new[] { collection.Rank5TraderElementGrid, collection.Rank4TraderElementGrid, collection.Rank3TraderElementGrid, collection.Rank2TraderElementGrid, collection.Rank1TraderElementGrid })
+            {
+                grid.transform.SetParent(contents.transform, false);
+            }
+
             // Rows are listed in a layout group inside the game's scroll view (a ToggleScrollRect, which
             // panels look up); the rows look for the view.
             foreach (var list in roots.SelectMany(r => r.GetComponentsInChildren<UnityEngine.UI.LayoutGroup>(true)))

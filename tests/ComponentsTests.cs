@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using IXNETEC.Views;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -51,6 +53,23 @@ namespace Game.Tests
             var about = Program.Show("ViewManager/SettingPanelView/About");
             Assert.Contains("companyName  text=\"公司名称：\"", about);
             Assert.Contains("Hotline  text=\" \"", about);
+        }
+
+        [Fact]
+        public void AHiredTraderWalksFromHisDeskToTheBossWithAnOfferAndBack()
+        {
+            var userService = PlayerHost.StartPastTutorial();
+            var trader = TradersAtWorkTests.HireFirstTrader(userService);
+            var view = Program.Find("ViewManager/CharacterListView/TraderViewPrefab(Clone)").GetComponent<TraderView>();
+            var spots = GameObject.Find("ViewManager/CharacterListView/AnimationSpotContainer").GetComponentsInChildren<IsoSpot>();
+
+            PlayerHost.RunUntil(() => trader.ActionType == "BuyRecommend", 30);
+            Engine.Run(1);
+            Assert.Equal(spots.Single(s => s.name == "BuySpot").Position, view.IsoObject.Position);
+
+            PlayerHost.RunUntil(() => trader.ActionType == "Idle", 150);
+            Engine.Run(1);
+            Assert.Contains(spots.Where(s => s.name.StartsWith("SeatSpot_")), s => s.Position == view.IsoObject.Position);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Game.Tests
 {
     public class DecorationTests
     {
-        private const string Menu = "ViewManager/DecorationMenuPanelView/Content/DecorationElementGrid/DecorationElementPrefab(Clone)";
+        private const string Menu = "ViewManager/DecorationMenuPanelView/DecorationElementGrid/DecorationElementPrefab(Clone)";
         private const string Row = "ViewManager/SwitchDecorationMenuPanelView/SwitchDecorationElementGrid/SwitchDecorationElementPrefab(Clone)";
         private const string Office = "ViewManager/DecorationListView/DecorationContainer/";
 

@@ -39,7 +39,7 @@ namespace Game.Tests
             var fundCost = userService.GetInvestedAmount(fund);
             var partnersCost = userService.GetInvestedAmount(partners);
             Assert.Equal(coins - fundCost - partnersCost, userService.GetCurrentCoin());
-            Assert.Contains("IndexChartElementViewPrefab(Clone)", Program.Show("ViewManager/IndexChartMenuPanelView/ScrollView/Grid"));
+            Assert.Contains("IndexChartElementViewPrefab(Clone)", Program.Show("ViewManager/IndexChartMenuPanelView/Grid"));
 
             TradingHost.Run(120, () => Program.Find(Rows + "#3/ResultButton") != null);
             coins = userService.GetCurrentCoin();
@@ -203,16 +203,13 @@ namespace Game.Tests
         /// </summary>
         public static void Run(float seconds, Func<bool> until = null)
         {
-            for (var t = 0f; t < seconds; t += Engine.FrameTime)
+            if (until != null)
             {
-                if (until != null && until()) return;
-                if (GameObject.Find("ViewManager/HUDView/m_InvestorChangeView") != null)
-                {
-                    Program.Call("ViewManager/HUDView", "HideInVestorChangeView");
-                }
-                Engine.Step();
+                PlayerHost.RunPlaying(until, seconds);
+                return;
             }
-            if (until != null) Assert.True(until(), "not reached in " + seconds + " s of game time");
+            var end = Time.unscaledTime + seconds;
+            PlayerHost.RunPlaying(() => Time.unscaledTime >= end, seconds + 1);
         }
     }
 }

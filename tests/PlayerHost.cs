@@ -52,6 +52,19 @@ namespace Game.Tests
             Assert.True(condition(), "not reached in " + seconds + " s of game time");
         }
 
+        /// <summary>
+        /// RunUntil, with each investor's visit (which stops the game's time until the player starts
+        /// its tap event) started as the player does.
+        /// </summary>
+        public static void RunPlaying(Func<bool> condition, float seconds = 90f)
+        {
+            RunUntil(() =>
+            {
+                if (Player.Program.Find("ViewManager/HUDView/m_InvestorChangeView") != null) Player.Program.Call("ViewManager/HUDView", "HideInVestorChangeView");
+                return condition();
+            }, seconds);
+        }
+
         /// <summary>Starts the game and runs it until ProjectRoot has finished its start.</summary>
         public static IXNETEC.Services.UserService StartGame(string dataDir = null)
         {

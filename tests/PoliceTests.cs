@@ -20,14 +20,14 @@ namespace Game.Tests
             Program.Call(Hud, "OnSettingButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnCheatPoliceButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderBuyButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderBuyButton") != null);
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
             Program.Call("ViewManager/TraderInvestmentPanelView", "OnBuyButtonClick");
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderSellButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderSellButton") != null);
             Program.Call(Hud, "OnTraderSellRecommendButtonClick");
             Program.Call("ViewManager/TraderInvestmentPanelView", "OnSellButtonClick");
 
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/PoliceButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/PoliceButton") != null);
             var police = userService.GetUserPolice();
             Assert.Equal(101, police.TraderId);
             Program.Call(Hud, "OnPoliceButtonClick");
@@ -61,7 +61,7 @@ namespace Game.Tests
 
             // The police lead the trader away; with the ad watched the jail is not doubled.
             var trader = userService.GetUserTraderByTraderId(101);
-            TraderOffers.RunUntil(() => trader.ActionType == "Jail", 30f);
+            PlayerHost.RunPlaying(() => trader.ActionType == "Jail", 30f);
             Assert.InRange(trader.ActionRemainTime, police.AccusePeriod - 2, police.AccusePeriod);
             Assert.Equal("Cooldown", police.ActionType);
         }

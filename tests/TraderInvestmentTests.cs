@@ -18,7 +18,7 @@ namespace Game.Tests
         {
             var userService = TraderOffers.StartWithTrader();
 
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderBuyButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderBuyButton") != null);
             var offer = userService.UserData.BuyRecommendInvestment;
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
             // On map 1 the prices are per share: the offer is LotCount lots of Lot shares.
@@ -35,7 +35,7 @@ namespace Game.Tests
             Assert.Equal(offer.TraderInvestmentConfig.InvestmentDuration, offer.RemainTime);
             Assert.Null(Program.Find(Panel));
 
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderSellButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderSellButton") != null);
             Program.Call(Hud, "OnTraderSellRecommendButtonClick");
             // The first sales are profitable (initial_config.initial_trader_investment_profit_count).
             Assert.Contains("SellCurrencyText  text=\"<color=green>" + Converters.ShortenNumberText(offer.TotalSellPrice) + "</color>\"", Program.Show(Panel));
@@ -52,7 +52,7 @@ namespace Game.Tests
         public void AnOfferThePlayerCannotPayIsNotBoughtAndCanBeRejected()
         {
             var userService = TraderOffers.StartWithTrader();
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderBuyButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderBuyButton") != null);
             var offer = userService.UserData.BuyRecommendInvestment;
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
 
@@ -88,7 +88,7 @@ namespace Game.Tests
             var userService = TraderOffers.StartWithTrader();
             // Recover is offered for coin investments only: gem offers are turned down.
             UserTraderInvestment offer = null;
-            TraderOffers.RunUntil(() =>
+            PlayerHost.RunPlaying(() =>
             {
                 if (Program.Find(Hud + "/TraderBuyButton") == null) return false;
                 offer = userService.UserData.BuyRecommendInvestment;
@@ -99,10 +99,10 @@ namespace Game.Tests
             }, 120f);
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
             Program.Call(Panel, "OnBuyButtonClick");
-            TraderOffers.RunUntil(() => offer.ActionType == "SellRecommend");
+            PlayerHost.RunPlaying(() => offer.ActionType == "SellRecommend");
             // The trader's roll missed: the price RecommendSellTraderInvestment's losing branch gives on map 1.
             offer.SellPrice = offer.BuyPrice - offer.TraderInvestmentConfig.SellChangePriceUnitMultiplier * offer.TraderInvestment.ChangePriceUnit;
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderSellButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderSellButton") != null);
 
             Program.Call(Hud, "OnTraderSellRecommendButtonClick");
             Assert.Contains("SellTitleText  text=\"Lost<color=red>", Program.Show(Panel));
@@ -133,7 +133,7 @@ namespace Game.Tests
             Program.Call("ViewManager/SettingPanelView", "OnEarnCurrencyButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
 
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderBuyButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderBuyButton") != null);
             var offer = userService.UserData.BuyRecommendInvestment;
             Assert.Equal(1, offer.InvestmentType);
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
@@ -148,7 +148,7 @@ namespace Game.Tests
             Assert.Equal(coins - (long)offer.BuyPrice, userService.GetCurrentCoin());
             Assert.Equal("Holding", offer.ActionType);
 
-            TraderOffers.RunUntil(() => Program.Find(Hud + "/TraderSellButton") != null);
+            PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderSellButton") != null);
             Program.Call(Hud, "OnTraderSellRecommendButtonClick");
             Assert.Contains("SellDebitCurrencyText  text=\"<color=red>-" + Converters.ShortenNumberText((long)offer.Debit) + "</color>\"", Program.Show(MarginalPanel));
             var repaid = offer.TotalSellPrice - (long)offer.Debit;
@@ -171,19 +171,6 @@ namespace Game.Tests
             int duplicateLearning = 0, duplicateToken = 0;
             userService.HireTrader(CurrencyType.Coin, userService.GetCurrentTraderGetchaConfig().TraderGetchaCoin, ref duplicateLearning, ref duplicateToken);
             return userService;
-        }
-
-        /// <summary>
-        /// Runs the game until the condition holds. An investor's visit stops the game's time until the
-        /// player starts its tap event, as the player does here.
-        /// </summary>
-        public static void RunUntil(Func<bool> condition, float seconds = 90f)
-        {
-            PlayerHost.RunUntil(() =>
-            {
-                if (Program.Find("ViewManager/HUDView/m_InvestorChangeView") != null) Program.Call("ViewManager/HUDView", "HideInVestorChangeView");
-                return condition();
-            }, seconds);
         }
 
         public static long Balance(UserService userService, string currency)

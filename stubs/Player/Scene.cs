@@ -60,14 +60,6 @@ namespace Player
             return go;
         }
 
-        private static void InVerticalContent(Transform list)
-        {
-            var content = new GameObject("Content");
-            content.transform.SetParent(list.parent, false);
-            content.AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
-            list.SetParent(content.transform, false);
-        }
-
         private static void Build()
         {
             var roots = new List<GameObject>();
@@ -142,17 +134,16 @@ namespace Player
             viewManager.HUDView.ImageGem.gameObject.tag = "GemIcon";
             viewManager.HUDView.ImageLearning.gameObject.tag = "LearningIcon";
             viewManager.HUDView.BtnWorldMap.tag = "WorldMapButton";
-            // The daily bonus panel's grid is a shown object of the panel that holds the day rows.
-            viewManager.DailyBonusPanelView.Grid.SetActive(true);
+            // These GameObject fields are lists inside their panels, not prefabs: shown with the panel.
+            foreach (var list in new[] { viewManager.DailyBonusPanelView.Grid, viewManager.WhatsNewPanelView.Grid, viewManager.FBInviteFriendPanelView.GridLayout, viewManager.EventStorePanelView.Grid })
+            {
+                list.SetActive(true);
+            }
 
             // The what's-new list holds the card of the running purchase event.
             var eventCard = Engine.NewSceneObject("WhatsNewEventElement", true);
-            viewManager.WhatsNewPanelView.Grid.SetActive(true);
             eventCard.transform.SetParent(viewManager.WhatsNewPanelView.Grid.transform, false);
             eventCard.AddComponent<WhatsNewEventElementView>();
-
-            // The invite panel's milestone grid is part of its panel, not a prefab.
-            viewManager.FBInviteFriendPanelView.GridLayout.SetActive(true);
 
             // The settings hold the about page: the publisher's texts, and the hotline line (kefu).
             var about = Engine.NewSceneObject("About", true);
@@ -163,24 +154,12 @@ namespace Player
             hotline.AddComponent<UnityEngine.UI.Text>();
             hotline.AddComponent<kefu>();
 
-            // The decoration menu's grid sits in the scroll view's vertical content, which Init scrolls to the top.
-            InVerticalContent(viewManager.DecorationMenuPanelView.DecorationElementGrid.transform);
-
             // The police overlay shows one of its screens, picked at random.
             foreach (var name in new[] { "PoliceScreen1", "PoliceScreen2" })
             {
                 var screen = new GameObject(name);
                 screen.transform.SetParent(viewManager.PoliceOverlayView.transform, false);
                 viewManager.PoliceOverlayView.ScreenList.Add(screen);
-            }
-
-            // The collection's rank grids are stacked in one vertical content, which a new trader's card scrolls.
-            var collection = viewManager.TraderCollectionPanelView;
-            var contents = new GameObject("Contents").AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
-            contents.transform.SetParent(collection.transform, false);
-            foreach (var grid in new[] { collection.Rank5TraderElementGrid, collection.Rank4TraderElementGrid, collection.Rank3TraderElementGrid, collection.Rank2TraderElementGrid, collection.Rank1TraderElementGrid })
-            {
-                grid.transform.SetParent(contents.transform, false);
             }
 
             // Rows are listed in a layout group inside the game's scroll view (a ToggleScrollRect, which
@@ -194,8 +173,6 @@ namespace Player
             {
                 viewManager.UIAtlas.SpriteDictionary[banner] = new Sprite { name = banner };
             }
-            // The event store's prize grid is part of its panel, not a prefab.
-            viewManager.EventStorePanelView.Grid.SetActive(true);
             // The store's tab contents are such lists.
             viewManager.StorePanelView.BuyGemContent.AddComponent<UnityEngine.UI.ScrollRect>();
             viewManager.StorePanelView.BuySpecialContent.AddComponent<UnityEngine.UI.ScrollRect>();

@@ -1,5 +1,5 @@
 // The lists of the index trading and lending screens in the game's scene: where the code fills rows in
-// at run time, a scene object stands (not a prefab), as the screens' GameObject and LayoutGroup fields
+// at run time, a scene object stands (not a prefab), as the screens' GameObject fields
 // point at them; the lending panel's popularity hearts; and the world map's city flags, on the way there.
 using System;
 using System.Linq;
@@ -26,15 +26,6 @@ namespace Player
                 flag.transform.SetParent(worldMap.ImageMap.transform, false);
                 return new WorldMapView.FlagObject { Name = city, Flag = flag.AddComponent<Image>() };
             }).ToArray();
-
-            // The index menu scrolls its rows (a vertical group) back to the top and locks the scroll
-            // view during the index tutorial.
-            var indexMenu = viewManager.IndexChartMenuPanelView;
-            var menuView = new GameObject("ScrollView");
-            menuView.transform.SetParent(indexMenu.transform, false);
-            menuView.AddComponent<ToggleScrollRect>();
-            UnityEngine.Object.DestroyImmediate(indexMenu.Grid.gameObject);
-            indexMenu.Grid = List("Grid", menuView.transform).GetComponent<LayoutGroup>();
 
             // The index panel lists every company on its chart tab and the index skills on its
             // licence tab.

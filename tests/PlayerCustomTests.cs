@@ -73,5 +73,23 @@ namespace Game.Tests
             Assert.False(userService.GetUserPlayerCustom(103).IsOwned());
             Assert.Equal(1000, userService.GetCurrentCoin());
         }
+
+        [Fact]
+        public void ARenameIsSavedAsTheLooksCloseAndTheLegendaryKingsNameHiresHim()
+        {
+            var userService = OpenLooks(false);
+
+            Program.Run("tap " + Panel + "/TextPlayerName");
+            Program.Run("type King Arthur");
+            Program.Call(Panel, "OnBtnCloseClick");
+            Engine.Run(1);
+            Assert.NotNull(Program.Find("ViewManager/EarnTraderOverlayView"));
+            Assert.True(userService.GetUserTraderByTraderId(107).IsOwned);
+            Program.Quit();
+            using (var save = new SQLite.SQLiteConnection(System.IO.Path.Combine(Application.streamingAssetsPath, "user.gamedata")))
+            {
+                Assert.Equal("King Arthur", save.ExecuteScalar<string>("SELECT player_name FROM user_data"));
+            }
+        }
     }
 }

@@ -72,7 +72,12 @@ namespace Player
                         Engine.Step();
                         break;
                     case "type":
-                        GUI.Type(line.Trim().Substring(4).Trim());
+                        // Into the selected input field, as typed on its keyboard; else IMGUI's.
+                        var text = line.Trim().Substring(4).Trim();
+                        var selected = UnityEngine.EventSystems.EventSystem.current == null ? null : UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+                        var field = selected != null && selected.activeInHierarchy ? selected.GetComponent<InputField>() : null;
+                        if (field != null) field.text = text;
+                        else GUI.Type(text);
                         Engine.Step();
                         Engine.Step();
                         break;

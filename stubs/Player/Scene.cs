@@ -120,6 +120,14 @@ namespace Player
             pointerDown.callback.AddListener(viewManager.HUDView.TapButton.TapDown);
             tapTrigger.triggers.Add(pointerDown);
 
+            // The new-player panel: the name field's value change calls OnPlayerNameChanged, Confirm shows only
+            // with a name and a gender, and the banned-word list is the text asset shipped with the game.
+            var initGame = viewManager.InitGamePanelView;
+            initGame.PlayerNameText.onValueChanged.AddListener(name => initGame.OnPlayerNameChanged());
+            initGame.ConfirmButton.gameObject.SetActive(false);
+            initGame.ConfirmBlock.SetActive(true);
+            initGame.m_TextAsset = new TextAsset(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "BannedWords.txt")));
+
             // The loading screen shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);
 

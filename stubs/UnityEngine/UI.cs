@@ -271,7 +271,7 @@ namespace UnityEngine.UI
         public Sprite disabledSprite;
     }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour, IPointerDownHandler
     {
         public bool interactable = true;
         public Graphic targetGraphic;
@@ -288,6 +288,12 @@ namespace UnityEngine.UI
         public virtual bool IsInteractable() { return interactable && isActiveAndEnabled; }
 
         public virtual void Select() { }
+
+        /// <summary>A touch landing on it selects it, as the EventSystem's current selection.</summary>
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (IsInteractable() && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+        }
     }
 
     [RequireComponent(typeof(Image))]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -10,15 +11,19 @@ namespace Game.Tests
         public void NewPlayerPicksAGenderAndLandsOnTheHudAndASecondStartKeepsTheSave()
         {
             var dataDir = PlayerHost.Start();
-            Assert.Contains("LoadingMessage  text=\"Loading...\"", Program.Show("ViewManager"));
+            var loading = Program.Show("ViewManager");
+            Assert.Contains("LoadingMessage  text=\"Loading...\"", loading);
+            Assert.DoesNotContain("AnimatedLoadingScreen", loading);
             Engine.Run(10);
             Assert.Null(GameObject.Find("ViewManager/LoadingScreen"));
+            Assert.DoesNotContain("LoadingMessage", Program.Show("ViewManager"));
 
             Program.Call("ViewManager/TutorialListView/AskForNameDialog(Clone)", "OnContinueButtonClick");
             Engine.Run(1);
             Program.Call("ViewManager/InitGamePanelView", "OnMaleButtonClick");
             Program.Call("ViewManager/InitGamePanelView", "OnConfirmButtonClick");
             Engine.Run(2);
+            Assert.DoesNotContain("MailButton", Program.Show("ViewManager/HUDView"));
             Program.Call("ViewManager/TutorialListView/IntroDialog(Clone)", "OnContinueButtonClick");
             Engine.Run(2);
             Program.Call("ViewManager/TutorialListView/CoinTapDialog(Clone)", "OnContinueButtonClick");
@@ -27,10 +32,19 @@ namespace Game.Tests
             var hud = Program.Show("ViewManager/HUDView");
             Assert.Contains("CoinText  text=\"1K\"", hud);
             Assert.Contains("GemText  text=\"100\"", hud);
+            // Signed in to Google Play from the settings' leaderboard, the build reports the city's score at its next start.
+            var logged = new List<string>();
+            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(type + " " + text);
+            Application.logMessageReceived += log;
+            Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnLeaderboardButtonClick");
+            Assert.Contains("Log GooglePlay: show leaderboard leaderboard_US", logged);
             Program.Quit();
 
             PlayerHost.Start(dataDir);
-            Engine.Run(10);
+            PlayerHost.RunUntil(() => logged.Contains("Log GooglePlay: score 1000 submitted to leaderboard_US"));
+            Application.logMessageReceived -= log;
+            Assert.DoesNotContain(logged, line => line.StartsWith("Exception"));
 
             Assert.Contains("GemText  text=\"100\"", Program.Show("ViewManager/HUDView"));
             Assert.Null(GameObject.Find("ViewManager/InitGamePanelView"));

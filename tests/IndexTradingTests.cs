@@ -45,12 +45,16 @@ namespace Game.Tests
             coins = userService.GetCurrentCoin();
             var won = userService.GetTotalClaimCoin(fund);
             Program.Call(Rows + "#1", "OnResultButtonClick");
-            Assert.Contains("ResultTitleMessageText  text=\"Profit", Program.Show("ViewManager/IndexForcastPanelView"));
+            var result = Program.Show("ViewManager/IndexForcastPanelView");
+            Assert.Contains("ResultTitleMessageText  text=\"Profit", result);
+            Assert.DoesNotContain("RecoverButton", result);
             Assert.Equal(coins + won, userService.GetCurrentCoin());
             Program.Call("ViewManager/IndexForcastPanelView", "OnCloseButtonClick");
 
             Program.Call(Rows + "#3", "OnResultButtonClick");
-            Assert.Contains("ResultTitleMessageText  text=\"You lost", Program.Show("ViewManager/IndexForcastPanelView"));
+            result = Program.Show("ViewManager/IndexForcastPanelView");
+            Assert.Contains("ResultTitleMessageText  text=\"You lost", result);
+            Assert.Contains("RecoverButton", result);
             gems = userService.UserData.UserGem;
             Program.Call("ViewManager/IndexForcastPanelView", "OnRecoverButtonClick");
             Assert.Equal(gems - 15, userService.UserData.UserGem);

@@ -26,14 +26,15 @@ namespace Game.Tests
 
         /// <summary>
         /// Each test stands for a fresh start of the app: the service container, the application
-        /// details registered from the scene, the DAOs' row caches and the ad bridge's tap count,
-        /// which live as long as the process, are emptied.
+        /// details registered from the scene, the DAOs' row caches, the ad bridge's tap count and the
+        /// Google Play connection, which live as long as the process, are emptied.
         /// </summary>
         private static void ForgetProcessState()
         {
             ((System.Collections.IDictionary)typeof(Melsatra.SC).GetField("singletons", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             ((System.Collections.IDictionary)typeof(Melsatra.ApplicationDetails).GetField("Presets", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             UnityCallSDK.m_ClickTimes = 0;
+            GooglePlayConnection.Instance.Disconnect();
             foreach (var dao in typeof(IXNETEC.Models.UserWorldMapDao).Assembly.GetTypes().Where(t => t.Namespace == "IXNETEC.Models"))
             {
                 var cache = dao.GetField("_dbObjectDictionary", BindingFlags.Static | BindingFlags.NonPublic);

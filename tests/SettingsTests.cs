@@ -22,7 +22,9 @@ namespace Game.Tests
             Program.Call("ViewManager/SettingPanelView", "OnMusicButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnSoundButtonClick");
             Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
+            Assert.DoesNotContain("BtnEnglish", Program.Show("ViewManager/SettingPanelView"));
             Program.Call("ViewManager/SettingPanelView", "OnLanguageButtonClick");
+            Assert.Contains("BtnEnglish", Program.Show("ViewManager/SettingPanelView/ContentLanguage"));
             Program.Call("ViewManager/SettingPanelView", "OnBtnEnglishClick");
             Assert.Contains("MusicText  text=\"Music: Off\"", Program.Show("ViewManager/SettingPanelView"));
             Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");

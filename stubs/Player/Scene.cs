@@ -102,6 +102,12 @@ namespace Player
                         AdjustInfo = new AdjustInfo(),
                         OneSignalInfo = new OneSignalInfo(),
                         IronSourceInfo = new IronSourceInfo { ZoneInfo = new IronSourceZoneInfo[0] }
+                    },
+                    // A Google Play board per world map, as the inspector lists them.
+                    AndroidLeaderboardInfo = new Melsatra.LeaderboardInfo
+                    {
+                        Leaderboard = Enum.GetValues(typeof(Melsatra.LeaderboardInfo.Location)).Cast<Melsatra.LeaderboardInfo.Location>()
+                            .Select(map => new Melsatra.LeaderboardInfo.Info { Location = map, LeaderboardId = "leaderboard_" + map }).ToArray()
                     }
                 })
                 .ToArray();
@@ -120,8 +126,18 @@ namespace Player
             pointerDown.callback.AddListener(viewManager.HUDView.TapButton.TapDown);
             tapTrigger.triggers.Add(pointerDown);
 
-            // The loading screen shows until ViewManager.LoadOthers destroys it.
+            // The loading screen, with its message, shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);
+            viewManager.LoadingMessage.transform.SetParent(viewManager.LoadingScreen.transform, false);
+            // Shown by the code only when due: the server wait's loading animation, the HUD's mail button.
+            viewManager.AnimatedLoadingScreen.gameObject.SetActive(false);
+            viewManager.HUDView.MailButton.gameObject.SetActive(false);
+            // The settings' language buttons sit in the language page, which the language button shows.
+            var settings = viewManager.SettingPanelView;
+            foreach (var button in new[] { settings.BtnEnglish, settings.BtnChineseTW, settings.BtnChineseCN, settings.BtnJapan, settings.BtnFrench, settings.BtnPtbr, settings.BtnKr })
+            {
+                button.transform.SetParent(settings.ContentLanguage.transform, false);
+            }
 
             // What the code finds by tag: the effects' parents and camera, the HUD's currency icons
             // and world map button.

@@ -1,6 +1,7 @@
 // The lists of the index trading and lending screens in the game's scene: where the code fills rows in
 // at run time, a scene object stands (not a prefab), as the screens' GameObject fields
-// point at them; the lending panel's popularity hearts; and the world map's city flags, on the way there.
+// point at them; the lending panel's popularity hearts; the index result's recover button, inside the
+// container shown on a loss; and the world map's city flags, on the way there.
 using System;
 using System.Linq;
 using IXNETEC.Managers;
@@ -35,6 +36,11 @@ namespace Player
             indexPanel.IndexChartGrid = List("IndexChartGrid", indexPanel.ScrollRect.transform);
             UnityEngine.Object.DestroyImmediate(indexPanel.IndexPlayerSkillGrid);
             indexPanel.IndexPlayerSkillGrid = List("IndexPlayerSkillGrid", indexPanel.LicensePanel.transform);
+
+            // The index result's recover button, with its gem price, shows only with its container, on a loss.
+            var forcast = viewManager.IndexForcastPanelView;
+            forcast.RecoverButton.transform.SetParent(forcast.RecoverContainer.transform, false);
+            forcast.RecoverGemText.transform.SetParent(forcast.RecoverContainer.transform, false);
 
             // The lending panel lists a row per lender class on its chart tab and the bank skills on
             // its power-up tab; the tabs show and hide the lists themselves.

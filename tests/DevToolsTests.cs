@@ -15,7 +15,7 @@ namespace Game.Tests
             Program.Run("key BackQuote");
             Assert.Contains("label=\"DevConsole\"", Program.Show("Dev"));
 
-            Program.Call("Dev", "ToggleWindow", "DevConsole");
+            Program.Run("press DevConsole");
             Program.Run("type help");
             Engine.Run(0.2f);
             Assert.Contains("label=\"[clear] = clear console result.\"", Program.Show("Dev"));
@@ -39,6 +39,14 @@ namespace Game.Tests
             Program.Run("type clear");
             Engine.Run(0.2f);
             Assert.DoesNotContain("> help", Program.Show("Dev"));
+
+            Program.Run("press DevComponentLoader");
+            Program.Run("press Create");
+            Program.Run("press Create");
+            Assert.Contains("label=\"RenderPlayerPrefab(Clone 002)\"  label=\"Delete\"  label=\"RenderPlayerPrefab(Clone 001)\"", Program.Show("Dev"));
+            Assert.Contains("RenderPlayerPrefab(Clone 002)", Program.Show("CharacterCamera"));
+            Program.Run("press Delete All");
+            Assert.DoesNotContain("RenderPlayerPrefab(Clone", Program.Show("CharacterCamera"));
         }
     }
 }

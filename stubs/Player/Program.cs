@@ -66,6 +66,11 @@ namespace Player
                         foreach (var key in words.Skip(1)) Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
                         Engine.Step();
                         break;
+                    case "press":
+                        GUI.Press(line.Trim().Substring(5).Trim());
+                        Engine.Step();
+                        Engine.Step();
+                        break;
                     case "tap":
                         Input.Tap();
                         if (words.Count > 1) PointerDown(words[1]);

@@ -84,7 +84,12 @@ namespace Player
             // A cheat-enabled build carries the dev tools: DevManager's toggle key shows their windows.
             if (Environment.GetEnvironmentVariable("GAME_ENABLE_CHEAT") == "1")
             {
-                root("Dev", new[] { typeof(DevManager), typeof(DevConsole), typeof(ExtendCommand), typeof(DevDetectLeak), typeof(DevComponentLoader), typeof(HUDFPS) });
+                var dev = root("Dev", new[] { typeof(DevManager), typeof(DevConsole), typeof(ExtendCommand), typeof(DevDetectLeak), typeof(DevComponentLoader), typeof(HUDFPS) });
+                // The component loader's entry: the player's preview, under the camera the game puts it under.
+                dev.GetComponent<DevComponentLoader>().prefabLoader.Add(new DevComponentLoader.ScriptSetting
+                {
+                    prefab = viewManager.CharacterListView.RenderPlayerPrefab.transform, parent = roots.First(r => r.name == "CharacterCamera").transform, AllowCloned = 0
+                });
                 root("DevCamera", new[] { typeof(DevCamera) });
             }
 

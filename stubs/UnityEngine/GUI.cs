@@ -1,6 +1,7 @@
 // Stand-ins for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, Event) for the dev
 // tools: nothing is drawn. Labels drawn in the last frame are kept per component for the Player's
-// `show`; a TextField returns what the Player's `type` entered, and the Enter key follows it.
+// `show`; a TextField returns what the Player's `type` entered, and the Enter key follows it; in the
+// frame after the Player's `press`, a Button with that label answers true and a Toggle flips.
 using System;
 using System.Collections.Generic;
 
@@ -85,6 +86,7 @@ namespace UnityEngine
     public static class GUI
     {
         private static string _typed;
+        private static string _pressed;
         private static bool _typedThisFrame;
         private static string _nextControlName = "";
         private static string _focused = "";
@@ -104,6 +106,9 @@ namespace UnityEngine
         /// <summary>The text the next TextField returns, followed by Enter.</summary>
         public static void Type(string text) { _typed = text; }
 
+        /// <summary>The label whose Buttons answer true and whose Toggles flip in the next frame.</summary>
+        public static void Press(string label) { _pressed = label; }
+
         /// <summary>The labels each component drew in the last frame.</summary>
         public static IList<string> LabelsOf(MonoBehaviour mb)
         {
@@ -122,7 +127,12 @@ namespace UnityEngine
         {
             _shown = new Dictionary<MonoBehaviour, List<string>>(_building);
             if (_typedThisFrame) _typed = null;
+            _pressed = null;
         }
+
+        internal static bool Button(string text) { Record(text); return text == _pressed; }
+
+        internal static bool Toggle(bool value, string text) { Record(text); return text == _pressed ? !value : value; }
 
         internal static void Record(string text)
         {
@@ -156,10 +166,10 @@ namespace UnityEngine
         public static void Label(Rect position, GUIContent content, GUIStyle style) { Record(content.text); }
         public static void Box(Rect position, string text) { Record(text); }
         public static void Box(Rect position, string text, GUIStyle style) { Record(text); }
-        public static bool Button(Rect position, string text) { Record(text); return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { Record(text); return false; }
+        public static bool Button(Rect position, string text) { return Button(text); }
+        public static bool Button(Rect position, string text, GUIStyle style) { return Button(text); }
         public static string TextField(Rect position, string text) { return TextField(text); }
-        public static bool Toggle(Rect position, bool value, string text) { Record(text); return value; }
+        public static bool Toggle(Rect position, bool value, string text) { return Toggle(value, text); }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
@@ -189,9 +199,9 @@ namespace UnityEngine
         public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { GUI.Record(content.text); }
         public static void Box(string text, params GUILayoutOption[] options) { GUI.Record(text); }
         public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Record(text); }
-        public static bool Button(string text, params GUILayoutOption[] options) { GUI.Record(text); return false; }
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Record(text); return false; }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { GUI.Record(text); return value; }
+        public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(text); }
+        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(text); }
+        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Toggle(value, text); }
         public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TextField(text); }
         public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.TextField(text); }
         public static void Space(float pixels) { }

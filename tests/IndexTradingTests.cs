@@ -155,6 +155,28 @@ namespace Game.Tests
             fund.OwnedLotType = "High";
             Assert.True(fund.IsWin);
         }
+
+        [Fact]
+        public void TheSimulateButtonRunsTheChartUntilEveryOfferHadItsSessionsAndWritesTheTable()
+        {
+            var userService = PlayerHost.StartGame();
+            Engine.Run(3);
+            System.IO.File.Delete("IndexChartSimulationResult.txt");
+            var logged = new System.Collections.Generic.List<string>();
+            Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
+            Application.logMessageReceived += log;
+            Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnSimulateChartButtonClick");
+            PlayerHost.RunUntil(() => logged.Contains("Simulation Finished"));
+            Application.logMessageReceived -= log;
+
+            var rows = System.IO.File.ReadAllLines("IndexChartSimulationResult.txt");
+            System.IO.File.Delete("IndexChartSimulationResult.txt");
+            Assert.Equal("CheckId;Total;Highs;Lows", rows[0]);
+            Assert.Equal(userService.IndexRecommendationConfigDict.Keys.OrderBy(x => x), rows.Skip(1).Select(x => int.Parse(x.Split(';')[0])).OrderBy(x => x));
+            Assert.All(rows.Skip(1).Select(x => x.Split(';').Select(int.Parse).ToArray()), row => Assert.True(row[1] >= 100 && row[2] + row[3] <= row[1]));
+            Assert.Contains(logged, x => x.StartsWith("CheckId;Total;Highs;Lows"));
+        }
     }
 
     /// <summary>The way a tester goes to the trading cities of the world map, and the clock there.</summary>

@@ -49,6 +49,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AProfitableSaleAfterTheThirdSuccessAsksOnceForARatingAndThanksAFiveStar()
+        {
+            var userService = TraderOffers.StartWithTrader();
+            Program.Call(Hud, "OnSettingButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnResetRateUs");
+            Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
+            Action buyAndSell = () =>
+            {
+                PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderBuyButton") != null);
+                Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
+                Program.Call(Panel, "OnBuyButtonClick");
+                PlayerHost.RunPlaying(() => Program.Find(Hud + "/TraderSellButton") != null);
+                Program.Call(Hud, "OnTraderSellRecommendButtonClick");
+                // The first sales are profitable.
+                Program.Call(Panel, "OnSellButtonClick");
+                Engine.Run(1);
+            };
+
+            buyAndSell();
+            Assert.Equal(3, userService.UserStats.SuccessTrade);
+            var logged = new System.Collections.Generic.List<string>();
+            Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
+            Application.logMessageReceived += log;
+            Program.Call("ViewManager/RateUsPanelView", "OnBtn5Star");
+            Application.logMessageReceived -= log;
+            Assert.Contains("OpenURL market://details?id=com.melsatra.google.ixnetec", logged);
+            Engine.Run(1);
+            Assert.Null(Program.Find("ViewManager/RateUsPanelView"));
+            Program.Call("ViewManager/ThankForRatingPanelView", "OnBtnOKClick");
+            Engine.Run(1);
+            Assert.Null(Program.Find("ViewManager/ThankForRatingPanelView"));
+
+            buyAndSell();
+            Assert.Equal(4, userService.UserStats.SuccessTrade);
+            Assert.Null(Program.Find("ViewManager/RateUsPanelView"));
+        }
+
+        [Fact]
         public void AnOfferThePlayerCannotPayIsNotBoughtAndCanBeRejected()
         {
             var userService = TraderOffers.StartWithTrader();

@@ -31,5 +31,29 @@ namespace Game.Tests
             Engine.Run(1);
             Assert.Null(GameObject.Find("ViewManager/WhatsNewPanelView"));
         }
+
+        [Fact]
+        public void AnUpdatedInstallShowsWhatsNewOnceItsViewsAreLoadedAndTheNextStartDoesNot()
+        {
+            var dataDir = PlayerHost.Start();
+            PlayerHost.RunUntil(() => GameObject.Find("ViewManager/HUDView/CoinText") != null);
+            Program.Quit();
+            // The install last ran an older version.
+            PlayerPrefs.SetString("ixnetec_app_version", "1.2.5");
+            PlayerPrefs.Save();
+
+            PlayerHost.Start(dataDir);
+            PlayerHost.RunUntil(() => GameObject.Find("ViewManager/WhatsNewPanelView") != null);
+            Assert.Null(GameObject.Find("ViewManager/LoadingScreen"));
+            Program.Call("ViewManager/WhatsNewPanelView", "OnCloseButtonClick");
+            Engine.Run(1);
+            Assert.Null(GameObject.Find("ViewManager/WhatsNewPanelView"));
+            Program.Quit();
+
+            PlayerHost.Start(dataDir);
+            PlayerHost.RunUntil(() => GameObject.Find("ViewManager/HUDView/CoinText") != null);
+            Engine.Run(2);
+            Assert.Null(GameObject.Find("ViewManager/WhatsNewPanelView"));
+        }
     }
 }

@@ -290,6 +290,8 @@ namespace IXNETEC.Managers
 
         private BaseBottomPanelView _currentTogglePanel;
 
+        private bool _showWhatsNew;
+
         /// <summary>
         /// 打开关闭的时候（Action参数为true打开，参数为false关闭）都应该加入到栈中去
         /// </summary>
@@ -310,6 +312,7 @@ namespace IXNETEC.Managers
         /// </summary>
         public void Init(bool showWhatsNew = false)
         {
+            _showWhatsNew = showWhatsNew;
             DecorationListView.Init();
 
             ImageIphoneXTopBlock.SetActive(false);
@@ -423,6 +426,12 @@ namespace IXNETEC.Managers
             }
 
             Destroy(iCloudBackupRestorePanelView.gameObject);
+
+            if (_showWhatsNew)
+            {
+                WhatsNewPanelView.Show();
+                WhatsNewPanelView.Init();
+            }
 
             // Set last, so the flag is true only after every view above has been initialised.
             UserService.UserData.LoadUIFinish = true;
@@ -827,14 +836,29 @@ namespace IXNETEC.Managers
             SettingPanelView.OnCloudSaveButtonClick();
         }
 
-        #region Rate Us [discard] use RateUsPanelView and ThankForRatingPanelView instead
+        #region Rate Us
 
         /// <summary>
-        /// Only runs the callback; no rating panel is shown from here.
+        /// The prompt shows once; a five-star rating is thanked before the callback runs.
         /// </summary>
         public void ShowRateUs(Action cb = null)
         {
-            cb?.Invoke();
+            if (UserService.HasShowRateUsPopup())
+            {
+                cb?.Invoke();
+                return;
+            }
+            UserService.UpdateStatsAction(Business.StatsAction.ShowRateUsPopup);
+            RateUsPanelView.Show();
+            RateUsPanelView.Init((rated) =>
+            {
+                if (rated)
+                {
+                    ThankForRatingPanelView.Show();
+                    ThankForRatingPanelView.Init(cb);
+                }
+                else cb?.Invoke();
+            });
         }
 
         #endregion

@@ -988,6 +988,7 @@ namespace IXNETEC.Views
 
         public void OnSimulateChartButtonClick()
         {
+            StartCoroutine(SimulateIndexChart(new IndexChartSimulator(UserService.IndexCompanyList, IndexChartPatternDao.GetAll(), UserService.IndexRecommendationConfigDict.Values)));
         }
 
         /// <summary>

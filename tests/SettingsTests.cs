@@ -91,6 +91,49 @@ namespace Game.Tests
             Engine.Run(1);
             Assert.Equal(0L, userService.GetCurrentCoin());
             Assert.Equal(0L, userService.UserData.UserGem);
+
+            // The next day's bonus: day 1 (10 gems) claimed, the cheat opens day 2 (coins) at once, a third claim is refused.
+            const string day = "ViewManager/DailyBonusPanelView/Grid/DailyBonusElementPrefab(Clone)";
+            Program.Call("ViewManager/SettingPanelView", "OnShowDailyBonusButtonClick");
+            Program.Call(day, "OnButtonClicked");
+            Engine.Run(1);
+            OpenSettings();
+            Program.Call("ViewManager/SettingPanelView", "OnCheatGetNextDailyBonusClick");
+            Program.Call(day + "#2", "OnButtonClicked");
+            Engine.Run(1);
+            Assert.Equal(2, userService.UserData.DailyBonusLastCollectDay);
+            Assert.True(userService.GetCurrentCoin() > 0);
+            OpenSettings();
+            Program.Call("ViewManager/SettingPanelView", "OnShowDailyBonusButtonClick");
+            Program.Call(day + "#3", "OnButtonClicked");
+            Assert.Equal(2, userService.UserData.DailyBonusLastCollectDay);
+            Assert.Equal(10L, userService.UserData.UserGem);
+            Program.Call("ViewManager/DailyBonusPanelView", "OnCloseBtnClick");
+
+            // Both store packs go to billing, which answers unpaid.
+            var logged = new System.Collections.Generic.List<string>();
+            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
+            Application.logMessageReceived += log;
+            OpenSettings();
+            Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack1");
+            Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack2");
+            Application.logMessageReceived -= log;
+            Assert.Contains("Purchase sku: ixnetec_store_pack_1", logged);
+            Assert.Contains(logged, x => x.StartsWith("IAPManager: purchase of ixnetec_store_pack_2 failed"));
+            Assert.Equal(10L, userService.UserData.UserGem);
+
+            // The invite reset opens a claimed milestone again.
+            Program.Call("ViewManager/SettingPanelView", "OnCheatAddExtraInviteCount");
+            Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
+            Program.Call("ViewManager/HUDView", "OnBtnInviteClick");
+            Program.Call("ViewManager/FBInviteFriendPanelView/GridLayout/FBInviteFriendElementPrefab(Clone)#1", "BtnClick");
+            Assert.Equal(30L, userService.UserData.UserGem);
+            Program.Call("ViewManager/FBInviteFriendPanelView", "OnCloseButtonClick");
+            OpenSettings();
+            Program.Call("ViewManager/SettingPanelView", "OnCheatResetInviteCount");
+            Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
+            Program.Call("ViewManager/HUDView", "OnBtnInviteClick");
+            Assert.Contains("BtnClaim", Program.Show("ViewManager/FBInviteFriendPanelView/GridLayout/FBInviteFriendElementPrefab(Clone)#1"));
         }
     }
 }

@@ -1080,7 +1080,8 @@ INSERT INTO "player_custom" ("player_custom_id", "sequence", "item_name", "gende
 -- "ixnetec_gem_1" is hidden from the tabs but is the gem pack the gem store sells). 20 is the first starter
 -- bundle (general_config), 21/22 the Presidential event's bundles (event_store_product), 23 a plain Bundle.
 -- 24..26 are those bundles at their full price, disabled: the bundles' bonus_sku, whose price the bundle
--- offer (NewStoreProductBundleView) shows as the value.
+-- offer (NewStoreProductBundleView) shows as the value. 101/102 are the store packs that the settings' cheat
+-- buttons buy (OnCheatBuyStarterPack1/2), in no tab.
 CREATE TABLE "store_product" (
   "store_product_id" integer primary key autoincrement not null,
   "name" varchar,
@@ -1121,6 +1122,8 @@ INSERT INTO "store_product" ("store_product_id", "name", "product_type", "durati
 INSERT INTO "store_product" ("store_product_id", "name", "product_type", "duration", "amount", "bonus", "description", "sku", "purchase_type", "purchase_cost", "icon", "bundle_duration", "bundle_value", "sequence", "is_enabled", "purchase_cooldown", "tab", "remove_ads", "bonus_percentage", "bonus_sku") VALUES (24, 'Starter Pack', 'StarterBundle', 0, 0, '', 'The Starter Pack at its full price.', 'ixnetec_starter_1_value', 'IAP', 19.99, 'store_product_20', 0, '', 16, 0, 0, 0, 0, 0.0, '');
 INSERT INTO "store_product" ("store_product_id", "name", "product_type", "duration", "amount", "bonus", "description", "sku", "purchase_type", "purchase_cost", "icon", "bundle_duration", "bundle_value", "sequence", "is_enabled", "purchase_cooldown", "tab", "remove_ads", "bonus_percentage", "bonus_sku") VALUES (25, 'Presidential Pack', 'EventBundle', 0, 0, '', 'The Presidential Pack at its full price.', 'ixnetec_event_1_value', 'IAP', 29.99, 'store_product_21', 0, '', 17, 0, 0, 0, 0, 0.0, '');
 INSERT INTO "store_product" ("store_product_id", "name", "product_type", "duration", "amount", "bonus", "description", "sku", "purchase_type", "purchase_cost", "icon", "bundle_duration", "bundle_value", "sequence", "is_enabled", "purchase_cooldown", "tab", "remove_ads", "bonus_percentage", "bonus_sku") VALUES (26, 'Presidential Deal', 'EventBundle', 0, 0, '', 'The Presidential Deal at its full price.', 'ixnetec_event_2_value', 'IAP', 9.99, 'store_product_22', 0, '', 18, 0, 0, 0, 0, 0.0, '');
+INSERT INTO "store_product" ("store_product_id", "name", "product_type", "duration", "amount", "bonus", "description", "sku", "purchase_type", "purchase_cost", "icon", "bundle_duration", "bundle_value", "sequence", "is_enabled", "purchase_cooldown", "tab", "remove_ads", "bonus_percentage", "bonus_sku") VALUES (101, 'Store Pack', 'Gem', 0, 150, '', '[AMOUNT] gems in the first store pack.', 'ixnetec_store_pack_1', 'IAP', 2.99, 'store_product_101', 0, '', 19, 1, 0, 0, 0, 0.0, '');
+INSERT INTO "store_product" ("store_product_id", "name", "product_type", "duration", "amount", "bonus", "description", "sku", "purchase_type", "purchase_cost", "icon", "bundle_duration", "bundle_value", "sequence", "is_enabled", "purchase_cooldown", "tab", "remove_ads", "bonus_percentage", "bonus_sku") VALUES (102, 'Super Store Pack', 'Gem', 0, 500, '', '[AMOUNT] gems in the super store pack.', 'ixnetec_store_pack_2', 'IAP', 9.99, 'store_product_102', 0, '', 20, 1, 0, 0, 0, 0.0, '');
 
 -- store_product_bundle: the contents of the bundle products (EarnUserStoreProductBundle,
 -- EarnUserStoreProductConsumableBundle): currency lines, and lines with an empty currency that give a trader
@@ -1325,7 +1328,8 @@ INSERT INTO "mail" ("mail_id", "description", "mail_type", "watch_ads", "amount"
 INSERT INTO "mail" ("mail_id", "description", "mail_type", "watch_ads", "amount", "duration", "chance", "unique") VALUES (5, 'Automated trading', 'AutomatedTrading', 0, 1.0, 30, 0.15, 0);
 
 -- facebook_invite: invite milestones (FBInviteFriendElementView branches on the reward type): gems, the major
--- trade buff for a while, and a trader (reward_amount is the trader id).
+-- trade buff for a while, and a trader (reward_amount is the trader id); one for each count from 1 to 20, which
+-- the invite panel and the settings' invite reset walk.
 CREATE TABLE "facebook_invite" (
   "invite_amount" integer primary key not null,
   "reward_type" varchar,
@@ -1333,8 +1337,25 @@ CREATE TABLE "facebook_invite" (
   "duration" integer
 );
 INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (1, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (2, 'Gem', 20, 0);
 INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (3, 'MajorTrade', 1, 600);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (4, 'Gem', 20, 0);
 INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (5, 'Trader', 108, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (6, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (7, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (8, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (9, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (10, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (11, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (12, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (13, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (14, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (15, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (16, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (17, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (18, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (19, 'Gem', 20, 0);
+INSERT INTO "facebook_invite" ("invite_amount", "reward_type", "reward_amount", "duration") VALUES (20, 'Gem', 20, 0);
 
 -- bubble_text: one generic line (trader_id 0) for each speech bubble the code asks for (GetBubbleText); the
 -- police, debt collector and TraderAccused lines are read without a null check, the others are optional.

@@ -820,9 +820,9 @@ namespace IXNETEC.Views
         }
 
         /// <summary>
-        /// Moves the last daily-bonus collect time back one day, then closes the panel and checks
-        /// the daily bonus again, so the next bonus becomes claimable. The timestamp never goes
-        /// below 0.
+        /// Moves the last daily-bonus collect time back one day and drops the panel's next reward
+        /// day, then closes the panel and checks the daily bonus again, so the next bonus becomes
+        /// claimable. The timestamp never goes below 0.
         /// </summary>
         public void OnCheatGetNextDailyBonusClick()
         {
@@ -835,6 +835,7 @@ namespace IXNETEC.Views
             }
             UserService.UserData.DailyBonusLastCollectTimestamp = unix_t2;
             UserDataDao.Save(UserService.UserData);
+            PlayerPrefs.DeleteKey("NextRewardDay");
             ViewManager.SettingPanelView.Close();
             ViewManager.TryShowDailyBonus();
         }
@@ -1154,7 +1155,7 @@ namespace IXNETEC.Views
         public void OnCheatResetInviteCount()
         {
             UserDataDao.Save(UserService.UserData);
-            // Invite ids 1 to 20 are reset to state 0; a missing row for any id throws.
+            // Invite ids 1 to 20 are reset to state 0.
             for (int id = 1; id <= 20; id++)
             {
                 UserFacebookInvite userFacebookInvite = UserService.GetUserFacebookInvite(id);

@@ -92,7 +92,8 @@ namespace Game.Tests
             Assert.Equal(0L, userService.GetCurrentCoin());
             Assert.Equal(0L, userService.UserData.UserGem);
 
-            // The next day's bonus: day 1 (10 gems) claimed, the cheat opens day 2 (coins) at once, a third claim is refused.
+            // The next day's bonus: day 1 (10 gems) claimed, the cheat opens day 2 (coins) at once, a third
+            // claim is refused.
             const string day = "ViewManager/DailyBonusPanelView/Grid/DailyBonusElementPrefab(Clone)";
             Program.Call("ViewManager/SettingPanelView", "OnShowDailyBonusButtonClick");
             Program.Call(day, "OnButtonClicked");

@@ -31,7 +31,11 @@ namespace Game.Tests
             Program.Run("type Alice");
             Program.Call("ViewManager/InitGamePanelView", "OnConfirmButtonClick");
             Engine.Run(2);
-            Assert.DoesNotContain("MailButton", Program.Show("ViewManager/HUDView"));
+            var intro = Program.Show("ViewManager/HUDView");
+            foreach (var button in new[] { "MailButton", "PoliceButton", "TraderBuyButton", "TraderSellButton", "DecorationOfferButton", "RecommendTraderButton", "OfflineVaultButton" })
+            {
+                Assert.DoesNotContain(button, intro);
+            }
             Program.Call("ViewManager/TutorialListView/IntroDialog(Clone)", "OnContinueButtonClick");
             Engine.Run(2);
             Program.Call("ViewManager/TutorialListView/CoinTapDialog(Clone)", "OnContinueButtonClick");

@@ -142,9 +142,13 @@ namespace Player
             // The loading screen, with its message, shows until ViewManager.LoadOthers destroys it.
             viewManager.LoadingScreen.SetActive(true);
             viewManager.LoadingMessage.transform.SetParent(viewManager.LoadingScreen.transform, false);
-            // Shown by the code only when due: the server wait's loading animation, the HUD's mail button.
+            // Shown by the code only when due: the server wait's loading animation, the HUD's offer, visit, mail and vault buttons.
             viewManager.AnimatedLoadingScreen.gameObject.SetActive(false);
-            viewManager.HUDView.MailButton.gameObject.SetActive(false);
+            var hud = viewManager.HUDView;
+            foreach (var button in new[] { hud.MailButton, hud.PoliceButton, hud.TraderBuyButton, hud.TraderSellButton, hud.DecorationOfferButton, hud.RecommendTraderButton, hud.OfflineVaultButton })
+            {
+                button.gameObject.SetActive(false);
+            }
             // The settings' language buttons sit in the language page, which the language button shows.
             var settings = viewManager.SettingPanelView;
             foreach (var button in new[] { settings.BtnEnglish, settings.BtnChineseTW, settings.BtnChineseCN, settings.BtnJapan, settings.BtnFrench, settings.BtnPtbr, settings.BtnKr })

@@ -39,16 +39,18 @@ namespace Game.Tests
             Assert.NotNull(Program.Find("ViewManager/HUDView/OfflineVaultButton"));
             var coins = userService.GetCurrentCoin();
             Program.Call("ViewManager/HUDView", "OnOfflineVaultButtonClick");
+            // Paid at the tap, before the trader's next coin.
+            Assert.Equal(coins + vault, userService.GetCurrentCoin());
             Assert.Contains("AmountText  text=\"+100\"", Program.Show("ViewManager/EarnCurrencyPanelView"));
             Program.Call("ViewManager/EarnCurrencyPanelView", "OnConfirmButtonClick");
             Engine.Run(1);
 
-            Assert.Equal(coins + vault, userService.GetCurrentCoin());
             Assert.Null(Program.Find("ViewManager/EarnCurrencyPanelView"));
             // The empty vault's button is gone, and collecting it again pays nothing.
             Assert.Null(Program.Find("ViewManager/HUDView/OfflineVaultButton"));
+            coins = userService.GetCurrentCoin();
             Program.Call("ViewManager/HUDView", "OnOfflineVaultButtonClick");
-            Assert.Equal(coins + vault, userService.GetCurrentCoin());
+            Assert.Equal(coins, userService.GetCurrentCoin());
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using IXNETEC.Views;
 using Player;
@@ -29,13 +28,12 @@ namespace Game.Tests
         public void ATapPopsACoinEffectThatFinishesAndPlaysItsSound()
         {
             PlayerHost.StartPastTutorial();
-            var logged = new List<string>();
-            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
-            Application.logMessageReceived += log;
-            Program.Call("ViewManager/HUDView", "OnTapButtonPointerDown");
-            Program.Call("ViewManager/HUDView", "OnTapButtonPointerUp");
-            Engine.Run(0.1f);
-            Application.logMessageReceived -= log;
+            var logged = PlayerHost.Logged(() =>
+            {
+                Program.Call("ViewManager/HUDView", "OnTapButtonPointerDown");
+                Program.Call("ViewManager/HUDView", "OnTapButtonPointerUp");
+                Engine.Run(0.1f);
+            });
 
             Assert.Contains("PopCoinEffect(Clone)", Program.Show("EffectManager/CoinPopEffectParent"));
             Assert.Contains(logged, line => line.StartsWith("AudioController: play sfx_player_tap_earn_coin_"));

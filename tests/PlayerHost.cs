@@ -42,6 +42,23 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs the action and returns the texts logged meanwhile.</summary>
+        public static System.Collections.Generic.List<string> Logged(Action action)
+        {
+            var logged = new System.Collections.Generic.List<string>();
+            Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
+            Application.logMessageReceived += log;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+            }
+            return logged;
+        }
+
         /// <summary>Runs frames until the condition holds; fails after the given game time.</summary>
         public static void RunUntil(Func<bool> condition, float seconds = 60f)
         {

@@ -114,13 +114,12 @@ namespace Game.Tests
             Program.Call("ViewManager/DailyBonusPanelView", "OnCloseBtnClick");
 
             // Both store packs go to billing, which answers unpaid.
-            var logged = new System.Collections.Generic.List<string>();
-            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
-            Application.logMessageReceived += log;
-            OpenSettings();
-            Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack1");
-            Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack2");
-            Application.logMessageReceived -= log;
+            var logged = PlayerHost.Logged(() =>
+            {
+                OpenSettings();
+                Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack1");
+                Program.Call("ViewManager/SettingPanelView", "OnCheatBuyStarterPack2");
+            });
             Assert.Contains("Purchase sku: ixnetec_store_pack_1", logged);
             Assert.Contains(logged, x => x.StartsWith("IAPManager: purchase of ixnetec_store_pack_2 failed"));
             Assert.Equal(10L, userService.UserData.UserGem);

@@ -69,11 +69,7 @@ namespace Game.Tests
 
             buyAndSell();
             Assert.Equal(3, userService.UserStats.SuccessTrade);
-            var logged = new System.Collections.Generic.List<string>();
-            Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
-            Application.logMessageReceived += log;
-            Program.Call("ViewManager/RateUsPanelView", "OnBtn5Star");
-            Application.logMessageReceived -= log;
+            var logged = PlayerHost.Logged(() => Program.Call("ViewManager/RateUsPanelView", "OnBtn5Star"));
             Assert.Contains("OpenURL market://details?id=com.melsatra.google.ixnetec", logged);
             Engine.Run(1);
             Assert.Null(Program.Find("ViewManager/RateUsPanelView"));

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -20,11 +19,7 @@ namespace Game.Tests
             Assert.Contains("LogTitleText  text=\"Version 1.3.0\"", panel);
             Assert.Contains("TitleText  text=\"The Presidential event is here!\"", panel);
 
-            var logged = new List<string>();
-            System.Action<string, string, LogType> log = (text, trace, type) => logged.Add(text);
-            Application.logMessageReceived += log;
-            Program.Call("ViewManager/WhatsNewPanelView", "OnMTDBannerClick");
-            Application.logMessageReceived -= log;
+            var logged = PlayerHost.Logged(() => Program.Call("ViewManager/WhatsNewPanelView", "OnMTDBannerClick"));
             Assert.Contains("OpenURL http://m.onelink.me/a004acb3", logged);
 
             Program.Call("ViewManager/WhatsNewPanelView", "OnCloseButtonClick");

@@ -76,7 +76,7 @@ namespace Player
             root("GameTimeManager", new[] { typeof(GameTimeManager) });
             var effectManager = root("EffectManager", new[] { typeof(EffectManager) });
             root("IsoSortingManager", new[] { typeof(IsoSortingManager) });
-            root("CharacterCamera", new[] { typeof(Camera) });
+            var characterCamera = root("CharacterCamera", new[] { typeof(Camera) });
             root("EventSystem", new[] { typeof(EventSystem) });
             root("TapjoyUnity", new[] { typeof(TapjoyManager) });
             var projectRoot = root("ProjectRoot", new[] { typeof(ProjectRoot), typeof(Melsatra.AdsService.IronSourceService), typeof(Melsatra.SocialPlatformService.FacebookService) }).GetComponent<ProjectRoot>();
@@ -88,7 +88,7 @@ namespace Player
                 // The component loader's entry: the player's preview, under the camera the game puts it under.
                 dev.GetComponent<DevComponentLoader>().prefabLoader.Add(new DevComponentLoader.ScriptSetting
                 {
-                    prefab = viewManager.CharacterListView.RenderPlayerPrefab.transform, parent = roots.First(r => r.name == "CharacterCamera").transform, AllowCloned = 0
+                    prefab = viewManager.CharacterListView.RenderPlayerPrefab.transform, parent = characterCamera.transform, AllowCloned = 0
                 });
                 root("DevCamera", new[] { typeof(DevCamera) });
             }

@@ -36,5 +36,28 @@ namespace Game.Tests
             Assert.Equal(gems + 10, userService.UserData.UserGem);
             Assert.Equal(1, userService.UserData.DailyBonusLastCollectDay);
         }
+
+        [Fact]
+        public void AfterTheFourteenthDayTheBonusStartsAgainAtDayOne()
+        {
+            var userService = PlayerHost.StartPastTutorial();
+            userService.UserData.DailyBonusCurrentGroupId = 1;
+            userService.UserData.DailyBonusLastCollectDay = 13;
+            // Day 14's trader is owned already: he turns into tokens and still knocks at the door.
+            userService.GainTraderById(105);
+            foreach (var day in new[] { 14, 1 })
+            {
+                Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+                Program.Call("ViewManager/SettingPanelView", "OnCheatGetNextDailyBonusClick");
+                var gems = userService.UserData.UserGem;
+                var tokens = userService.UserData.UserToken;
+                Program.Call(Day + "#" + day, "OnButtonClicked");
+                Engine.Run(1);
+                Assert.Equal(day == 14 ? 0 : 1, userService.UserData.DailyBonusLastCollectDay);
+                Assert.Equal(day == 14 ? gems : gems + 10, userService.UserData.UserGem);
+                Assert.Equal(day == 14 ? tokens + 10 : tokens, userService.UserData.UserToken);
+            }
+            Assert.Contains("OverlayContainer", Program.Show("ViewManager/EarnTraderOverlayView"));
+        }
     }
 }

@@ -1287,10 +1287,10 @@ INSERT INTO "task_list" ("task_id", "task_type") VALUES (13, 'UpgradeTrader');
 INSERT INTO "task_list" ("task_id", "task_type") VALUES (7, 'UnlockPlayerInvestment');
 INSERT INTO "task_list" ("task_id", "task_type") VALUES (19, 'HaveDecoration');
 
--- daily_bonus: one week of group 1, a day for each reward type ClaimDailyBonus branches on: Gem, MaxCoin,
+-- daily_bonus: two weeks of group 1, a day for each reward type ClaimDailyBonus branches on: Gem, MaxCoin,
 -- Learning, Token, Skill (503, the trader accuracy buff), PlayCustom (player custom 106, the same look for
--- both genders) and Trader (105; an owned rank-4 trader turns into tokens). After day 7 the bonus starts again
--- at group 1 day 1 (GetNextDailyBonusGroup).
+-- both genders) and Trader (105; an owned rank-4 trader turns into tokens), the second week as the first.
+-- ClaimDailyBonus sets the collected day back to 0 after day 14, so the bonus starts again at day 1.
 CREATE TABLE "daily_bonus" (
   "daily_bonus_id" integer primary key autoincrement not null,
   "group_id" integer,
@@ -1307,6 +1307,13 @@ INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "
 INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (5, 1, 5, 'Skill', 503, 503, 0);
 INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (6, 1, 6, 'PlayCustom', 106, 106, 0);
 INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (7, 1, 7, 'Trader', 105, 105, 0);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (8, 1, 8, 'Gem', 0, 0, 10);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (9, 1, 9, 'MaxCoin', 0, 0, 0);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (10, 1, 10, 'Learning', 0, 0, 20);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (11, 1, 11, 'Token', 0, 0, 5);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (12, 1, 12, 'Skill', 503, 503, 0);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (13, 1, 13, 'PlayCustom', 106, 106, 0);
+INSERT INTO "daily_bonus" ("daily_bonus_id", "group_id", "day", "reward_type", "reward_id", "reward_id_female", "reward_amount") VALUES (14, 1, 14, 'Trader', 105, 105, 0);
 
 -- mail: the present box's draws (UpdateMailAction): coins (amount = % of max coin), gems with and without a
 -- video, and the two timed buffs; mail 3 is the ad gem mail AdsGemMail picks (GemDrop with watch_ads), which

@@ -197,7 +197,7 @@ namespace IXNETEC.Views
 					
                         ViewManager.EarnTraderOverlayView.Show();
                         ViewManager.EarnTraderOverlayView.Init(
-                            UserService.GetTrader(dailyBonusClaimResult.RewardId), 
+                            UserService.GetTrader(dailyBonusClaimResult.DailyBonus.RewardId), 
                             0,
                             0,
                             (dailyBonusClaimResult.IsOwned == false ? 0 : (int)dailyBonusClaimResult.RewardAmount), 

@@ -68,7 +68,7 @@ namespace IXNETEC.Services
                         // 讓每日任務冷卻
                         uq.QuestState = QuestState.CoolDown;
                         // The quest stays as _currentQuest during cooldown.
-                        // CheckDynamicQuestCoolDown clears it once the cooldown goes below zero.
+                        // CheckDynamicQuestCoolDown clears it once the cooldown runs out.
                         UserQuestDao.Save(uq);
                     }
                     else
@@ -256,9 +256,9 @@ namespace IXNETEC.Services
 
         void CheckDynamicQuestCoolDown()
         {
-            // Only a countdown that has gone below zero triggers a reset, and it is clamped to 0
-            // so the reset happens once.
-            if (UserData.DynamicQuestCooldown < 0)
+            // A countdown that has run out triggers a reset, and it is clamped to 0 so the reset
+            // happens once.
+            if (UserData.DynamicQuestCooldown <= 0)
             {
                 UserData.DynamicQuestCooldown = 0;
                 //取得每日任務

@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     public class QuestTests
     {
-        private const string Task = "ViewManager/QuestPanelView/Grid/TaskElementViewPrefab(Clone)";
+        private const string Task = "ViewManager/QuestPanelView/Content/Grid/TaskElementViewPrefab(Clone)";
 
         [Fact]
         public void TheMainQuestFinishedByHiringIsCollectedAndTheNextQuestStarts()
@@ -36,6 +36,13 @@ namespace Game.Tests
             quest = Program.Show("ViewManager/QuestPanelView");
             Assert.DoesNotContain("Build your team", quest);
             Assert.Contains("ImageCountDown", quest);
+
+            // When its countdown runs out, the unfinished daily quest makes way for the next with a new one.
+            userService.UserData.DynamicQuestCooldown = 2;
+            PlayerHost.RunUntil(() => userService.UserData.DynamicQuestCooldown <= 0);
+            Program.Call("ViewManager/QuestPanelView", "OnBtnCloseClick");
+            Program.Call("ViewManager/HUDView", "OnBtnQuestClick");
+            Assert.True(userService.UserData.DynamicQuestCooldown > 2);
         }
 
         [Fact]

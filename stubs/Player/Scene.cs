@@ -156,6 +156,15 @@ namespace Player
                 button.transform.SetParent(settings.ContentLanguage.transform, false);
             }
 
+            // The quest panel shows the quest's page or the waiting page; the rows it pools wait in a hidden cache.
+            var quest = viewManager.QuestPanelView;
+            foreach (var part in new[] { quest.TextQuestTitle.transform, quest.Grid.transform, quest.RewardGrid.transform, quest.ImageCountDown.transform, quest.TextCountDown.transform, quest.ImageDisableCollect.transform, quest.BtnCollect.transform })
+            {
+                part.SetParent(quest.Content.transform, false);
+            }
+            quest.TextNoQuestDetail.transform.SetParent(quest.NoWaitQuestContent.transform, false);
+            quest.CacheElementObject.gameObject.SetActive(false);
+
             // What the code finds by tag: the effects' parents and camera, the HUD's currency icons
             // and world map button.
             foreach (var tag in new[] { "CoinEffectParent", "EffectParent", "CoinPopEffectParent", "GemPopEffectParent", "PopEffectParent", "BubbleEffectParent", "BuffEffectParent" })

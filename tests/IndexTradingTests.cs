@@ -23,6 +23,14 @@ namespace Game.Tests
             TradingHost.Run(1);
             Assert.Contains("CompanyNameText  text=\"Phantom Partners\"", Program.Show(Rows + "#3"));
 
+            // The licence tab upgrades the index skills: Bonus Hunter first, which raises the bonuses by a tenth.
+            Program.Call("ViewManager/IndexChartPanelView", "OnLicensesTabClick");
+            Assert.Null(GameObject.Find("ViewManager/IndexChartPanelView/IndexTradePanel"));
+            const string skills = "ViewManager/IndexChartPanelView/LicensePanel/IndexPlayerSkillGrid";
+            Func<int, string> skillRow = id => skills + "/IndexPlayerSkillElementViewPrefab(Clone)#" + (GameObject.Find(skills).GetComponentsInChildren<IXNETEC.Views.PlayerSkillElementView>().ToList().FindIndex(x => x.UserSkill.SkillId == id) + 1);
+            Program.Call(skillRow(116), "OnUpgradeButtonClick");
+            Program.Call("ViewManager/IndexChartPanelView", "OnIndexTradeTabClick");
+
             var gems = userService.UserData.UserGem;
             Program.Call(Rows + "#3", "OnUnlockButtonClick");
             Assert.Equal(gems - 20, userService.UserData.UserGem);
@@ -44,9 +52,13 @@ namespace Game.Tests
             TradingHost.Run(120, () => Program.Find(Rows + "#3/ResultButton") != null);
             coins = userService.GetCurrentCoin();
             var won = userService.GetTotalClaimCoin(fund);
+            var bonus = high ? fund.CurrentIndexRecommendation.HighBonus : fund.CurrentIndexRecommendation.LowBonus;
+            bonus += bonus * 0.1f;
+            Assert.Equal((long)(fundCost * bonus), userService.GetCoinBonusAmount(fund));
             Program.Call(Rows + "#1", "OnResultButtonClick");
             var result = Program.Show("ViewManager/IndexForcastPanelView");
             Assert.Contains("ResultTitleMessageText  text=\"Profit", result);
+            Assert.Contains($"({(int)(bonus * 100f)}%)", result);
             Assert.DoesNotContain("RecoverButton", result);
             Assert.Equal(coins + won, userService.GetCurrentCoin());
             Program.Call("ViewManager/IndexForcastPanelView", "OnCloseButtonClick");
@@ -81,12 +93,9 @@ namespace Game.Tests
             Program.Call(Rows + "#1", "OnPreviewButtonClicked");
             Assert.NotNull(Program.Find(Rows + "#1/SelectedImage"));
 
-            // The licence tab upgrades the index skills.
+            // And Quick Recovery.
             Program.Call("ViewManager/IndexChartPanelView", "OnLicensesTabClick");
-            Assert.Null(GameObject.Find("ViewManager/IndexChartPanelView/IndexTradePanel"));
-            const string skills = "ViewManager/IndexChartPanelView/LicensePanel/IndexPlayerSkillGrid";
-            var row = GameObject.Find(skills).GetComponentsInChildren<IXNETEC.Views.PlayerSkillElementView>().ToList().FindIndex(x => x.UserSkill.SkillId == 118) + 1;
-            Program.Call(skills + "/IndexPlayerSkillElementViewPrefab(Clone)#" + row, "OnUpgradeButtonClick");
+            Program.Call(skillRow(118), "OnUpgradeButtonClick");
             Assert.Equal(1, userService.GetUserSkill(118, 3).Level);
         }
 

@@ -269,10 +269,10 @@ namespace IXNETEC.Services
                     // bonus.
                     long bonus = 
                         (int)(userIndexCompany.CurrentIndexRecommendation.WinBonus > 0 
-                            ? userIndexCompany.CurrentIndexRecommendation.WinBonus
+                            ? GetWinBonus(userIndexCompany)
                             : (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.High.ToString()
-                                ? userIndexCompany.CurrentIndexRecommendation.HighBonus
-                                : userIndexCompany.CurrentIndexRecommendation.LowBonus));
+                                ? GetHighBonus(userIndexCompany)
+                                : GetLowBonus(userIndexCompany)));
                     EarnCurrency(userIndexCompany.CurrentIndexRecommendation.BonusCurrencyType, bonus);
                 }
 
@@ -375,19 +375,19 @@ namespace IXNETEC.Services
                 float bonus = 0;
                 if (userIndexCompany.CurrentIndexRecommendation.WinBonus > 0)
                 {
-                    bonus = userIndexCompany.CurrentIndexRecommendation.WinBonus;
+                    bonus = GetWinBonus(userIndexCompany);
                 }
                 else if (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.High.ToString())
                 {
-                    bonus = userIndexCompany.CurrentIndexRecommendation.HighBonus;
+                    bonus = GetHighBonus(userIndexCompany);
                 }
                 else if (userIndexCompany.OwnedLotType == IndexCompanyOwnedLotType.Low.ToString())
                 {
-                    bonus = userIndexCompany.CurrentIndexRecommendation.LowBonus;
+                    bonus = GetLowBonus(userIndexCompany);
                 }
                 // The coin bonus scales the invested amount. For example, an investment of 1000
-                // with a bonus of 0.5 gives 500. It uses the raw config bonus, not the
-                // skill-boosted getters.
+                // with a bonus of 0.5 gives 500. The bonus is the one the Bonus Hunter skill
+                // raises (GetWinBonus, GetHighBonus, GetLowBonus).
                 value = (long)(GetInvestedAmount(userIndexCompany) * bonus);
             }
             return value;

@@ -145,15 +145,15 @@ namespace IXNETEC.Views
                 {
                     if (userIndexCompany.CurrentIndexRecommendation.WinBonus > 0f)
                     {
-                        _bonusAmount = (int) userIndexCompany.CurrentIndexRecommendation.WinBonus;
+                        _bonusAmount = (int) UserService.GetWinBonus(userIndexCompany);
                     }
                     else if (userIndexCompany.OwnedLotType == "High")
                     {
-                        _bonusAmount = (int) userIndexCompany.CurrentIndexRecommendation.HighBonus;
+                        _bonusAmount = (int) UserService.GetHighBonus(userIndexCompany);
                     }
                     else if (userIndexCompany.OwnedLotType == "Low")
                     {
-                        _bonusAmount = (int) userIndexCompany.CurrentIndexRecommendation.LowBonus;
+                        _bonusAmount = (int) UserService.GetLowBonus(userIndexCompany);
                     }
                 }
 
@@ -161,15 +161,15 @@ namespace IXNETEC.Views
                 // 0.25 becomes "(25%)".
                 if (UserIndexCompany.CurrentIndexRecommendation.WinBonus > 0f)
                 {
-                    _bonusPercent = UserIndexCompany.CurrentIndexRecommendation.WinBonus;
+                    _bonusPercent = UserService.GetWinBonus(UserIndexCompany);
                 }
                 else if (UserIndexCompany.OwnedLotType == "High")
                 {
-                    _bonusPercent = UserIndexCompany.CurrentIndexRecommendation.HighBonus;
+                    _bonusPercent = UserService.GetHighBonus(UserIndexCompany);
                 }
                 else if (UserIndexCompany.OwnedLotType == "Low")
                 {
-                    _bonusPercent = UserIndexCompany.CurrentIndexRecommendation.LowBonus;
+                    _bonusPercent = UserService.GetLowBonus(UserIndexCompany);
                 }
             }
             // The chart must be built after the bonus fields are set, because it reads

@@ -54,6 +54,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTradersOfACityThePlayerIsNotInFillItsVaultToo()
+        {
+            // The key that earn-currency brings unlocks England, whose trader takes its first desk.
+            var userService = PlayerHost.StartPastTutorial();
+            Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnEarnCurrencyButtonClick");
+            Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
+            TradingHost.Run(30, () => GameObject.Find("ViewManager/TutorialListView/WorldMapDialog(Clone)") != null);
+            TradingHost.Run(30, () =>
+            {
+                Program.Call("ViewManager/TutorialListView/WorldMapDialog(Clone)", "OnContinueButtonClick");
+                return userService.IsTutorialFinished("WorldMapDialog");
+            });
+            Program.Call("ViewManager/HUDView", "OnBtnWorldMapClick");
+            Program.Call("ViewManager/WorldMapView/Grid/WorldElementPrefab(Clone)#" + TradingHost.England, "BtnUnlockClick");
+            TradingHost.Run(2);
+            Assert.True(userService.GetTotalTraderEarnCoinPerSecond(false, 5) > 0);
+            Program.Call("ViewManager/HUDView", "OnBtnWorldMapClick");
+            Program.Call("ViewManager/WorldMapView/Grid/WorldElementPrefab(Clone)#1", "BtnTravelClick");
+            Engine.Run(1);
+
+            userService = ComeBackAfter(TimeSpan.FromMinutes(10));
+
+            Assert.Equal(1, userService.GetCurrentWorldMapId());
+            Assert.True(userService.GetUserWorldMap(5).OfflineCoin > 0);
+        }
+
+        [Fact]
         public void LessThanFiveMinutesAwayFillsNoVault()
         {
             var userService = PlayerHost.StartPastTutorial();

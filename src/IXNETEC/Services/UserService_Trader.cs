@@ -60,7 +60,7 @@ namespace IXNETEC.Services
             if (!_activeUserTraderByWorldMapDictionary.ContainsKey(worldMapId) || changeWorld && _activeUserTraderByWorldMapDictionary[worldMapId].Count == 0)
             {
                 // ToList never returns null, so the else branch below never runs.
-                var list = AllActiveUserTraderList.Where(x => GetUserTraderSpot(x) != null && GetUserTraderSpot(x).WorldMapId == worldMapId).ToList();
+                var list = AllActiveUserTraderList.Where(x => GetUserTraderSpot(x, true) != null && GetUserTraderSpot(x, true).WorldMapId == worldMapId).ToList();
                 if (list != null)
                 {
                     _activeUserTraderByWorldMapDictionary[worldMapId] = list;

@@ -41,6 +41,7 @@ namespace IXNETEC.Views
 				if (reward.RewardType == "coin" || reward.RewardType == "gem" || reward.RewardType == "gem_no_ads" || reward.RewardType == "learning" || reward.RewardType == "token" || reward.RewardType == "key")
 				{
 					string iconName = GetIconString(reward.RewardType);
+					ImageRewardBg.gameObject.SetActive(true);
 					ImageRewardCurrency.sprite = ViewManager.UIAtlas.GetSprite(iconName);
 					TextRewardCurrency.text = Converters.ShortenNumberText(reward.RewardValue);
 				}

@@ -256,7 +256,7 @@ namespace IXNETEC.Views
                 if (ut != null)
                 {
                     ViewManager.AlertPanelView.Show(true);
-                    ViewManager.AlertPanelView.Init(String.Format(UserService.GetTranslatedNewMessage("{0} has been released from jail"), ut.Trader.Name), null);
+                    ViewManager.AlertPanelView.Init(String.Format(UserService.GetTranslatedNewMessage("{0} has been released from jail"), UserService.GetTranslatedNewMessage(ut.Trader.Name)), null);
                 }
             }
             else if (rInfo.RewardType == "event")

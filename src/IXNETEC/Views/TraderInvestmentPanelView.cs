@@ -105,10 +105,10 @@ namespace IXNETEC.Views
                 SellContainer.SetActive(false);
                 BuyCurrencyText.text = Converters.ShortenNumberText(UserTraderInvestment.TotalBuyPrice);
                 TargetCurrencyText.text = Converters.ShortenNumberText(UserTraderInvestment.TotalTargetPrice);
-                // The profit is the target total minus the buy total, and the percentage is
-                // truncated toward zero. For example, a buy of 1000, a target of 1250 and
-                // TargetPercentage 25.9 give a profit of 250 and "(+25%)".
-                TargetProfitText.text = Converters.ShortenNumberText(UserTraderInvestment.TotalTargetPrice - UserTraderInvestment.TotalBuyPrice) + " (+" + ((int)UserTraderInvestment.TargetPercentage).ToString() + "%)";
+                // The profit is the target total minus the buy total and a margin trade's debit,
+                // and the percentage is truncated toward zero. For example, a buy of 1000, a target
+                // of 1250 and TargetPercentage 25.9 give a profit of 250 and "(+25%)".
+                TargetProfitText.text = Converters.ShortenNumberText(UserTraderInvestment.TotalTargetPrice - (UserTraderInvestment.TotalBuyPrice + (long)UserTraderInvestment.Debit)) + " (+" + ((int)UserTraderInvestment.TargetPercentage).ToString() + "%)";
                 ShareOfferText.text = (UserTraderInvestment.LotCount * UserTraderInvestment.TraderInvestment.Lot).ToString();
 
 				AccuracyText.text = Converters.FloatText(UserService.GetTraderAccuracy (UserTrader) * 100) + "%";

@@ -46,6 +46,10 @@ namespace Game.Tests
             // A gem sale may also bring the trader's success reward of one gem.
             Assert.True(earned == sellPrice || currency == CurrencyType.Gem && earned == sellPrice + 1, "earned " + earned + " of " + sellPrice);
             Assert.Equal("None", offer.ActionType);
+
+            // The sale makes the news.
+            Program.Call(Hud, "OnNewsButtonClick");
+            Assert.Contains(" sells an investment for " + sellPrice + ".", Program.Show("ViewManager/NewsMenuPanelView/NewsElementGrid/NewsElementPrefab(Clone)#1"));
         }
 
         [Fact]
@@ -171,7 +175,10 @@ namespace Game.Tests
             var offer = userService.UserData.BuyRecommendInvestment;
             Assert.Equal(1, offer.InvestmentType);
             Program.Call(Hud, "OnTraderBuyRecommendButtonClick");
-            Assert.Contains("BorrowDebitCurrencyText  text=\"" + Converters.ShortenNumberText((long)offer.Debit) + "\"", Program.Show(MarginalPanel));
+            var buy = Program.Show(MarginalPanel);
+            Assert.Contains("BorrowDebitCurrencyText  text=\"" + Converters.ShortenNumberText((long)offer.Debit) + "\"", buy);
+            // The profit at the target is what is left once the debit is repaid, less the own part.
+            Assert.Contains("TargetProfitText  text=\"" + Converters.ShortenNumberText(offer.TotalTargetPrice - (long)offer.Debit - offer.TotalBuyPrice) + " (+20%)\"", buy);
 
             var coins = userService.GetCurrentCoin();
             Program.Call(MarginalPanel, "OnMarginalBuyClick");

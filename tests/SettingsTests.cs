@@ -72,6 +72,9 @@ namespace Game.Tests
 
             Assert.Contains("CoinText  text=\"1.00T\"", Program.Show("ViewManager/HUDView"));
             Assert.Null(GameObject.Find("ViewManager/TutorialListView/AskForNameDialog(Clone)"));
+            // The settings of the restored game keep the sound it plays.
+            OpenSettings();
+            Assert.Equal(1f, PlayerPrefs.GetFloat("music_volume"));
         }
 
         [Fact]

@@ -142,13 +142,12 @@ namespace IXNETEC.Views
         {
             OnBtnCloudFailClick();
             _resetCount = 0;
-            // A missing key reads as 0, so on first run music and sound start off and the text
-            // shows "off" until the player changes them.
-            _musicVolume = PlayerPrefs.GetFloat("music_volume");
-            _soundVolume = PlayerPrefs.GetFloat("sound_volume");
-            // The notification flag is stored as a float, and only an exact 1 counts as enabled; a
-            // missing key gives 0, which is disabled.
-            _notificationEnabled = PlayerPrefs.GetFloat("notification_enabled") == 1f;
+            // A missing key (a save restored on a fresh install keeps none) reads as the first
+            // launch's defaults, full volume as SoundManager plays it, and notifications on.
+            _musicVolume = PlayerPrefs.GetFloat("music_volume", 1f);
+            _soundVolume = PlayerPrefs.GetFloat("sound_volume", 1f);
+            // The notification flag is stored as a float, and only an exact 1 counts as enabled.
+            _notificationEnabled = PlayerPrefs.GetFloat("notification_enabled", 1f) == 1f;
             // These calls write the loaded volumes back to PlayerPrefs and push them to
             // SoundManager, so audio matches the stored values when the panel opens.
             UpdateMusicVolume();

@@ -212,12 +212,7 @@ namespace Game.Tests
             Program.Call("ViewManager/SettingPanelView", "OnUnlockAllButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnEarnCurrencyButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
-            Run(30, () => GameObject.Find("ViewManager/TutorialListView/WorldMapDialog(Clone)") != null);
-            Run(30, () =>
-            {
-                Program.Call("ViewManager/TutorialListView/WorldMapDialog(Clone)", "OnContinueButtonClick");
-                return userService.IsTutorialFinished("WorldMapDialog");
-            });
+            ReadWorldMapIntro(userService);
             Program.Call("ViewManager/HUDView", "OnBtnWorldMapClick");
             Program.Call("ViewManager/WorldMapView/Grid/WorldElementPrefab(Clone)#" + row, "BtnTravelClick");
             Run(1);
@@ -230,6 +225,17 @@ namespace Game.Tests
                 Program.Call("ViewManager/EarnKeyPanelView", "OnConfirmButtonClick");
             }
             return userService;
+        }
+
+        /// <summary>The world map's intro, which comes once the player can travel, read to its end.</summary>
+        public static void ReadWorldMapIntro(UserService userService)
+        {
+            Run(30, () => GameObject.Find("ViewManager/TutorialListView/WorldMapDialog(Clone)") != null);
+            Run(30, () =>
+            {
+                Program.Call("ViewManager/TutorialListView/WorldMapDialog(Clone)", "OnContinueButtonClick");
+                return userService.IsTutorialFinished("WorldMapDialog");
+            });
         }
 
         /// <summary>

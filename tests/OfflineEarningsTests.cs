@@ -61,12 +61,7 @@ namespace Game.Tests
             Program.Call("ViewManager/HUDView", "OnSettingButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnEarnCurrencyButtonClick");
             Program.Call("ViewManager/SettingPanelView", "OnCloseButtonClick");
-            TradingHost.Run(30, () => GameObject.Find("ViewManager/TutorialListView/WorldMapDialog(Clone)") != null);
-            TradingHost.Run(30, () =>
-            {
-                Program.Call("ViewManager/TutorialListView/WorldMapDialog(Clone)", "OnContinueButtonClick");
-                return userService.IsTutorialFinished("WorldMapDialog");
-            });
+            TradingHost.ReadWorldMapIntro(userService);
             Program.Call("ViewManager/HUDView", "OnBtnWorldMapClick");
             Program.Call("ViewManager/WorldMapView/Grid/WorldElementPrefab(Clone)#" + TradingHost.England, "BtnUnlockClick");
             TradingHost.Run(2);

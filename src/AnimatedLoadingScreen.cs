@@ -40,6 +40,7 @@ public class AnimatedLoadingScreen : BaseView
 		else
 		{
             _isShowing = false;
+            _isRunningCoroutine = false;
 
 			this.gameObject.SetActive(false);
 		}

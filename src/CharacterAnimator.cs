@@ -321,8 +321,8 @@ public class CharacterAnimator : MonoBehaviour {
                 NextFrame(animation);
             }
 
-            HeadSprite.sprite = _animationDictionary[CurrentAnimation.Name].HeadFrames[CurrentFrame];
-            BodySprite.sprite = _animationDictionary[CurrentAnimation.Name].BodyFrames[CurrentFrame];
+            HeadSprite.sprite = _animationDictionary[animation.Name].HeadFrames[CurrentFrame];
+            BodySprite.sprite = _animationDictionary[animation.Name].BodyFrames[CurrentFrame];
             if (BgSprite != null && animation.BgFrames.Length > 0)
             {
                 BgSprite.sprite = animation.BgFrames[CurrentFrame];

@@ -50,7 +50,7 @@ public static class Converters
 
 		// Reached only when no larger unit was written and a unit is left, so 30 gives "<1m"
 		// unless showSecond is set.
-		if (count>0) 
+		if (count>0 && !hasValue) 
 		{
             count--;
 			if (!showSecond)
@@ -144,11 +144,11 @@ public static class Converters
         if(sprite.rect.width >= sprite.rect.height)
         {
             size.x = maxWidth;
-            size.y = (maxHeight * sprite.rect.height) / sprite.rect.width;
+            size.y = (maxWidth * sprite.rect.height) / sprite.rect.width;
         }
         else
         {
-            size.x = (maxWidth * sprite.rect.width) / sprite.rect.height;
+            size.x = (maxHeight * sprite.rect.width) / sprite.rect.height;
             size.y = maxHeight;
         }
         return size;

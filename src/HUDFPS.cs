@@ -167,7 +167,7 @@ public class HUDFPS : DevSingleton<HUDFPS>
 
     public Texture2D FPSImage()
     {
-        var _image = new Texture2D(fpsWidth, fpsHeight);
+        var _image = new Texture2D(fpsHeight, fpsWidth);
         
         // Each column contributes fpsHeight pixels and empty columns are padded, so the count is
         // always fpsWidth * fpsHeight as SetPixels32 requires.

@@ -131,7 +131,7 @@ namespace IXNETEC.Business
             {
                 return null;
             }
-            float rand = TotalChance;
+            float rand = UnityEngine.Random.value * TotalChance;
             // Shuffles a copy of the list so that ties in the walk below are not always won by the
             // same entry. The assigned list itself is left unchanged.
             var availableGacha = CanGachaList.OrderBy(x => UnityEngine.Random.value).ToList();

@@ -8,7 +8,7 @@ namespace IXNETEC.Business
     {
         public const string PlayerName = "[PLAYER_NAME]";
         public const string TraderName = "[TRADER_NAME]";
-        public const string InvestmentName = "[INVESTMENT_NAME";
+        public const string InvestmentName = "[INVESTMENT_NAME]";
         public const string InvestmentAmount = "[INVESTMENT_AMOUNT]";
     }
 }

@@ -856,13 +856,14 @@ namespace IXNETEC.Managers
 			effectGameObject.transform.localScale = Vector3.one*1.2f;
 
 			// Pulses endlessly between 1.2 and 1.4 every 0.2 s until it is despawned at 3.4 s.
-			effectGameObject.transform.DOScale(1.4f, 0.2f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+			Tween pulse = effectGameObject.transform.DOScale(1.4f, 0.2f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
 
 
 			Sequence seq = DOTween.Sequence();
 			seq.AppendInterval(3.4f);
 			seq.AppendCallback(() =>
 			{
+				pulse.Kill();
 				Despawn(effectGameObject);
 				if (callback != null)
 				{

@@ -44,6 +44,7 @@ namespace IXNETEC.Managers
 
             // The timer callback runs on a thread-pool thread. It only sets flags here, so all
             // service calls stay on the Unity main thread.
+            lock (_tickLock)
             if (_shouldUpdate)
             {
                 // Earnings update on every armed FixedUpdate. The numbered steps below each clear
@@ -118,6 +119,7 @@ namespace IXNETEC.Managers
             }
         }
 
+        readonly object _tickLock = new object();
         int _updateCount = 0;
         bool _shouldUpdate = false;
         bool _firstLaunch = false;
@@ -137,10 +139,13 @@ namespace IXNETEC.Managers
         /// </summary>
         public void TickCallback(System.Object state)
         {
-            if (_updateCount < 4)
+            lock (_tickLock)
             {
-                _updateCount++;
-                _shouldUpdate = true;
+                if (_updateCount < 4)
+                {
+                    _updateCount++;
+                    _shouldUpdate = true;
+                }
             }
         }
 

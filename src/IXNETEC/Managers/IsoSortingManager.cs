@@ -95,8 +95,8 @@ namespace IXNETEC.Managers
 
                 // Each node gets a stride of 3: Depth-1 for background, Depth for the object and
                 // Depth+1 for foreground. For example, the first node gets 3, with bg 2 and fg 4.
-                // A foreground array longer than one spills past Depth+1 into the next node's
-                // range.
+                // A foreground array longer than one takes further orders past Depth+1, and the
+                // next node's range moves up to match.
                 node.Depth = maxDepth += 3;  // Rendering Layers
                 
                 if (node.FgSprite != null)
@@ -110,6 +110,7 @@ namespace IXNETEC.Managers
                     {
                         node.FgSpriteArr[si].sortingOrder = node.Depth + 1 + si;
                     }
+                    maxDepth += node.FgSpriteArr.Length - 1;
                 }
 
                 if (node.BgSprite != null)

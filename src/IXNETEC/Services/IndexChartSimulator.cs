@@ -264,6 +264,8 @@ namespace IXNETEC.Services
 
         public void SimulateBuyOffer(UserIndexCompany userIndexCompany)
         {
+            if (userIndexCompany.CurrentIndexRecommendation == null)
+                return;
             userIndexCompany.OwnedLots = 1;
             CountSession(userIndexCompany.CurrentIndexRecommendationId);
         }

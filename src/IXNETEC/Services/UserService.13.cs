@@ -742,6 +742,7 @@ namespace IXNETEC.Services
                             userSkill.HoldingLastUpdateTime = CurrentGameTime;
                         }
                         var deltaTime = CurrentGameTime - userSkill.HoldingLastUpdateTime;
+                        userSkill.HoldingLastUpdateTime = CurrentGameTime;
                         userSkill.HoldingCoolDownRemainTime -= deltaTime;
                         if (userSkill.HoldingCoolDownRemainTime < 0)
                         {

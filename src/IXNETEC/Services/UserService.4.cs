@@ -103,7 +103,7 @@ namespace IXNETEC.Services
                         UserStats.TraderCoinLoss += amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.TraderCoinLoss += amount;
+                            UserStats.JapanTraderCoinLoss += amount;
                         }
 
                         break;
@@ -111,7 +111,7 @@ namespace IXNETEC.Services
                         UserStats.TraderGemProfit += (int) amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.TraderGemProfit += (int) amount;
+                            UserStats.JapanTraderGemProfit += (int) amount;
                         }
 
                         break;
@@ -119,7 +119,7 @@ namespace IXNETEC.Services
                         UserStats.TraderGemLoss += (int) amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.TraderGemLoss += (int) amount;
+                            UserStats.JapanTraderGemLoss += (int) amount;
                         }
 
                         break;
@@ -127,7 +127,7 @@ namespace IXNETEC.Services
                         UserStats.TraderUpgradeCoinsSpent += amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.TraderUpgradeCoinsSpent += amount;
+                            UserStats.JapanTraderUpgradeCoinsSpent += amount;
                         }
 
                         break;
@@ -135,7 +135,7 @@ namespace IXNETEC.Services
                         UserStats.InvestorSuccessCount += (int) amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.InvestorSuccessCount += (int) amount;
+                            UserStats.JapanInvestorSuccessCount += (int) amount;
                         }
 
                         break;
@@ -167,7 +167,7 @@ namespace IXNETEC.Services
                         UserStats.StockSellCount += (int) amount;
                         if (GetCurrentWorldMapId() == 2)
                         {
-                            UserStats.StockSellCount += (int) amount;
+                            UserStats.JapanStockSellCount += (int) amount;
                         }
 
                         break;

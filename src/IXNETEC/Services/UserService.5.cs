@@ -539,6 +539,7 @@ namespace IXNETEC.Services
                 if (randomGachaList.Count == 0)
                     return currentEventData.GetRandomEventGacha();
 
+                totalChance = UnityEngine.Random.Range(0f, totalChance);
                 for (int j = 0; j < randomGachaList.Count; j++)
                 {
                     if (totalChance <= randomGachaList[j].Chance)

@@ -364,8 +364,8 @@ INSERT INTO "trader_investment" ("trader_investment_id", "investment_name", "ico
 INSERT INTO "trader_investment" ("trader_investment_id", "investment_name", "icon", "investment_type", "currency_type", "max_price", "min_price", "change_price_unit", "lot", "max_total_price", "max_total_price_reduce_portion", "investment_recommend_time", "world_map_id", "tid") VALUES (4, 'Spooky Shares', 'trader_investment_stock', 'Stock', 'Coin', 20.0, 10.0, 1.0, 10, 100000, 0.2, 30, 3, 'TraderInvestmentName4');
 
 -- trader_investment_config: one row per (map, investment type, currency, trader rank) of trader_investment, with
--- buy/sell accuracy 0 so every trader matches (map 1's RecommendBuyTraderInvestment dereferences the match and
--- RecommendSellTraderInvestment's loss path does too). Buy targets +20%, a missed sell returns 80%.
+-- buy/sell accuracy 0 so every trader matches (map 1's RecommendBuyTraderInvestment offers nothing without a match,
+-- and RecommendSellTraderInvestment's loss path dereferences it). Buy targets +20%, a missed sell returns 80%.
 CREATE TABLE "trader_investment_config" (
   "trader_investment_config_id" integer primary key autoincrement not null,
   "investment_type" varchar,

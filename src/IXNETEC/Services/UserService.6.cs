@@ -430,8 +430,8 @@ namespace IXNETEC.Services
         {
             UserTraderInvestment userTraderInvestment = GetUserTraderInvestment(userTrader);
             // A config is chosen at random from those that match the map, type, currency, trader
-            // rank and the trader's accuracy. If none match, this becomes null and the next line
-            // throws.
+            // rank and the trader's accuracy. If none match, no recommendation is made and this
+            // returns null.
             userTraderInvestment.TraderInvestmentConfig = TraderInvestmentConfigList.Where(x => 
                 x.WorldMapId == traderInvestment.WorldMapId 
                 && x.InvestmentType == traderInvestment.InvestmentType
@@ -441,6 +441,8 @@ namespace IXNETEC.Services
             )
             .OrderBy(x => UnityEngine.Random.value)
             .FirstOrDefault();
+
+            if(userTraderInvestment.TraderInvestmentConfig == null) return null;
 
             userTraderInvestment.TraderInvestmentConfigId = userTraderInvestment.TraderInvestmentConfig.TraderInvestmentConfigId;
 
@@ -539,7 +541,7 @@ namespace IXNETEC.Services
             else if (traderInvestment.CurrencyType == "Gem")
             {
                 totalInvestmentAmount = portion * UserData.UserGem;
-                if (currentWorldMap != null && totalInvestmentAmount > currentWorldMap.MaxTraderInvestmentCap) { //判斷後如果界限超過，則根據世界的數值進行判斷
+                if (currentWorldMap != null && totalInvestmentAmount > currentWorldMap.MaxGemInvestmentCap) { //判斷後如果界限超過，則根據世界的數值進行判斷
                     totalInvestmentAmount = UnityEngine.Random.Range((float)currentWorldMap.MinGemInvestmentCap,(float)currentWorldMap.MaxGemInvestmentCap); //根據世界數值抽數字
                 }
             }
@@ -650,7 +652,7 @@ namespace IXNETEC.Services
                             TraderConfig traderConfig = GetTraderConfigByTraderCount(marginalTraderCount);
                             float cooldownTime = traderConfig.MarginalTradeCoolDownTime;
                             cooldownTime = cooldownTime - GetMarginalTradingCooldownReduceAmount();
-                            UserData.MarginalTraderCoolDownRemainTime = traderConfig.MarginalTradeCoolDownTime;
+                            UserData.MarginalTraderCoolDownRemainTime = cooldownTime;
                         }
                     }
                     // Every trader purchase restarts the trader sleep cooldown from the current

@@ -27,9 +27,9 @@ namespace IXNETEC.Services
                     {
                         ut.ActionType = "BuyReturn";
                         UserTraderDao.Save(ut);
-                        // Rejecting resets the buy timer only when a trader stands at the spot.
-                        UpdateBuyRecommendRemainTime();
                     }
+                    // Rejecting always clears the buy recommendation and resets the buy timer.
+                    UpdateBuyRecommendRemainTime();
                     if(showBubble)
                     {
                         TriggerPlayerBubbleText(GetBubbleText("TraderInvestmentBuyReject", "Player"));

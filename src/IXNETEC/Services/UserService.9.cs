@@ -356,7 +356,7 @@ namespace IXNETEC.Services
                             // multiplier. Gem-priced ones are always eligible.
                             var availCost = (long)(GetPlayerMaxCoin() * GeneralConfig.DecorationTraderMaxCoinMultiplier);
 
-                            var validUD = UserDecorationList.Where(x => !x.Owned && x.Decoration != null && x.Decoration.NewPlayerOnly && x.Decoration.DecorationTraderChance > 0F
+                            var validUD = UserDecorationList.Where(x => !x.Owned && x.Decoration != null && x.Decoration.TraderOnly && x.Decoration.DecorationTraderChance > 0F
                                 && IsMatchWorldMap(x.Decoration.WorldMapId) && !IsDecorationOnDecorationTrader(x.DecorationId)
                                 && ("Gem" == x.Decoration.CurrencyType || availCost >= x.Decoration.CurrencyAmount));
                             var globalChance = validUD.Sum(x => x.Decoration.DecorationTraderChance);

@@ -142,7 +142,16 @@ namespace IXNETEC.Services
 
                 if (userSkill.WorldMapId > 0)
                 {
+                    if (WorldUserSkillDictionary.ContainsKey(userSkill.WorldMapId))
+                    {
+                        WorldUserSkillDictionary[userSkill.WorldMapId].Remove(skill.SkillId);
+                    }
                     userSkill.WorldMapId = 0;
+                    if (!WorldUserSkillDictionary.ContainsKey(0))
+                    {
+                        WorldUserSkillDictionary[0] = new Dictionary<int, UserSkill>();
+                    }
+                    WorldUserSkillDictionary[0][skill.SkillId] = userSkill;
                     UserSkillDao.Save(userSkill);
                 }                
             }

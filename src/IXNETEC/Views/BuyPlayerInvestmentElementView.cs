@@ -135,10 +135,9 @@ namespace IXNETEC.Views {
 			if (_canSpendBuy) {
 				// Lots to buy are capped by both room left under the max and what coins cover.
 				// Example: max 10, owned 7, 500 coins, lot 10 at price 12 gives min(3, 500 / 120 =
-				// 4) = 3. The divisor is truncated to long, so a lot costing under 1 coin would
-				// divide by zero.
+				// 4) = 3. Coins are divided by the exact lot cost and the quotient is truncated.
 				_allowLotCount = (int)Math.Min((long)(UserService.GetMaxLot(UserPlayerInvestment.PlayerInvestment) - UserPlayerInvestment.LotCount),
-					UserService.GetCurrentCoin() / (long)(UserPlayerInvestment.PlayerInvestment.Lot * UserPlayerInvestment.CurrentPrice));
+					(long)(UserService.GetCurrentCoin() / ((double)UserPlayerInvestment.PlayerInvestment.Lot * UserPlayerInvestment.CurrentPrice)));
 				// When the cap is already reached, the count is 0 and the cost shows 0 even though
 				// the button stays enabled.
 				BuyCostText.text = Converters.ShortenNumberText((long)(_allowLotCount * UserPlayerInvestment.PlayerInvestment.Lot * UserPlayerInvestment.CurrentPrice));
@@ -184,7 +183,7 @@ namespace IXNETEC.Views {
 				SoundManager.PlayButtonBuy();
 				// Same count as in the display so the amount bought matches the shown cost.
 				int allowLotCount = (int)Math.Min((long)(UserService.GetMaxLot(UserPlayerInvestment.PlayerInvestment) - UserPlayerInvestment.LotCount),
-					UserService.GetCurrentCoin() / (long)(UserPlayerInvestment.PlayerInvestment.Lot * UserPlayerInvestment.CurrentPrice));
+					(long)(UserService.GetCurrentCoin() / ((double)UserPlayerInvestment.PlayerInvestment.Lot * UserPlayerInvestment.CurrentPrice)));
 				UserService.BuyPlayerInvestment(UserPlayerInvestment, allowLotCount);
 			}			
 		}

@@ -51,6 +51,7 @@ namespace IXNETEC.Views
         {
             _cb = cb;
             _data = data;
+            _lastRemainTime = 0;
 
             ImageBanner.sprite = ViewManager.UIAtlas.GetSprite(_data.SmallBannerStr);
             ImageNew.gameObject.SetActive(isNew);
@@ -121,7 +122,7 @@ namespace IXNETEC.Views
                 //时间
                 if ((remainTime >= OneDayInSecond && _lastRemainTime - remainTime >= 60) ||
                     (remainTime < OneDayInSecond && remainTime != _lastRemainTime) ||
-                    _lastRemainTime == 0)
+                    _lastRemainTime == 0 || !ImageRightStartedBar.IsActive())
                 {
                     // The started/start-in bars are only swapped when the text is refreshed, so
                     // the first refresh after buying opens is what shows the started bar.

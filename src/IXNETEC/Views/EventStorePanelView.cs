@@ -584,7 +584,7 @@ namespace IXNETEC.Views
                     }
                     else
                     {
-                        if ((remainTime >= OneDayInSecond && (_lastRemainTime - remainTime >= 60)) ||
+                        if ((remainTime >= OneDayInSecond && (_lastRemainTime - remainTime >= 60)) || remainTime > _lastRemainTime ||
                             (remainTime < OneDayInSecond && remainTime != _lastRemainTime) || _lastRemainTime == 0)
                         {
                             if (!BtnEventGacha.IsActive())

@@ -136,11 +136,6 @@ namespace IXNETEC.Views
             // The news title holds translated text, so it is rebuilt on a language change too.
             this.OnNewsIdChanged();
             this.UpdateButtonBackground();
-            // Outside English the news body is blanked, even after Init filled it.
-            if (!UserService.IsEnglish())
-            {
-                this.NewsText.text = string.Empty;
-            }
         }
 
         private IEnumerator UpdateInfo()
@@ -213,6 +208,12 @@ namespace IXNETEC.Views
             else
             {
                 this.NewsTitleText.text = str;
+            }
+            if (this.UserPlayerInvestment != null)
+            {
+                this.InvestmentContainer.offsetMin = new Vector2((this.UserPlayerInvestment.News == null) ? 0f : 10f, 0f);
+                this.OpenNewsButton.gameObject.SetActive(this.UserPlayerInvestment.News != null);
+                this.NewsText.text = (this.UserPlayerInvestment.News == null) ? string.Empty : UserService.GetTranslatedNewMessage(this.UserPlayerInvestment.News.Description);
             }
         }
 

@@ -148,9 +148,9 @@ namespace IXNETEC.Views
         {
             if (!_init)
             {
-                // _init is set back to false here, not true, so this block runs again on every
-                // call and adds more element views each time.
-                _init = false;
+                // _init is set to true here, so this block runs only on the first call and the
+                // element views are built once.
+                _init = true;
 
                 // One pooled element per item is needed for the largest category, so every tab
                 // fits in the same pool. For example, counts of 5, 8, 3 and 6 give 8 elements.

@@ -61,7 +61,7 @@ namespace IXNETEC.Views
                     var serverMailElementView = GetCacheElement();
                     // Entries come out of the pool with no parent, so they must be attached to
                     // Grid here or they would not appear in the layout.
-                    serverMailElementView.transform.SetParent(Grid.transform);
+                    serverMailElementView.transform.SetParent(Grid.transform, false);
                     serverMailElementView.Init(mailInfoList[i]);
                     SmevList.Add(serverMailElementView);
                 }

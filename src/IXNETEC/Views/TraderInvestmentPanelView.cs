@@ -162,7 +162,7 @@ namespace IXNETEC.Views
                 float debit = UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal ? UserTraderInvestment.Debit : 0;
                 // Recover is offered only for coin investments sold at a loss. The margin debit is
                 // added to the buy price before the comparison.
-                RecoverButton.gameObject.SetActive(UserTraderInvestment.SellPrice < (UserTraderInvestment.BuyPrice + debit) && UserTraderInvestment.TraderInvestment.CurrencyType == CurrencyType.Coin);
+                RecoverButton.gameObject.SetActive(UserTraderInvestment.TotalSellPrice < (UserTraderInvestment.TotalBuyPrice + (long)debit) && UserTraderInvestment.TraderInvestment.CurrencyType == CurrencyType.Coin);
 
                 _recoverGemAmount = userTraderInvestment.TraderInvestmentConfig.RecoverGem;
 

@@ -43,10 +43,10 @@ namespace Melsatra.SocialService
 
 			if (CanInitAtBegin())
 			{
-				// Already connected: _initCB is still null here, so cb is never invoked on this
-				// path.
+				// Already connected: finish init directly and report through cb.
 				if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
 				{
+					_initCB = cb;
 					ConnectPlayerServiceSuccess(true);
 					return;
 				}
@@ -209,8 +209,11 @@ namespace Melsatra.SocialService
 					{
 						Debug.Log("Leader boards loaded" + _currentLeaderboard +
 						          " not found in leader boards list");
-						// Returns without calling the pending callback, which stays set until the
-						// next successful load.
+						// Reports rank 0 to the pending callback and returns.
+						var missingCb = _currentUserRankCB;
+						_currentUserRankCB = null;
+						_currentLeaderboard = null;
+						missingCb?.Invoke(rank);
 						return;
 					}
 					

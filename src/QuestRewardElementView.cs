@@ -21,7 +21,7 @@ public class QuestRewardElementView : IXNETEC.Views.BaseElementView
         // head image.
         ImageIcon.gameObject.SetActive(type != "Trader");
         ImageTraderHead.gameObject.SetActive(type == "Trader");
-        ImageTraderBody.gameObject.SetActive(ImageTraderHead.IsActive());
+        ImageTraderBody.gameObject.SetActive(ImageTraderHead.gameObject.activeSelf);
 
         if (IXNETEC.Business.QuestRewardItemType.IsCurrencyReward(type))
         {

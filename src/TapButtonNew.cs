@@ -62,7 +62,7 @@ public class TapButtonNew : MonoBehaviour
 		PointerEventData ped = bed as PointerEventData;
 		_touchId = ped.pointerId;
 
-		if (ped.pointerId < 3 && ped.pointerId > 0)
+		if (ped.pointerId < 3 && ped.pointerId >= 0)
 		{
 			_touchIdArray[ped.pointerId] = 1;
 		}
@@ -102,6 +102,7 @@ public class TapButtonNew : MonoBehaviour
 			_upCB();
 		}
 		_touchIdArray[index] = -1;
+		PC_ACCEPT_FINGER = Mathf.Min(PC_ACCEPT_FINGER, index);
 		_selfImage.raycastTarget = true;
 	}
 }

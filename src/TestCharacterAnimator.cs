@@ -192,7 +192,9 @@ public class TestCharacterAnimator : MonoBehaviour
 		{
 			if (CurrentAnimation != null && CurrentAnimation.Name == otherNames[i])
 			{
-				Play(name, true, CurrentFrame);
+				Animation slipAnimation = GetAnimation(name);
+				int slipFrame = (slipAnimation != null && slipAnimation.HeadFrames.Length > 0) ? CurrentFrame % slipAnimation.HeadFrames.Length : CurrentFrame;
+				Play(name, true, slipFrame);
 				break;
 			}
 		}

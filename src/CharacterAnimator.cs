@@ -258,7 +258,9 @@ public class CharacterAnimator : MonoBehaviour {
         {
             if (CurrentAnimation != null && CurrentAnimation.Name == otherNames[i])
             {
-                Play(name, true, CurrentFrame);
+                Animation slipAnimation = GetAnimation(name);
+                int slipFrame = (slipAnimation != null && slipAnimation.HeadFrames.Length > 0) ? CurrentFrame % slipAnimation.HeadFrames.Length : CurrentFrame;
+                Play(name, true, slipFrame);
                 break;
             }
         }

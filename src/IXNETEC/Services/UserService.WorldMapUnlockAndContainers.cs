@@ -442,7 +442,7 @@ namespace IXNETEC.Services
 
     #region Decoration
 
-    // A repeat of DefaultPeriodContainer in UserService.2.cs, which its callers use; one copy is built.
+    // A repeat of DefaultPeriodContainer in UserService.InvestmentAndLendCollections.cs, which its callers use; one copy is built.
 #if false
     /// <summary>
     /// Keyed by PaymentCount. Adding a later row with the same PaymentCount replaces the earlier

@@ -2,7 +2,7 @@
 -- the game opens the save user.gamedata and ATTACHes this database, so the DAOs read these tables
 -- unqualified. There is one table per config row class (src/IXNETEC/Models/DB and the row classes at
 -- src/IXNETEC/*.cs), with the columns of their [Column] attributes and sqlite-net's types, and the fewest
--- rows that let every job of JOBS.md run.
+-- rows that let every part of the game run.
 
 BEGIN TRANSACTION;
 

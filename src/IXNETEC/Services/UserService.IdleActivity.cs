@@ -133,13 +133,11 @@ namespace IXNETEC.Services
 
                 //解鎖世界地圖經營技能
                 case 17:
-                    // Any one of skill ids 1 to 5 being unlocked is enough. The loop stops at the
-                    // first match so ChangeToFinishState runs once.
-                    for (var skillId = 1; skillId <= 5; skillId++)
+                    // The skill TypeId1 unlocked on any one of world maps 1 to 5 is enough. The loop
+                    // stops at the first match so ChangeToFinishState runs once.
+                    for (var worldMapId = 1; worldMapId <= 5; worldMapId++)
                     {
-                        // The arguments are passed as (TypeId1, skillId), while GetUserSkill's
-                        // parameters are (skillId, worldMapId).
-                        var userSkill = GetUserSkill(ut.TypeId1, skillId);
+                        var userSkill = GetUserSkill(ut.TypeId1, worldMapId);
                         if (userSkill != null && !userSkill.Locked)
                         {
                             ut.ChangeToFinishState();
@@ -150,9 +148,9 @@ namespace IXNETEC.Services
 
                 //升級世界地圖經營技能
                 case 18:
-                    for (var skillId = 1; skillId <= 5; skillId++)
+                    for (var worldMapId = 1; worldMapId <= 5; worldMapId++)
                     {
-                        var userSkill = GetUserSkill(ut.TypeId1, skillId);
+                        var userSkill = GetUserSkill(ut.TypeId1, worldMapId);
                         if (userSkill != null && !userSkill.Locked && userSkill.Level >= ut.FinalReachAmount)
                         {
                             ut.ChangeToFinishState();

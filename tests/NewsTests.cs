@@ -28,6 +28,13 @@ namespace Game.Tests
             Assert.Null(GameObject.Find("ViewManager/PlayerInvestmentPanelView"));
             Program.Call(Row + "#1", "OnGoButtonClick");
             Assert.NotNull(GameObject.Find("ViewManager/PlayerInvestmentPanelView"));
+
+            // When its news comes up, the investment's panel shows it, and again when opened anew.
+            PlayerHost.RunUntil(() => userService.GetUserPlayerInvestment(201).News != null);
+            Assert.Contains("NewsText  text=\"Acme Corp", Program.Show("ViewManager/PlayerInvestmentPanelView"));
+            Program.Call("ViewManager/PlayerInvestmentPanelView", "OnCloseButtonClick");
+            Program.Call(Row + "#1", "OnGoButtonClick");
+            Assert.Contains("NewsText  text=\"Acme Corp", Program.Show("ViewManager/PlayerInvestmentPanelView"));
         }
     }
 }

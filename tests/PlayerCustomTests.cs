@@ -30,6 +30,7 @@ namespace Game.Tests
         {
             var userService = OpenLooks(true);
             var coin = userService.GetCurrentCoin();
+            var rows = Program.Find(Panel + "/Grid").transform.childCount;
 
             // The accessory tab opens first: the gold watch, 5K coins, +10% coins per tap.
             Program.Call(FirstItem, "OnBtnClick");
@@ -47,6 +48,10 @@ namespace Game.Tests
             Program.Call(Panel, "OnBtnClaimClick");
             Program.Call(Panel, "OnBtnCloseClick");
             Assert.Equal(103, userService.GetWearedPlayerCustomIdByType("Fire"));
+
+            // Opened again, the looks keep one row each.
+            Program.Call("ViewManager/PlayerSkillMenuPanelView", "OnPlayerCustomButtonClick");
+            Assert.Equal(rows, Program.Find(Panel + "/Grid").transform.childCount);
         }
 
         [Fact]

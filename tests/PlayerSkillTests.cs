@@ -8,6 +8,7 @@ namespace Game.Tests
     {
         private const string Ceo = "ViewManager/PlayerSkillMenuPanelView/SkillElementGrid/SkillElementPrefab(Clone)#1";
         private const string KachingMoment = "ViewManager/PlayerSkillMenuPanelView/SkillElementGrid/SkillElementPrefab(Clone)#2";
+        private const string PowerOfHolding = "ViewManager/PlayerSkillMenuPanelView/SkillElementGrid/SkillElementPrefab(Clone)#4";
 
         [Fact]
         public void CeoUpgradesByOneHundredAndTenForTheirLearningAndKachingMomentPaysAfterItsActiveTime()
@@ -66,6 +67,43 @@ namespace Game.Tests
             Assert.DoesNotContain("UpgradeButton", kaching);
             Assert.Contains("RequireText  text=\"Needs CEO level 3\"", kaching);
             Assert.True(userService.GetUserSkill(105).Locked);
+        }
+
+        [Fact]
+        public void PowerOfHoldingPaysFourTimesASecondWhileTheFingerIsDownAndNotAfterATapLifts()
+        {
+            var userService = PlayerHost.StartPastTutorial();
+            Program.Call("ViewManager/MenuButtonView", "OnPlayerButtonClick");
+            Engine.Run(1);
+            Program.Call(Ceo, "OnUpgradeButtonClick");
+            Program.Call(PowerOfHolding, "OnUpgradeButtonClick");
+            Program.Call("ViewManager/PlayerSkillMenuPanelView", "OnCloseButtonClick");
+            Engine.Run(1);
+            Program.Call("ViewManager/HUDView/SkillButtonGird/SkillButtonPrefab(Clone)", "OnSkillButtonClick");
+            var payouts = 0;
+            userService.UserPlayer.PropertyChanged += (sender, e) => { if (e.PropertyName == "PopEarnCoin") payouts++; };
+
+            // Level 1 taps at most four times a second for a held finger, however often the game's tick asks.
+            Program.Call("ViewManager/HUDView", "OnTapButtonPointerDown");
+            payouts = 0;
+            for (var frame = 0; frame < 60; frame++)
+            {
+                Engine.Step();
+                userService.UpdateCoinHoldBuffRemainTime();
+            }
+            Assert.InRange(payouts, 1, 8);
+
+            // A tap on the tap area lifts its finger when the touch ends.
+            Program.Call("ViewManager/HUDView", "OnTapButtonPointerUp");
+            Program.Run("tap ViewManager/HUDView/TapButton");
+            Engine.Run(0.5f);
+            payouts = 0;
+            for (var frame = 0; frame < 60; frame++)
+            {
+                Engine.Step();
+                userService.UpdateCoinHoldBuffRemainTime();
+            }
+            Assert.Equal(0, payouts);
         }
     }
 }

@@ -75,15 +75,12 @@ namespace IXNETEC.Views
                 // list has to be rebuilt when the map changes.
                 StockList = (from x in UserService.UserPlayerInvestmentList
                              where x.PlayerInvestment.InvestmentType == "Stock" && x.PlayerInvestment.WorldMapId == UserService.GetCurrentWorldMapId()
-                             select x into x
                              select CreateElementView(x)).ToList();
                 BondList = (from x in UserService.UserPlayerInvestmentList
                             where x.PlayerInvestment.InvestmentType == "Bond" && x.PlayerInvestment.WorldMapId == UserService.GetCurrentWorldMapId()
-                            select x into x
                             select CreateElementView(x)).ToList();
                 ArtifactList = (from x in UserService.UserPlayerInvestmentList
                                 where x.PlayerInvestment.InvestmentType == "Artifact" && x.PlayerInvestment.WorldMapId == UserService.GetCurrentWorldMapId()
-                                select x into x
                                 select CreateElementView(x)).ToList();
                 // The first open always starts on the Stock tab. _scrollRect is looked up only on
                 // this branch, so UpdateEnableScrollRect depends on at least one first-time Init
@@ -118,34 +115,34 @@ namespace IXNETEC.Views
             _inited = false;
             for (int i = 0; i < 3; i++)
             {
-                List<BuyPlayerInvestmentElementView> elementViewLlist = null;
+                List<BuyPlayerInvestmentElementView> elementViewList = null;
                 switch (i)
                 {
                     case 0:
-                        elementViewLlist = StockList;
+                        elementViewList = StockList;
                         break;
                     case 1:
-                        elementViewLlist = BondList;
+                        elementViewList = BondList;
                         break;
                     case 2:
-                        elementViewLlist = ArtifactList;
+                        elementViewList = ArtifactList;
                         break;
                     default:
                         break;
                 }
-                if (elementViewLlist != null)
+                if (elementViewList != null)
                 {
-                    for (int j = 0; j < elementViewLlist.Count; j++)
+                    for (int j = 0; j < elementViewList.Count; j++)
                     {
                         // Subscriptions are cleared before the object is destroyed so no callback
                         // reaches a destroyed view.
-                        elementViewLlist[j].ClearDisposables();
+                        elementViewList[j].ClearDisposables();
                         // Detaching from the grid first takes the element out of the layout at
                         // once, because Destroy only takes effect at the end of the frame.
-                        elementViewLlist[j].gameObject.transform.SetParent(null);
-                        Destroy(elementViewLlist[j].gameObject);
+                        elementViewList[j].gameObject.transform.SetParent(null);
+                        Destroy(elementViewList[j].gameObject);
                     }
-                    elementViewLlist.Clear();
+                    elementViewList.Clear();
                 }
             }
         }
@@ -221,7 +218,7 @@ namespace IXNETEC.Views
         /// </summary>
         public BuyPlayerInvestmentElementView CreateElementView(UserPlayerInvestment userPlayerInvestment)
         {
-            GameObject gameObject = Instantiate(BuyPlayerInvestmentElementPrefab);
+            GameObject elementObject = Instantiate(BuyPlayerInvestmentElementPrefab);
             string investmentType = userPlayerInvestment.PlayerInvestment.InvestmentType;
             if (investmentType != null)
             {
@@ -231,32 +228,32 @@ namespace IXNETEC.Views
                     {
                         if (investmentType == "Artifact")
                         {
-                            gameObject.transform.SetParent(ArtifactInvestmentElementGrid.transform);
+                            elementObject.transform.SetParent(ArtifactInvestmentElementGrid.transform);
                         }
                     }
                     else
                     {
-                        gameObject.transform.SetParent(BondInvestmentElementGrid.transform);
+                        elementObject.transform.SetParent(BondInvestmentElementGrid.transform);
                     }
                 }
                 else
                 {
-                    gameObject.transform.SetParent(StockInvestmentElementGrid.transform);
+                    elementObject.transform.SetParent(StockInvestmentElementGrid.transform);
                 }
             }
             // Reset after reparenting because SetParent keeps the world transform, which can leave
             // the local scale different from one.
-            gameObject.transform.localScale = UnityEngine.Vector3.one;
-            BuyPlayerInvestmentElementView component = gameObject.GetComponent<BuyPlayerInvestmentElementView>();
-            component.Init(userPlayerInvestment);
-            ForceTouchChartDisplayer fcd = gameObject.GetComponent<ForceTouchChartDisplayer>();
+            elementObject.transform.localScale = UnityEngine.Vector3.one;
+            BuyPlayerInvestmentElementView elementView = elementObject.GetComponent<BuyPlayerInvestmentElementView>();
+            elementView.Init(userPlayerInvestment);
+            ForceTouchChartDisplayer fcd = elementObject.GetComponent<ForceTouchChartDisplayer>();
             if (fcd != null)
             {
                 // The shared Chart and background image are handed to every element, so only one
                 // long-press preview can be active; CanStartTorchTouch enforces that.
-                fcd.Init(this.Chart, this.ChartBackgroundImage, component.GetChartData, component.OnInvestmentButtonClick, this);
+                fcd.Init(this.Chart, this.ChartBackgroundImage, elementView.GetChartData, elementView.OnInvestmentButtonClick, this);
             }
-            return component;
+            return elementView;
         }
 
         /// <summary>
@@ -309,16 +306,16 @@ namespace IXNETEC.Views
             }
             if (_selectedType == "Bond")
             {
-                foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView2 in BondList)
+                foreach (BuyPlayerInvestmentElementView elementView in BondList)
                 {
-                    buyPlayerInvestmentElementView2.UpdateButtonBackground();
+                    elementView.UpdateButtonBackground();
                 }
             }
             if (_selectedType == "Artifact")
             {
-                foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView3 in ArtifactList)
+                foreach (BuyPlayerInvestmentElementView elementView in ArtifactList)
                 {
-                    buyPlayerInvestmentElementView3.UpdateButtonBackground();
+                    elementView.UpdateButtonBackground();
                 }
             }
             UpdateUpgradeButton();
@@ -334,25 +331,25 @@ namespace IXNETEC.Views
             SkillBanner.sprite = ViewManager.UIAtlas.GetSprite("panel_banner_" + _selectedType.ToLower());
             SkillBackground.sprite = ViewManager.UIAtlas.GetSprite("panel_" + _selectedType.ToLower() + "_bg");
             SkillNameText.text = UserService.GetTranslatedNewMessage(UserSkill.Skill.Name);
-            string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_LevelUpToMax");
-            string translatedNewMessage2 = UserService.GetTranslatedNewMessage("UI_Common_LV");
-            string translatedNewMessage3 = UserService.GetTranslatedNewMessage("UI_Common_Max");
+            string levelUpToMaxText = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_LevelUpToMax");
+            string levelLabel = UserService.GetTranslatedNewMessage("UI_Common_LV");
+            string maxLabel = UserService.GetTranslatedNewMessage("UI_Common_Max");
             // Level 0 shows the level-up-to-max prompt, a missing next upgrade shows "LV Max", and
             // any other level shows "LV" plus the number.
             SkillLevelText.text = ((UserSkill.Level == 0) 
-                ? string.Format("<color=white>{0}</color>", translatedNewMessage) 
+                ? string.Format("<color=white>{0}</color>", levelUpToMaxText) 
                 : ((UserSkill.NextSkillUpgrade == null)
-                    ? string.Format("<color=white>{0}</color> {1}", translatedNewMessage2, translatedNewMessage3)
-                    : "<color=white>" + translatedNewMessage2 + "</color> " + UserSkill.Level.ToString()
+                    ? string.Format("<color=white>{0}</color> {1}", levelLabel, maxLabel)
+                    : "<color=white>" + levelLabel + "</color> " + UserSkill.Level.ToString()
                     )
                     );
             // The format item is filled with a percent sign and an opening color tag, and the
             // closing tag is appended, so the translated text must contain a placeholder there for
             // the markup to balance.
-            string text = string.Format(UserService.GetTranslatedNewMessage("UI_PlayerInvestment_MaxStockShares"), "%<color=white> ") + "</color>";
+            string maxSharesSuffix = string.Format(UserService.GetTranslatedNewMessage("UI_PlayerInvestment_MaxStockShares"), "%<color=white> ") + "</color>";
             // With no current upgrade the bonus shows as +0; the line is hidden anyway while the
             // level is 0.
-            SkillDescriptionText.text = "+" + ((UserSkill.CurrentSkillUpgrade == null) ? 0f : UserSkill.CurrentSkillUpgrade.Amount).ToString() + text;
+            SkillDescriptionText.text = "+" + ((UserSkill.CurrentSkillUpgrade == null) ? 0f : UserSkill.CurrentSkillUpgrade.Amount).ToString() + maxSharesSuffix;
             SkillDescriptionText.gameObject.SetActive(UserSkill.Level > 0);
             UpgradeCoinText.text = ((UserSkill.NextSkillUpgrade == null) ? string.Empty : Converters.ShortenNumberText(UserSkill.NextSkillUpgrade.CurrencyCost));
             UpdateShowUpgradeButton();
@@ -369,11 +366,11 @@ namespace IXNETEC.Views
             {
                 string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_Btn_LevelUp");
                 UpgradeText.text = (UserService.CanSpendCurrency(UserSkill.NextSkillUpgrade.CurrencyType, UserSkill.NextSkillUpgrade.CurrencyCost)) ? translatedNewMessage : "<color=#666666>" + translatedNewMessage + "</color>";
-                bool flag = UserService.CanSpendCurrency(UserSkill.NextSkillUpgrade.CurrencyType, UserSkill.NextSkillUpgrade.CurrencyCost);
-                UpgradeBg.sprite = (flag) ? ViewManager.UIAtlas.GetSprite("button_menu_blue") : ViewManager.UIAtlas.GetSprite("button_menu_grey");
+                bool canAfford = UserService.CanSpendCurrency(UserSkill.NextSkillUpgrade.CurrencyType, UserSkill.NextSkillUpgrade.CurrencyCost);
+                UpgradeBg.sprite = (canAfford) ? ViewManager.UIAtlas.GetSprite("button_menu_blue") : ViewManager.UIAtlas.GetSprite("button_menu_grey");
                 // Only the Button component is disabled, so the grey button stays visible but
                 // ignores clicks.
-                UpgradeButton.enabled = flag;
+                UpgradeButton.enabled = canAfford;
             }
         }
 
@@ -412,17 +409,17 @@ namespace IXNETEC.Views
             StockScroll.SetActive(_selectedType == "Stock");
             BondScroll.SetActive(_selectedType == "Bond");
             ArtifactScroll.SetActive(_selectedType == "Artifact");
-            string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Stock");
-            string translatedNewMessage2 = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Bond");
-            string translatedNewMessage3 = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Artifact");
-            string text = _selectedType;
-            if (text != null)
+            string stockLabel = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Stock");
+            string bondLabel = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Bond");
+            string artifactLabel = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Artifact");
+            string selectedType = _selectedType;
+            if (selectedType != null)
             {
-                if (!(text == "Stock"))
+                if (!(selectedType == "Stock"))
                 {
-                    if (!(text == "Bond"))
+                    if (!(selectedType == "Bond"))
                     {
-                        if (text == "Artifact")
+                        if (selectedType == "Artifact")
                         {
                             // Each tab is bound to its own licence skill id: Artifact 103, Bond
                             // 104, Stock 102.
@@ -435,9 +432,9 @@ namespace IXNETEC.Views
                             StockTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
                             BondTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
                             ArtifactTab.sprite = ViewManager.UIAtlas.GetSprite(SelectedTab);
-                            StockText.text = "<color=white>" + translatedNewMessage + "</color>";
-                            BondText.text = "<color=white>" + translatedNewMessage2 + "</color>";
-                            ArtifactText.text = translatedNewMessage3;
+                            StockText.text = "<color=white>" + stockLabel + "</color>";
+                            BondText.text = "<color=white>" + bondLabel + "</color>";
+                            ArtifactText.text = artifactLabel;
                         }
                     }
                     else
@@ -449,9 +446,9 @@ namespace IXNETEC.Views
                         StockTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
                         BondTab.sprite = ViewManager.UIAtlas.GetSprite(SelectedTab);
                         ArtifactTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
-                        StockText.text = "<color=white>" + translatedNewMessage + "</color>";
-                        BondText.text = translatedNewMessage2;
-                        ArtifactText.text = "<color=white>" + translatedNewMessage3 + "</color>";
+                        StockText.text = "<color=white>" + stockLabel + "</color>";
+                        BondText.text = bondLabel;
+                        ArtifactText.text = "<color=white>" + artifactLabel + "</color>";
                     }
                 }
                 else
@@ -463,9 +460,9 @@ namespace IXNETEC.Views
                     StockTab.sprite = ViewManager.UIAtlas.GetSprite(SelectedTab);
                     BondTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
                     ArtifactTab.sprite = ViewManager.UIAtlas.GetSprite(BackTab);
-                    StockText.text = translatedNewMessage;
-                    BondText.text = "<color=white>" + translatedNewMessage2 + "</color>";
-                    ArtifactText.text = "<color=white>" + translatedNewMessage3 + "</color>";
+                    StockText.text = stockLabel;
+                    BondText.text = "<color=white>" + bondLabel + "</color>";
+                    ArtifactText.text = "<color=white>" + artifactLabel + "</color>";
                 }
             }
             // Subscribed after UserSkill is assigned, so level changes of the new tab's skill call
@@ -490,14 +487,14 @@ namespace IXNETEC.Views
             {
                 SoundManager.PlayButtonBuy();
                 UserService.UpgradeUserSkill(UserSkill, 1);
-                string text = _selectedType;
-                if (text != null)
+                string selectedType = _selectedType;
+                if (selectedType != null)
                 {
-                    if (!(text == "Stock"))
+                    if (!(selectedType == "Stock"))
                     {
-                        if (!(text == "Bond"))
+                        if (!(selectedType == "Bond"))
                         {
-                            if (text == "Artifact")
+                            if (selectedType == "Artifact")
                             {
                                 // After an upgrade each element of the selected tab re-runs its
                                 // lot count handling.
@@ -509,17 +506,17 @@ namespace IXNETEC.Views
                         }
                         else
                         {
-                            foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView2 in BondList)
+                            foreach (BuyPlayerInvestmentElementView elementView in BondList)
                             {
-                                buyPlayerInvestmentElementView2.OnLotCountChanged();
+                                elementView.OnLotCountChanged();
                             }
                         }
                     }
                     else
                     {
-                        foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView3 in StockList)
+                        foreach (BuyPlayerInvestmentElementView elementView in StockList)
                         {
-                            buyPlayerInvestmentElementView3.OnLotCountChanged();
+                            elementView.OnLotCountChanged();
                         }
                     }
                 }
@@ -535,14 +532,14 @@ namespace IXNETEC.Views
         {
             if (clear)
             {
-                string text = _selectedType;
-                if (text != null)
+                string selectedType = _selectedType;
+                if (selectedType != null)
                 {
-                    if (!(text == "Stock"))
+                    if (!(selectedType == "Stock"))
                     {
-                        if (!(text == "Bond"))
+                        if (!(selectedType == "Bond"))
                         {
-                            if (text == "Artifact")
+                            if (selectedType == "Artifact")
                             {
                                 foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView in ArtifactList)
                                 {
@@ -552,51 +549,51 @@ namespace IXNETEC.Views
                         }
                         else
                         {
-                            foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView2 in BondList)
+                            foreach (BuyPlayerInvestmentElementView elementView in BondList)
                             {
-                                buyPlayerInvestmentElementView2.ClearDisposables();
+                                elementView.ClearDisposables();
                             }
                         }
                     }
                     else
                     {
-                        foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView3 in StockList)
+                        foreach (BuyPlayerInvestmentElementView elementView in StockList)
                         {
-                            buyPlayerInvestmentElementView3.ClearDisposables();
+                            elementView.ClearDisposables();
                         }
                     }
                 }
             }
             else
             {
-                string text2 = _selectedType;
-                if (text2 != null)
+                string selectedType = _selectedType;
+                if (selectedType != null)
                 {
-                    if (!(text2 == "Stock"))
+                    if (!(selectedType == "Stock"))
                     {
-                        if (!(text2 == "Bond"))
+                        if (!(selectedType == "Bond"))
                         {
-                            if (text2 == "Artifact")
+                            if (selectedType == "Artifact")
                             {
-                                foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView4 in ArtifactList)
+                                foreach (BuyPlayerInvestmentElementView elementView in ArtifactList)
                                 {
-                                    buyPlayerInvestmentElementView4.Resubscribe();
+                                    elementView.Resubscribe();
                                 }
                             }
                         }
                         else
                         {
-                            foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView5 in BondList)
+                            foreach (BuyPlayerInvestmentElementView elementView in BondList)
                             {
-                                buyPlayerInvestmentElementView5.Resubscribe();
+                                elementView.Resubscribe();
                             }
                         }
                     }
                     else
                     {
-                        foreach (BuyPlayerInvestmentElementView buyPlayerInvestmentElementView6 in StockList)
+                        foreach (BuyPlayerInvestmentElementView elementView in StockList)
                         {
-                            buyPlayerInvestmentElementView6.Resubscribe();
+                            elementView.Resubscribe();
                         }
                     }
                 }
@@ -638,10 +635,10 @@ namespace IXNETEC.Views
         {
             bool unlocked = true;
 
-            var editor = sender.gameObject.GetComponent<BuyPlayerInvestmentElementView>();
-            if (editor != null)
+            var elementView = sender.gameObject.GetComponent<BuyPlayerInvestmentElementView>();
+            if (elementView != null)
             {
-                unlocked = editor.UserPlayerInvestment.Unlocked;
+                unlocked = elementView.UserPlayerInvestment.Unlocked;
             }
             return (null == _currentForceTouchTarget) && (unlocked);
         }

@@ -64,11 +64,10 @@ namespace IXNETEC.Views
             this.InvestmentIcon.sprite = ViewManager.IconAtlas.GetSprite(this.UserPlayerInvestment.PlayerInvestment.Icon);
             this.InvestmentTypeBg.sprite = ViewManager.UIAtlas.GetSprite("button_frame_bg_" + this.UserPlayerInvestment.PlayerInvestment.InvestmentType.ToLower());
             this.InvestmentTypeBar.sprite = ViewManager.UIAtlas.GetSprite("panel_banner_" + this.UserPlayerInvestment.PlayerInvestment.InvestmentType.ToLower());
-            UnityEngine.UI.Image imageDescCoinIcon = this.ImageDescCoinIcon;
-            UnityEngine.Sprite sprite = ViewManager.UIAtlas.GetSprite(UserService.GetCoinIconName(0));
-            this.ImageSellCoinIcon.sprite = sprite;
-            this.ImageBuyCoinIcon.sprite = sprite;
-            imageDescCoinIcon.sprite = sprite;
+            UnityEngine.Sprite coinSprite = ViewManager.UIAtlas.GetSprite(UserService.GetCoinIconName(0));
+            this.ImageSellCoinIcon.sprite = coinSprite;
+            this.ImageBuyCoinIcon.sprite = coinSprite;
+            this.ImageDescCoinIcon.sprite = coinSprite;
             this.SharePerLotText.text = this.UserPlayerInvestment.PlayerInvestment.Lot.ToString();
             this.RefreshTimeText.text = Converters.UnitTimerText(this.UserPlayerInvestment.PlayerInvestment.InvestmentRefreshTime, false, 1);
             // The container is offset 10 units on the left only when there is news, so room is
@@ -81,9 +80,9 @@ namespace IXNETEC.Views
             {
                 // Prev/next only make sense with more than one unlocked investment of the same
                 // type, since navigation in Buy mode stays within that type.
-                bool view = UserService.UserPlayerInvestmentList.Count<IXNETEC.Business.UserPlayerInvestment>(x => x.Unlocked && x.PlayerInvestment.InvestmentType == this.UserPlayerInvestment.PlayerInvestment.InvestmentType) > 1;
-                this.PrevButton.gameObject.SetActive(view);
-                this.NextButton.gameObject.SetActive(view);
+                bool showNavigation = UserService.UserPlayerInvestmentList.Count<IXNETEC.Business.UserPlayerInvestment>(x => x.Unlocked && x.PlayerInvestment.InvestmentType == this.UserPlayerInvestment.PlayerInvestment.InvestmentType) > 1;
+                this.PrevButton.gameObject.SetActive(showNavigation);
+                this.NextButton.gameObject.SetActive(showNavigation);
             }
             else if (this._investmentDetail == InvestmentDetail.Sell)
             {
@@ -173,12 +172,11 @@ namespace IXNETEC.Views
             // Prices under 1000 keep decimals; larger ones are truncated to int and shortened. For
             // example, 12.5 shows as a float, while 15300.7 becomes the shortened form of 15300.
             this.CurrentPriceText.text = (this.UserPlayerInvestment.CurrentPrice < 1000f) ? Converters.FloatText(this.UserPlayerInvestment.CurrentPrice) : Converters.ShortenNumberText((int) this.UserPlayerInvestment.CurrentPrice);
-            UnityEngine.UI.Text buyCostText = this.BuyCostText;
             // The cost of one lot is shares per lot times current price, truncated to long. For
             // example, 100 shares at 2.75 gives 275. Buy and sell show the same value.
-            string str = Converters.ShortenNumberText((long) (this.UserPlayerInvestment.PlayerInvestment.Lot * this.UserPlayerInvestment.CurrentPrice));
-            this.SellCostText.text = str;
-            buyCostText.text = str;
+            string lotCostText = Converters.ShortenNumberText((long) (this.UserPlayerInvestment.PlayerInvestment.Lot * this.UserPlayerInvestment.CurrentPrice));
+            this.SellCostText.text = lotCostText;
+            this.BuyCostText.text = lotCostText;
             this.Chart.RefreshChart(this.UserPlayerInvestment.PlayerInvestment.MaxPrice, this.UserPlayerInvestment.PlayerInvestment.MinPrice, this.UserPlayerInvestment.PlayerInvestment.ChangePriceUnit, this.UserPlayerInvestment.ChartPrice1, this.UserPlayerInvestment.ChartPrice2, this.UserPlayerInvestment.ChartPrice3, this.UserPlayerInvestment.ChartPrice4, this.UserPlayerInvestment.CurrentPrice);
             this.UpdateButtonBackground();
         }
@@ -199,15 +197,15 @@ namespace IXNETEC.Views
 
         public void OnNewsIdChanged()
         {
-            string str = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_LatestNews");
+            string latestNewsTitle = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_LatestNews");
             if ((this.UserPlayerInvestment != null) && (this.UserPlayerInvestment.News == null))
             {
-                string str2 = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Expired");
-                this.NewsTitleText.text = string.Format("{0} ({1})", str, str2);
+                string expiredLabel = UserService.GetTranslatedNewMessage("UI_PlayerInvestment_Expired");
+                this.NewsTitleText.text = string.Format("{0} ({1})", latestNewsTitle, expiredLabel);
             }
             else
             {
-                this.NewsTitleText.text = str;
+                this.NewsTitleText.text = latestNewsTitle;
             }
             if (this.UserPlayerInvestment != null)
             {
@@ -229,15 +227,15 @@ namespace IXNETEC.Views
             if (this.UserPlayerInvestment != null)
             {
                 this.SellBackground.sprite = (this.UserPlayerInvestment.LotCount <= 0) ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_orange");
-                string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_Btn_SmallSell");
-                this.SellText.text = (this.UserPlayerInvestment.LotCount <= 0) ? ("<color=#666666>" + translatedNewMessage + "</color>") : translatedNewMessage;
+                string sellLabel = UserService.GetTranslatedNewMessage("UI_Btn_SmallSell");
+                this.SellText.text = (this.UserPlayerInvestment.LotCount <= 0) ? ("<color=#666666>" + sellLabel + "</color>") : sellLabel;
                 // Buy is allowed only when one full lot is affordable and the lot cap is not
                 // reached. OnBuyButtonClick repeats the same test, so the two must change
                 // together.
                 this._canSpendBuy = UserService.CanSpendCurrency("Coin", (long) (this.UserPlayerInvestment.CurrentPrice * this.UserPlayerInvestment.PlayerInvestment.Lot)) && (this.UserPlayerInvestment.LotCount < UserService.GetMaxLot(this.UserPlayerInvestment.PlayerInvestment));
                 this.BuyBackground.sprite = !this._canSpendBuy ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_blue");
-                string str2 = UserService.GetTranslatedNewMessage("UI_Btn_SmallBuy");
-                this.BuyText.text = !this._canSpendBuy ? ("<color=#666666>" + str2 + "</color>") : str2;
+                string buyLabel = UserService.GetTranslatedNewMessage("UI_Btn_SmallBuy");
+                this.BuyText.text = !this._canSpendBuy ? ("<color=#666666>" + buyLabel + "</color>") : buyLabel;
             }
         }
 

@@ -48,7 +48,7 @@ namespace IXNETEC.Views
             this.UserSkill = userSkill;
             this.SkillIcon.sprite = ViewManager.IconAtlas.GetSprite(userSkill.Skill.Icon);
             // This skill id shows the player character and uses the player's name in its title.
-            if (userSkill.SkillId == 0x65)
+            if (userSkill.SkillId == PlayerSkillId.BossTap)
             {
                 this.PlayerHead.gameObject.SetActive(true);
                 this.PlayerBody.gameObject.SetActive(true);
@@ -81,7 +81,7 @@ namespace IXNETEC.Views
         {
             if ((this.UserSkill != null) && (UserService.UserData != null))
             {
-                if (this.UserSkill.SkillId == 0x65)
+                if (this.UserSkill.SkillId == PlayerSkillId.BossTap)
                 {
                     this.SkillNameText.text = UserService.GetTranslatedNewMessage("UI_PlayerSkill_CEOText") + " " + UserService.UserData.PlayerName;
                 }
@@ -98,7 +98,7 @@ namespace IXNETEC.Views
             base.AddDisposable(PropertyWeakSubscription.Subscribe<IXNETEC.Business.UserSkill, bool>(this.UserSkill, () => this.UserSkill.Locked, new Action(this.OnLockedChanged)));
             // The player-name subscription is added only for that skill, so renames update its
             // title.
-            if (this.UserSkill.SkillId == 0x65)
+            if (this.UserSkill.SkillId == PlayerSkillId.BossTap)
             {
                 base.AddDisposable(PropertyWeakSubscription.Subscribe<UserData, string>(UserService.UserData, () => UserService.UserData.PlayerName, new Action(this.UpdateSkillName)));
             }
@@ -110,17 +110,17 @@ namespace IXNETEC.Views
         {
             this.SkillIcon.color = this.UserSkill.Locked ? new Color(0.5f, 0.5f, 0.5f) : Color.white;
             this.SkillLevelText.text = (this.UserSkill.Level <= 0) ? string.Empty : ("<color=white>" + UserService.GetTranslatedNewMessage("UI_Common_LV") + "</color> " + this.UserSkill.Level.ToString());
-            string translatedNewMessage = UserService.GetTranslatedNewMessage(this.UserSkill.Skill.Description);
+            string description = UserService.GetTranslatedNewMessage(this.UserSkill.Skill.Description);
             // Before the first level (no current upgrade) the description previews the next
             // upgrade's amount and duration. This assumes NextSkillUpgrade is then non-null.
-            translatedNewMessage = (this.UserSkill.CurrentSkillUpgrade == null) ? translatedNewMessage.Replace("[AMOUNT]", this.UserSkill.NextSkillUpgrade.Amount.ToString()) : translatedNewMessage.Replace("[AMOUNT]", this.UserSkill.CurrentSkillUpgrade.Amount.ToString());
-            translatedNewMessage = (this.UserSkill.CurrentSkillUpgrade == null) ? translatedNewMessage.Replace("[DURATION]", this.UserSkill.NextSkillUpgrade.Duration.ToString()) : translatedNewMessage.Replace("[DURATION]", this.UserSkill.CurrentSkillUpgrade.Duration.ToString());
+            description = (this.UserSkill.CurrentSkillUpgrade == null) ? description.Replace("[AMOUNT]", this.UserSkill.NextSkillUpgrade.Amount.ToString()) : description.Replace("[AMOUNT]", this.UserSkill.CurrentSkillUpgrade.Amount.ToString());
+            description = (this.UserSkill.CurrentSkillUpgrade == null) ? description.Replace("[DURATION]", this.UserSkill.NextSkillUpgrade.Duration.ToString()) : description.Replace("[DURATION]", this.UserSkill.CurrentSkillUpgrade.Duration.ToString());
             WorldMap worldMap = UserService.GetWorldMap(0);
             if (worldMap != null)
             {
-                translatedNewMessage = translatedNewMessage.Replace("[LOCATION]", UserService.GetTranslatedNewMessage(worldMap.LocationName));
+                description = description.Replace("[LOCATION]", UserService.GetTranslatedNewMessage(worldMap.LocationName));
             }
-            this.SkillDescriptionText.text = translatedNewMessage;
+            this.SkillDescriptionText.text = description;
             // The locked panel covers both a locked skill and one at max level (no next upgrade).
             // The upgrade button is the exact opposite.
             this.LockedContainer.SetActive((this.UserSkill.NextSkillUpgrade == null) || this.UserSkill.Locked);
@@ -182,18 +182,18 @@ namespace IXNETEC.Views
             // "Unlock" is shown only for level-0 skills displayed in the menu; all others read
             // "Level up".
             this._upgradeButtonText = (this.UserSkill.Level == 0) && (this.UserSkill.Skill.DisplayLocation == "Menu") ? UserService.GetTranslatedNewMessage("UI_Common_Unlock") : UserService.GetTranslatedNewMessage("UI_Btn_LevelUp");
-            bool flag = !this.UserSkill.Locked && ((this.UserSkill.NextSkillUpgrade != null) && UserService.CanSpendCurrency(this.UserSkill.NextSkillUpgrade.CurrencyType, this.UserSkill.NextSkillUpgrade.CurrencyCost));
+            bool looksEnabled = !this.UserSkill.Locked && ((this.UserSkill.NextSkillUpgrade != null) && UserService.CanSpendCurrency(this.UserSkill.NextSkillUpgrade.CurrencyType, this.UserSkill.NextSkillUpgrade.CurrencyCost));
             // This skill at level 0 always looks enabled, whatever the affordability. The click
             // still requires the currency.
-            if ((this.UserSkill.SkillId == 0x6f) && (this.UserSkill.Level == 0))
+            if ((this.UserSkill.SkillId == PlayerSkillId.HoldingCoin) && (this.UserSkill.Level == 0))
             {
-                flag = true;
+                looksEnabled = true;
             }
-            this.UpgradeText.text = !flag ? ("<color=#666666>" + this._upgradeButtonText + "</color>") : this._upgradeButtonText;
-            this.UpgradeBackground.sprite = !flag ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_blue");
+            this.UpgradeText.text = !looksEnabled ? ("<color=#666666>" + this._upgradeButtonText + "</color>") : this._upgradeButtonText;
+            this.UpgradeBackground.sprite = !looksEnabled ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_blue");
         }
 
-        private void UpgradeNomal()
+        private void UpgradeNormal()
         {
             // The next upgrade is assumed non-null here; the button is active only when it exists.
             if (UserService.CanSpendCurrency(this.UserSkill.NextSkillUpgrade.CurrencyType, this.UserSkill.NextSkillUpgrade.CurrencyCost))
@@ -216,7 +216,7 @@ namespace IXNETEC.Views
 
         public void OnUpgradeButtonClick()
         {
-            this.UpgradeNomal();
+            this.UpgradeNormal();
         }
 
         public void SetUpgradeCallBack(Action<PlayerSkillElementView> upgradeButtonCB)

@@ -65,18 +65,18 @@ namespace IXNETEC.Views
 			if (this.TraderHead.sprite != null)
 			{
 				this.TraderHead.SetNativeSize();
-				this.TraderHead.rectTransform.anchoredPosition = new Vector2((float)this.TraderHead.sprite.textureRect.width / 2f - this.TraderHead.sprite.pivot.x, (float)this.TraderHead.sprite.textureRect.height / 2f - this.TraderHead.sprite.pivot.y);
+				this.TraderHead.rectTransform.anchoredPosition = new Vector2(this.TraderHead.sprite.textureRect.width / 2f - this.TraderHead.sprite.pivot.x, this.TraderHead.sprite.textureRect.height / 2f - this.TraderHead.sprite.pivot.y);
 			}
 			if (this.TraderBody.sprite != null)
 			{
 				this.TraderBody.SetNativeSize();
 				// Same centring as the head, with the body lowered a further 12 units.
-				this.TraderBody.rectTransform.anchoredPosition = new Vector2((float)this.TraderBody.sprite.textureRect.width / 2f - this.TraderBody.sprite.pivot.x, (float)this.TraderBody.sprite.textureRect.height / 2f - this.TraderBody.sprite.pivot.y - 12f);
+				this.TraderBody.rectTransform.anchoredPosition = new Vector2(this.TraderBody.sprite.textureRect.width / 2f - this.TraderBody.sprite.pivot.x, this.TraderBody.sprite.textureRect.height / 2f - this.TraderBody.sprite.pivot.y - 12f);
 			}
 			this.TraderNameText.text = UserService.GetTranslatedNewMessage(this.UserTrader.Trader.Name);
 			this.TraderDescriptionText.text = UserService.GetTranslatedNewMessage(this.UserTrader.Trader.Description);
-			string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_Common_LV");
-			this.TraderLevelText.text = "<color=white>" + translatedNewMessage + "</color> " + this.UserTrader.Level.ToString();
+			string levelLabel = UserService.GetTranslatedNewMessage("UI_Common_LV");
+			this.TraderLevelText.text = "<color=white>" + levelLabel + "</color> " + this.UserTrader.Level.ToString();
 			this.TraderRankText.text = this.UserTrader.Trader.TraderRank.ToString();
 			this.TraderSkill = this.UserTrader.TraderSkill;
 			// With a skill the stats stay at 0; without one the skill box is hidden and the stats
@@ -115,11 +115,11 @@ namespace IXNETEC.Views
 			{
 				// Disable mode lists owned traders that have no spot, so the arrows follow how
 				// many of them there are.
-				int num = (from x in UserService.UserTraderList
+				int unplacedOwnedTraderCount = (from x in UserService.UserTraderList
 				where UserService.GetUserTraderSpot(x, false) == null && x.IsOwned
 				select x).Count<UserTrader>();
-				this.PrevButton.gameObject.SetActive(num > 1);
-				this.NextButton.gameObject.SetActive(num > 1);
+				this.PrevButton.gameObject.SetActive(unplacedOwnedTraderCount > 1);
+				this.NextButton.gameObject.SetActive(unplacedOwnedTraderCount > 1);
 			}
 			else
 			{
@@ -196,11 +196,11 @@ namespace IXNETEC.Views
 			if (this.TraderSkill != null)
 			{
 				this.SkillNameText.text = UserService.GetTranslatedNewMessage("UI_Skill_Skill") + ": " + UserService.GetTranslatedNewMessage(this.TraderSkill.SkillName);
-				string text = UserService.GetTranslatedNewMessage(this.TraderSkill.Skill.Description);
-				text = text.Replace("[AMOUNT]", this.TraderSkill.GetAmountStr());
-				text = text.Replace("[CLASS]", this.UserTrader.Trader.TraderType);
-				text = text.Replace("[RANK]", this.UserTrader.Trader.TraderRank.ToString());
-				this.SkillDescriptionText.text = text;
+				string description = UserService.GetTranslatedNewMessage(this.TraderSkill.Skill.Description);
+				description = description.Replace("[AMOUNT]", this.TraderSkill.GetAmountStr());
+				description = description.Replace("[CLASS]", this.UserTrader.Trader.TraderType);
+				description = description.Replace("[RANK]", this.UserTrader.Trader.TraderRank.ToString());
+				this.SkillDescriptionText.text = description;
 			}
 		}
 		/// <summary>

@@ -85,12 +85,12 @@ namespace IXNETEC.Views
 				if (this.TraderHead.sprite != null)
 				{
 					this.TraderHead.SetNativeSize();
-					this.TraderHead.rectTransform.anchoredPosition = new Vector2((float)this.TraderHead.sprite.textureRect.width / 2f - this.TraderHead.sprite.pivot.x, (float)this.TraderHead.sprite.textureRect.height / 2f - this.TraderHead.sprite.pivot.y);
+					this.TraderHead.rectTransform.anchoredPosition = new Vector2(this.TraderHead.sprite.textureRect.width / 2f - this.TraderHead.sprite.pivot.x, this.TraderHead.sprite.textureRect.height / 2f - this.TraderHead.sprite.pivot.y);
 				}
 				if (this.TraderBody.sprite != null)
 				{
 					this.TraderBody.SetNativeSize();
-					this.TraderBody.rectTransform.anchoredPosition = new Vector2((float)this.TraderBody.sprite.textureRect.width / 2f - this.TraderBody.sprite.pivot.x, (float)this.TraderBody.sprite.textureRect.height / 2f - this.TraderBody.sprite.pivot.y - 12f);
+					this.TraderBody.rectTransform.anchoredPosition = new Vector2(this.TraderBody.sprite.textureRect.width / 2f - this.TraderBody.sprite.pivot.x, this.TraderBody.sprite.textureRect.height / 2f - this.TraderBody.sprite.pivot.y - 12f);
 				}
 				this.TraderGradeBg.sprite = ViewManager.UIAtlas.GetSprite((!(this.UserTrader.Trader.TraderGrade == "Normal")) ? "button_frame_bg_premium" : "button_frame_bg_normal");
 				this.TraderGradeFrame.sprite = ViewManager.UIAtlas.GetSprite((!(this.UserTrader.Trader.TraderGrade == "Normal")) ? "button_frame_gold" : "button_frame_silver");
@@ -159,13 +159,13 @@ namespace IXNETEC.Views
 		{
 			if (this.UserTrader != null)
 			{
-				bool flag = this.UserTrader.NextTraderUpgrade != null && UserService.CanSpendCurrency(this.UserTrader.NextTraderUpgrade.UpgradeCurrencyType, this.GetUpgradeCost());
-				string translatedNewMessage = UserService.GetTranslatedNewMessage("UI_Btn_LevelUp");
-				this.UpgradeText.text = ((!flag) ? ("<color=#666666>" + translatedNewMessage + "</color>") : translatedNewMessage);
-				this.UpgradeBackground.sprite = ((!flag) ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_blue"));
+				bool canUpgrade = this.UserTrader.NextTraderUpgrade != null && UserService.CanSpendCurrency(this.UserTrader.NextTraderUpgrade.UpgradeCurrencyType, this.GetUpgradeCost());
+				string levelUpLabel = UserService.GetTranslatedNewMessage("UI_Btn_LevelUp");
+				this.UpgradeText.text = ((!canUpgrade) ? ("<color=#666666>" + levelUpLabel + "</color>") : levelUpLabel);
+				this.UpgradeBackground.sprite = ((!canUpgrade) ? ViewManager.UIAtlas.GetSprite("button_menu_grey") : ViewManager.UIAtlas.GetSprite("button_menu_blue"));
 				// Disabling the Button component keeps the grey art visible but stops clicks; the
 				// click handler checks funds again anyway.
-				this.UpgradeButton.enabled = flag;
+				this.UpgradeButton.enabled = canUpgrade;
 			}
 		}
 		public void OnTraderButtonClick()
@@ -202,14 +202,14 @@ namespace IXNETEC.Views
 		{
 			// Forces layout first so the positions read below are current.
 			Canvas.ForceUpdateCanvases();
-			RectTransform component = base.GetComponentInParent<VerticalLayoutGroup>().GetComponent<RectTransform>();
-			ScrollRect componentInParent = base.GetComponentInParent<ScrollRect>();
-			componentInParent.StopMovement();
+			RectTransform contentRect = base.GetComponentInParent<VerticalLayoutGroup>().GetComponent<RectTransform>();
+			ScrollRect scrollRect = base.GetComponentInParent<ScrollRect>();
+			scrollRect.StopMovement();
 			// The vertical gap between the content's pivot and this row, both in ScrollRect space,
 			// becomes the content's new y.
-			float num = componentInParent.transform.InverseTransformPoint(component.position).y - componentInParent.transform.InverseTransformPoint(base.transform.position).y;
-			num -= 4f;
-			component.anchoredPosition = new Vector2(component.anchoredPosition.x, num);
+			float contentY = scrollRect.transform.InverseTransformPoint(contentRect.position).y - scrollRect.transform.InverseTransformPoint(base.transform.position).y;
+			contentY -= 4f;
+			contentRect.anchoredPosition = new Vector2(contentRect.anchoredPosition.x, contentY);
 		}
 	}
 }

@@ -213,7 +213,7 @@ public class ForceTouchChartDisplayer : MonoBehaviour
                 {
                     // Maps 1.1..2.5 to 0..1. Pressure 1.8 gives 0.5, scale 0.4 + 0.2 = 0.6; at 2.5
                     // the scale reaches CHART_MAX_SCALE.
-                    float animationPercent = (_currentPressure - 1.1f)/(2.5f-1.1f);
+                    float animationPercent = (_currentPressure - MIN_TOUCH_PRESSURE) / (MAX_TOUCH_PRESSURE - MIN_TOUCH_PRESSURE);
 
                     if (_currentPressure > TOUCH_SUCCESS_PRESSURE)
                     {

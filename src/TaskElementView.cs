@@ -137,7 +137,7 @@ public class TaskElementView : IXNETEC.Views.BaseElementView
 				{
 					// Skill 101 is drawn with the player's own character sprites, so the picture
 					// follows PlayerCharacterId.
-					if (skill.SkillId == 101)
+					if (skill.SkillId == PlayerSkillId.BossTap)
 					{
 						ImageTraderHead.gameObject.SetActive(true);
 						ImageTraderBody.gameObject.SetActive(true);

@@ -59,7 +59,7 @@ namespace IXNETEC.Business
         /// </summary>
         public bool IsActivePlayerSkill()
         {
-            return SkillId != 101 && SkillId != 102 && SkillId != 103 && SkillId != 104 && Skill != null && Skill.DisplayLocation == "Menu";
+            return SkillId != PlayerSkillId.BossTap && SkillId != 102 && SkillId != 103 && SkillId != 104 && Skill != null && Skill.DisplayLocation == "Menu";
         }
     }
 }

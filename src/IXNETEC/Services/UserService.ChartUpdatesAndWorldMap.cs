@@ -534,7 +534,7 @@ namespace IXNETEC.Services
                         // Skill 111 resets its hold timer. Its hold interval is 1/Amount seconds,
                         // with a floor of 0.1 s once Amount is above 10. For example, Amount 4
                         // gives 0.25 s.
-                        if (userSkill.SkillId == 111)
+                        if (userSkill.SkillId == PlayerSkillId.HoldingCoin)
                         {
                             userSkill.HoldingLastUpdateTime = -1f;
                             userSkill.HoldingCoolDownRemainTime = 0f;

@@ -1107,7 +1107,7 @@ namespace IXNETEC.Services
             // Seconds left until local midnight of the server-supplied timestamp. For example, at
             // 18:30:00 local time this is 86400 - 66600 = 19800. It ignores the date, so it stays
             // in the range 1..86400.
-            return (int) (86400 - new TimeSpan(dailyBonusDateTime.Hour, dailyBonusDateTime.Minute,
+            return (int) (OneDayInSecond - new TimeSpan(dailyBonusDateTime.Hour, dailyBonusDateTime.Minute,
                 dailyBonusDateTime.Second).TotalSeconds);
         }
 

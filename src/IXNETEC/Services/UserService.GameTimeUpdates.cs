@@ -118,7 +118,7 @@ namespace IXNETEC.Services
                 // taps, so holding counts as tapping for this second.
                 if (_fingerDown && UserPlayer.ActionType == "Idle")
                 {
-                    var userSkill = GetUserSkill(111);
+                    var userSkill = GetUserSkill(PlayerSkillId.HoldingCoin);
                     if (userSkill != null)
                     {
                         var actionType = userSkill.ActionType;
@@ -732,7 +732,7 @@ namespace IXNETEC.Services
             {
                 if (UserPlayer.ActionType == "Idle")
                 {
-                    var userSkill = GetUserSkill(111);
+                    var userSkill = GetUserSkill(PlayerSkillId.HoldingCoin);
                     if (userSkill != null && userSkill.ActionType == "Active" && userSkill.ActionRemainTime > 0)
                     {
                         // A negative HoldingLastUpdateTime marks the hold start. It is seeded

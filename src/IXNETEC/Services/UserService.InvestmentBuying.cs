@@ -459,8 +459,8 @@ namespace IXNETEC.Services
 
             if (traderInvestment.CurrencyType == "Coin")
             {
-                float minPortion = (float)userTraderInvestment.TraderInvestmentConfig.MinPortion;
-                float maxPortion = (float)userTraderInvestment.TraderInvestmentConfig.MaxPortion;
+                float minPortion = userTraderInvestment.TraderInvestmentConfig.MinPortion;
+                float maxPortion = userTraderInvestment.TraderInvestmentConfig.MaxPortion;
                 long traderInvestmentAmount = 0;
                 // The coin amount is a random portion of the current coin, between MinPortion and
                 // MaxPortion. Above MaxTotalPrice it is replaced by MaxTotalPrice, cut by a random
@@ -515,8 +515,8 @@ namespace IXNETEC.Services
             bool isInstantLoanTradeSkill = userTrader.TraderSkill != null && userTrader.TraderSkill.SkillId == 237 && GetCurrentWorldMapId() == 3;
             bool isMarginalTrade = userTrader.TraderSkill != null && userTrader.TraderSkill.SkillId == 228;
 
-            float minPortion = !isMarginalTrade ? (float)traderInvestmentConfig.MinPortion : (float)traderInvestmentConfig.MinMarginalPortion;
-            float maxPortion = !isMarginalTrade ? (float)traderInvestmentConfig.MaxPortion : (float)traderInvestmentConfig.MaxMarginalPortion;
+            float minPortion = !isMarginalTrade ? traderInvestmentConfig.MinPortion : traderInvestmentConfig.MinMarginalPortion;
+            float maxPortion = !isMarginalTrade ? traderInvestmentConfig.MaxPortion : traderInvestmentConfig.MaxMarginalPortion;
             // User's investment amount portion
             float portion = UnityEngine.Random.Range(minPortion, maxPortion);
             // User's investment amount
@@ -643,7 +643,7 @@ namespace IXNETEC.Services
 
 
                     //融資投資需更新交易者cd。
-                    if(userTraderInvestment.InvestmentType == 1) {
+                    if(userTraderInvestment.InvestmentType == TraderInvestmentType.Marginal) {
                         // The margin cooldown comes from the config for the number of active
                         // traders with skill 228. It is set only when at least one such trader
                         // exists.

@@ -105,7 +105,7 @@ namespace IXNETEC.Services
                 userTraderInvestment.SellPrice = userTraderInvestment.TargetPrice;
                 userTraderInvestment.SellPercentage = userTraderInvestment.TargetPercentage;
                 //new investment-----------------------
-                if(userTraderInvestment.InvestmentType == 1)
+                if(userTraderInvestment.InvestmentType == TraderInvestmentType.Marginal)
                 {
                     UpdateStatsAction("JapanMarginalTradeProfit", (long)userTraderInvestment.SellPrice);
                 }
@@ -132,7 +132,7 @@ namespace IXNETEC.Services
                 {//official position
                     TraderInvestmentConfig tic;
                     //new investment-----------
-                    if(userTraderInvestment.InvestmentType == 0)
+                    if(userTraderInvestment.InvestmentType == TraderInvestmentType.Normal)
                     {
                         tic = userTraderInvestment.TraderInvestmentConfig;
                         userTraderInvestment.SellPrice = userTraderInvestment.BuyPrice * tic.CoinPortionSellMultiplier;
@@ -219,7 +219,7 @@ namespace IXNETEC.Services
                     //2. Record max/min profit
                     CheckUpdateMaxProfit(userTraderInvestment.TotalSellPrice);
                     //3. Record gem/coin profit/loss
-                    float debt = userTraderInvestment.InvestmentType == 1 ? userTraderInvestment.Debit : 0;
+                    float debt = userTraderInvestment.InvestmentType == TraderInvestmentType.Marginal ? userTraderInvestment.Debit : 0;
                     //new investment-------------
                     if(userTraderInvestment.TotalSellPrice > userTraderInvestment.TotalBuyPrice + debt)
                     {
@@ -298,7 +298,7 @@ namespace IXNETEC.Services
                             UpdateAchievementAmount("TraderSellArtifact", 1);
                             break;
                     }
-                    if(userTraderInvestment.InvestmentType == 1)
+                    if(userTraderInvestment.InvestmentType == TraderInvestmentType.Marginal)
                     {
                         UpdateAchievementAmount("MarginalTradingCount", 1);
                     }

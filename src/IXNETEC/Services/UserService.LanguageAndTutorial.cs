@@ -368,7 +368,7 @@ namespace IXNETEC.Services
                     {
                         // An old save that already shows the skill unlocked or a katching moment
                         // used skips this tutorial.
-                        if (!GetUserSkill(105).Locked ||
+                        if (!GetUserSkill(PlayerSkillId.KatchingMomentButton).Locked ||
                             GetUserAchievement("KatchingMomentCount").Amount > 0)
                         {
                             userTutorial.ActionType = TutorialActionType.Finished;

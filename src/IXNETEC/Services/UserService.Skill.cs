@@ -156,7 +156,7 @@ namespace IXNETEC.Services
                 }                
             }
 
-            CoinTap = GetUserSkill(101);
+            CoinTap = GetUserSkill(PlayerSkillId.BossTap);
             StockTradingLicense = GetUserSkill(102);
             ArtifactTradingLicense = GetUserSkill(103);
             BondTradingLicense = GetUserSkill(104);
@@ -189,7 +189,7 @@ namespace IXNETEC.Services
             var userSkill = new UserSkill()
             {
                 SkillId = skill.SkillId,
-                Level = (skill.SkillId == 101 || skill.SkillId == 126) ? 1 : 0,
+                Level = (skill.SkillId == PlayerSkillId.BossTap || skill.SkillId == 126) ? 1 : 0,
                 ActionType = "Idle",
                 ActionRemainTime = 0,
                 WorldMapId = worldMapId,
@@ -224,7 +224,7 @@ namespace IXNETEC.Services
 
             // Skill 111 at level 0 upgrades for free. Other skills pay only when step is 1, so
             // multi-step upgrades rely on the caller to charge the userSkill.StepUpgradeCost of the step.
-            if (!(userSkill.SkillId == 111 && userSkill.Level == 0))
+            if (!(userSkill.SkillId == PlayerSkillId.HoldingCoin && userSkill.Level == 0))
             {
                 if (step == 1)
                 {
@@ -293,7 +293,7 @@ namespace IXNETEC.Services
                 }
             }
 
-            if (userSkill.SkillId == 101)
+            if (userSkill.SkillId == PlayerSkillId.BossTap)
             {
                 ResetUserInvestorTapId();
                 UpdateCurrentEarnCoin();

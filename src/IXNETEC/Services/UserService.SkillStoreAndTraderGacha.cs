@@ -51,7 +51,7 @@ namespace IXNETEC.Services
 			{
 				userSkill.LastUpdateTime = CurrentGameTime;
 				userSkill.ActionType = SkillActionType.Active;
-				float amount = (float)userSkill.CurrentSkillUpgrade.Amount / 100;
+				float amount = userSkill.CurrentSkillUpgrade.Amount / 100;
 
 				if (userSkill.SkillId == PlayerSkillId.TokenTap)
 				{

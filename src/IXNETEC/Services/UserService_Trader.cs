@@ -407,7 +407,7 @@ namespace IXNETEC.Services
             float buff = GetGroupTraderJailTimeReduceSkillAmount();
             if(userTrader != null && userTrader.TraderSkill != null && userTrader.TraderSkill.SkillId == 226) //出獄V字
             {
-                buff += ((float)userTrader.TraderSkill.Amount) / 100;
+                buff += userTrader.TraderSkill.Amount / 100;
             }
             // The result is a time multiplier: 1 plus the group and own reductions, floored at
             // 0.01 when negative. A -30 amount with no group buff gives 0.7.
@@ -482,7 +482,7 @@ namespace IXNETEC.Services
                             float additionalAmount = GetGroupFrenzyChanceAmount();
                             if (userTrader.TraderSkill != null && userTrader.TraderSkill.SkillId == 216)
                             {
-                                additionalAmount += (((float)userTrader.TraderSkill.Amount) / 100);
+                                additionalAmount += (userTrader.TraderSkill.Amount / 100);
                             }
 
                             if (additionalAmount > 0)

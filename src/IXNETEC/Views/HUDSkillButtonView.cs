@@ -90,8 +90,8 @@ namespace IXNETEC.Views
                 SkillGlow.color = Color.yellow;
                 // The window is backdated by the full duration so the glow shows progress already
                 // made. For example, a duration of 10 with 4 remaining starts 6 seconds ago.
-                _startProgressTime = (float)GameTime.CurrentGameTime + UserSkill.ActionRemainTime - UserSkill.CurrentSkillUpgrade.Duration;
-                _endProgressTime = (float)GameTime.CurrentGameTime + UserSkill.ActionRemainTime;
+                _startProgressTime = GameTime.CurrentGameTime + UserSkill.ActionRemainTime - UserSkill.CurrentSkillUpgrade.Duration;
+                _endProgressTime = GameTime.CurrentGameTime + UserSkill.ActionRemainTime;
 
                 SkillIcon.fillAmount = 1f;
             }
@@ -100,8 +100,8 @@ namespace IXNETEC.Views
                 SkillGlow.gameObject.SetActive(true);
                 SkillGlow.color = Color.white;
                 // Same as above, but spans the cooldown time.
-                _startProgressTime = (float)GameTime.CurrentGameTime + UserSkill.ActionRemainTime - UserSkill.CurrentSkillUpgrade.CooldownTime;
-                _endProgressTime = (float)GameTime.CurrentGameTime + UserSkill.ActionRemainTime;
+                _startProgressTime = GameTime.CurrentGameTime + UserSkill.ActionRemainTime - UserSkill.CurrentSkillUpgrade.CooldownTime;
+                _endProgressTime = GameTime.CurrentGameTime + UserSkill.ActionRemainTime;
 
                 SkillIcon.fillAmount = 0f;
             }
@@ -121,7 +121,7 @@ namespace IXNETEC.Views
 
             // Skill 105 shows its timer only during cooldown; other skills show it whenever they
             // are not idle.
-            if (UserSkill.SkillId == 105)
+            if (UserSkill.SkillId == PlayerSkillId.KatchingMomentButton)
             {
                 ActionRemainTimeText.gameObject.SetActive(UserSkill.ActionType == SkillActionType.Cooldown);
             }

@@ -391,7 +391,7 @@ namespace IXNETEC.Views
 
 			//当技能处于激活状态，视频点击就不激活
 			for (int i = 0; i < List.Count; i++) {
-				if (List [i] != null && List [i].UserSkill.SkillId == 111 && List [i].UserSkill.ActionType == "Active") {
+				if (List [i] != null && List [i].UserSkill.SkillId == PlayerSkillId.HoldingCoin && List [i].UserSkill.ActionType == "Active") {
 					Debug.Log ("当前处于在长按长赚状态不进行点击");
 					return;
 				}
@@ -586,7 +586,7 @@ namespace IXNETEC.Views
                 var skill = List[i];
 
                 // Skill 111 with a nonzero level is forced unlocked before the visibility check.
-                if (skill.UserSkill.SkillId == 111 && skill.UserSkill.Level != 0)
+                if (skill.UserSkill.SkillId == PlayerSkillId.HoldingCoin && skill.UserSkill.Level != 0)
                 {
                     // fix bug 长赚技能长赚技能没解锁，但是却是显示的
                     skill.UserSkill.Locked = false;
@@ -1390,12 +1390,12 @@ namespace IXNETEC.Views
 
             // Investment type 2 opens the index forecast, type 0 the plain trader panel, and any
             // other type the marginal panel.
-            if (UserData.BuyRecommendInvestment.InvestmentType == 2)
+            if (UserData.BuyRecommendInvestment.InvestmentType == TraderInvestmentType.IndexForcast)
             {
                 ViewManager.IndexForcastPanelView.Show(true);
                 ViewManager.IndexForcastPanelView.Init(UserData.BuyRecommendInvestment);
             }
-            else if (UserData.BuyRecommendInvestment.InvestmentType == 0)
+            else if (UserData.BuyRecommendInvestment.InvestmentType == TraderInvestmentType.Normal)
             {
                 ViewManager.TraderInvestmentPanelView.Show(true);
                 ViewManager.TraderInvestmentPanelView.Init(UserData.BuyRecommendInvestment);
@@ -1416,7 +1416,7 @@ namespace IXNETEC.Views
 				TapjoyManager.TrackTutorialEventOnce("tutorial_step_038_taptradersell", 1);
             }
 			// Type 0 opens the plain trader panel and any other type the marginal panel.
-			if (UserData.SellRecommendInvestment.InvestmentType == 0)
+			if (UserData.SellRecommendInvestment.InvestmentType == TraderInvestmentType.Normal)
 			{
 				ViewManager.TraderInvestmentPanelView.Show (true);
 				ViewManager.TraderInvestmentPanelView.Init(UserData.SellRecommendInvestment);

@@ -232,7 +232,7 @@ namespace IXNETEC.Views
         {
             // Upgrading skill 105 closes the panel only before its tutorial has started, so the
             // tutorial can continue on the main screen.
-            if (psev != null && psev.UserSkill.SkillId == 105)      //KatchingMomentButton
+            if (psev != null && psev.UserSkill.SkillId == PlayerSkillId.KatchingMomentButton)      //KatchingMomentButton
             {
                 if (!UserService.IsTutorialFinished("KatchingMomentButton") && !UserService.IsTutorialStarted("KatchingMomentButton"))
                 {

@@ -73,14 +73,14 @@ namespace IXNETEC.Views
 
             IntroText.DOText(dialog[0], duration1, true).SetEase(Ease.Linear);
 
-            yield return new WaitForSeconds((float) (duration1 + 2.0f));
+            yield return new WaitForSeconds(duration1 + 2.0f);
 
             // Places the result text just below the typed intro, using the intro's full height.
             ResultText.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -IntroText.preferredHeight);
 
             ResultText.DOText(dialog[1], duration2, true).SetEase(Ease.Linear);
 
-            yield return new WaitForSeconds((float) (duration2 + 3.0f));
+            yield return new WaitForSeconds(duration2 + 3.0f);
 
             SoundManager.MusicVolume = _originalMusicVolume;
             Close(true);

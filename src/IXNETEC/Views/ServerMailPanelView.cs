@@ -263,7 +263,7 @@ namespace IXNETEC.Views
             {
                 // RewardValue is narrowed to int for the lookup, so event ids are expected to fit
                 // in an int.
-                Int64 eventId = (Int64)rInfo.RewardValue;
+                Int64 eventId = rInfo.RewardValue;
                 EventData eventData = UserService.GetEventData((int)eventId);
                 if (eventData != null)
                 {

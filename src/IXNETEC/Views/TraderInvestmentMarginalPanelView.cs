@@ -25,16 +25,16 @@ namespace IXNETEC.Views
 				// Both debit lines use the same currency icon as the buy price.
 				this.SellDebitCurrencyIcon.sprite = (this.BorrowDebitCurrencyIcon.sprite = this.BuyCurrencyIcon.sprite);
 			}
-			// InvestmentType 1 shows a debit. A recommended buy shows it on the borrow line,
+			// TraderInvestmentType.Marginal shows a debit. A recommended buy shows it on the borrow line,
 			// anything else shows it as a red negative on the sell line.
 			if (base.UserTraderInvestment.ActionType == "BuyRecommend")
 			{
-				if (base.UserTraderInvestment.InvestmentType == 1 && this.BorrowDebitCurrencyText != null)
+				if (base.UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal && this.BorrowDebitCurrencyText != null)
 				{
 					this.BorrowDebitCurrencyText.text = Converters.ShortenNumberText((long)base.UserTraderInvestment.Debit);
 				}
 			}
-			else if (base.UserTraderInvestment.InvestmentType == 1)
+			else if (base.UserTraderInvestment.InvestmentType == TraderInvestmentType.Marginal)
 			{
 				this.SellDebitCurrencyText.text = "<color=red>-" + Converters.ShortenNumberText((long)base.UserTraderInvestment.Debit) + "</color>";
 			}

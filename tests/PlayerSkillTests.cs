@@ -70,7 +70,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PowerOfHoldingPaysFourTimesASecondWhileTheFingerIsDownAndNotAfterATapLifts()
+        public void PowerOfHoldingPaysAtMostFourTimesASecondWhileTheFingerIsDownAndNotAfterATapLifts()
         {
             var userService = PlayerHost.StartPastTutorial();
             Program.Call("ViewManager/MenuButtonView", "OnPlayerButtonClick");
@@ -82,28 +82,27 @@ namespace Game.Tests
             Program.Call("ViewManager/HUDView/SkillButtonGird/SkillButtonPrefab(Clone)", "OnSkillButtonClick");
             var payouts = 0;
             userService.UserPlayer.PropertyChanged += (sender, e) => { if (e.PropertyName == "PopEarnCoin") payouts++; };
+            // Two seconds of frames, with the game's hold tick asked every frame.
+            int PayoutsOverTwoSeconds()
+            {
+                payouts = 0;
+                for (var frame = 0; frame < 60; frame++)
+                {
+                    Engine.Step();
+                    userService.UpdateCoinHoldBuffRemainTime();
+                }
+                return payouts;
+            }
 
             // Level 1 taps at most four times a second for a held finger, however often the game's tick asks.
             Program.Call("ViewManager/HUDView", "OnTapButtonPointerDown");
-            payouts = 0;
-            for (var frame = 0; frame < 60; frame++)
-            {
-                Engine.Step();
-                userService.UpdateCoinHoldBuffRemainTime();
-            }
-            Assert.InRange(payouts, 1, 8);
+            Assert.InRange(PayoutsOverTwoSeconds(), 1, 8);
 
             // A tap on the tap area lifts its finger when the touch ends.
             Program.Call("ViewManager/HUDView", "OnTapButtonPointerUp");
             Program.Run("tap ViewManager/HUDView/TapButton");
             Engine.Run(0.5f);
-            payouts = 0;
-            for (var frame = 0; frame < 60; frame++)
-            {
-                Engine.Step();
-                userService.UpdateCoinHoldBuffRemainTime();
-            }
-            Assert.Equal(0, payouts);
+            Assert.Equal(0, PayoutsOverTwoSeconds());
         }
     }
 }

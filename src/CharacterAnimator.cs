@@ -228,7 +228,7 @@ public class CharacterAnimator : MonoBehaviour {
                 if (animation.BgFrames.Length > 0 && !DisableAnimation)
                 {
                     BgSprite.gameObject.SetActive(true);
-                    BgSprite.sprite = animation.BgFrames[CurrentFrame];
+                    BgSprite.sprite = animation.BgFrames[CurrentFrame % animation.BgFrames.Length];
                 }
                 else
                 {
@@ -327,7 +327,7 @@ public class CharacterAnimator : MonoBehaviour {
             BodySprite.sprite = _animationDictionary[animation.Name].BodyFrames[CurrentFrame];
             if (BgSprite != null && animation.BgFrames.Length > 0)
             {
-                BgSprite.sprite = animation.BgFrames[CurrentFrame];
+                BgSprite.sprite = animation.BgFrames[CurrentFrame % animation.BgFrames.Length];
             }
         }
 

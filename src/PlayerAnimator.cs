@@ -102,9 +102,6 @@ public class PlayerAnimator : MonoBehaviour
 			ForcePlay(name, loop, startFrame);
 	}
 
-	/// <summary>
-	/// The startFrame argument is not used here.
-	/// </summary>
 	public void ForcePlay(string name, bool loop = true, int startFrame = 0)
 	{
 		CurrentAnimation = GetAnimationInfo (name);
@@ -112,6 +109,11 @@ public class PlayerAnimator : MonoBehaviour
 		{
 			Loop = loop;
 			Playing = true;
+			// Every layer starts again at startFrame, wrapped to its length, so a finished
+			// animation plays again.
+			foreach (AnimationInfo.Info info in CurrentAnimation.Infos)
+				foreach (AnimationInfo.Info.Detail detail in info.Details)
+					detail.ResetFrameByRef (startFrame);
 			UpdateSprite ();
 
 			// Only one PlayAnimation coroutine may run, otherwise two would advance time on shared

@@ -169,7 +169,7 @@ public class TestCharacterAnimator : MonoBehaviour
 			if (nextAnimation.BgFrames.Length > 0 && !DisableAnimation)
 			{
 				BgSprite.gameObject.SetActive(true);
-				BgSprite.sprite = CharacterAtlas.GetSprite(nextAnimation.BgFrames[CurrentFrame]);
+				BgSprite.sprite = CharacterAtlas.GetSprite(nextAnimation.BgFrames[CurrentFrame % nextAnimation.BgFrames.Length]);
 			}
 			else
 			{
@@ -270,7 +270,7 @@ public class TestCharacterAnimator : MonoBehaviour
 
 			if (BgSprite != null && animation.BgFrames.Length > 0)
 			{
-				BgSprite.sprite = CharacterAtlas.GetSprite(animation.BgFrames[CurrentFrame]);
+				BgSprite.sprite = CharacterAtlas.GetSprite(animation.BgFrames[CurrentFrame % animation.BgFrames.Length]);
 			}
 		}
         

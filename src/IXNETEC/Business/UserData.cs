@@ -352,9 +352,9 @@ namespace IXNETEC.Business
             }
         }
 
-        private int _OfflineVaultCoin;
+        private long _OfflineVaultCoin;
 
-        public int OfflineVaultCoin
+        public long OfflineVaultCoin
         {
             get
             {

@@ -68,12 +68,8 @@ namespace IXNETEC.Models.DB
         [Column("ads_gem_remain_time")]
         public int AdsGemRemainTime { get; set; }
 
-        /// <summary>
-        /// Stored as int, unlike the long coin balance, so the vault amount must stay below
-        /// Int32.MaxValue.
-        /// </summary>
         [Column("offline_vault_coin")]
-        public int OfflineVaultCoin { get; set; }
+        public long OfflineVaultCoin { get; set; }
 
         [Column("max_profit")]
         public long MaxProfit { get; set; }

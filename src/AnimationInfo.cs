@@ -63,6 +63,16 @@ public class AnimationInfo
     }
 
     /// <summary>
+    /// Puts every detail of every Info on refFrame, wrapped to the detail's length.
+    /// </summary>
+    public void ResetFrameByRef(int refFrame)
+    {
+        foreach (Info info in this.Infos)
+            foreach (Info.Detail detail in info.Details)
+                detail.ResetFrameByRef(refFrame);
+    }
+
+    /// <summary>
     /// Null or empty Infos counts as ended.
     /// </summary>
     public bool IsAnimationEnd()

@@ -111,9 +111,7 @@ public class PlayerAnimator : MonoBehaviour
 			Playing = true;
 			// Every layer starts again at startFrame, wrapped to its length, so a finished
 			// animation plays again.
-			foreach (AnimationInfo.Info info in CurrentAnimation.Infos)
-				foreach (AnimationInfo.Info.Detail detail in info.Details)
-					detail.ResetFrameByRef (startFrame);
+			CurrentAnimation.ResetFrameByRef (startFrame);
 			UpdateSprite ();
 
 			// Only one PlayAnimation coroutine may run, otherwise two would advance time on shared
